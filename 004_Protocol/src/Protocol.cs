@@ -82,6 +82,24 @@ namespace Protocol
             get { return returnErrorInfo; }
             set { returnErrorInfo = value; }
         }
+        // Invoke-id sent with each request.
+        public int InvokeIndex
+        {
+            get { return dlms.InvokeIndex; }
+            set { dlms.InvokeIndex = value; }
+        }
+        // Inter-octet timeout of a reply frame, in ms.
+        public uint ReadTimeout
+        {
+            get { return dlms.ReadTimeout; }
+            set { dlms.ReadTimeout = value; }
+        }
+        // Drop replies whose source address is not the meter's.
+        public bool CheckReplySADDR
+        {
+            get { return dlms.CheckReplySADDR; }
+            set { dlms.CheckReplySADDR = value; }
+        }
         #region //DLMS
 
         //设置串口
