@@ -187,6 +187,45 @@ public DataTable GetTable(string sqlString)
 }
 
 /// <summary>
+/// 执行带参数的SQL语句(SqlServer), 返回影响的行数
+/// </summary>
+public int ExecuteSql(string sqlString, params SqlParameter[] parameters)
+{
+    if(!Connection()) return -1;
+    SqlCommand cmd = new SqlCommand(sqlString, SqlConn);
+    cmd.Parameters.AddRange(parameters);
+    try
+    {
+        return cmd.ExecuteNonQuery();
+    }
+    finally
+    {
+        SqlConn.Close();
+    }
+}
+
+/// <summary>
+/// 执行带参数的查询(SqlServer)
+/// </summary>
+public DataTable GetTable(string sqlString, params SqlParameter[] parameters)
+{
+    DataSet ds = new DataSet();
+    if(!Connection()) return null;
+    SqlDataAdapter SqlDa=new SqlDataAdapter(sqlString,SqlConn);
+    SqlDa.SelectCommand.Parameters.AddRange(parameters);
+    try
+    {
+        SqlDa.Fill(ds);
+        return ds.Tables[0];
+    }
+    finally
+    {
+        SqlDa.Dispose();
+        SqlConn.Close();
+    }
+}
+
+/// <summary>
 /// 将文件上传到数据库的表中
 /// </summary>
 /// <param name="sqlcmd">sqlcommand(SqlCommand类的实例)</param>

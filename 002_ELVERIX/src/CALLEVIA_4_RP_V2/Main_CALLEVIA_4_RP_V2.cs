@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+namespace ELVERIX.CALLEVIA_4_RP_V2
+{
+	/// <summary>
+	/// The model window of CALLEVIA_4_RP_V2: one menu item for each function form of the folder.
+	/// </summary>
+	public class Main_CALLEVIA_4_RP_V2 : ModelWindow
+	{
+		public Main_CALLEVIA_4_RP_V2()
+		{
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+namespace ELVERIX.SOLRENOR
+{
+	/// <summary>
+	/// The model window of SOLRENOR: one menu item for each function form of the folder.
+	/// </summary>
+	public class Main_SOLRENOR : ModelWindow
+	{
+		public Main_SOLRENOR()
+		{
+		}
+	}
+}
