@@ -1,0 +1,10 @@
+#!/bin/bash
+# The start command: installs and builds as needed, starts the stand-ins, then starts ESMCS under Mono and Xvfb.
+set -e
+cd "$(dirname "$0")"
+bash test.sh setup
+if [ ! -f 002_ELVERIX/bin/Debug/ESMCS.exe ]; then
+  echo "ESMCS is not built yet: 002_ELVERIX/bin/Debug/ESMCS.exe is missing."
+  exit 1
+fi
+MONO_IOMAP=all xvfb-run -a mono 002_ELVERIX/bin/Debug/ESMCS.exe
