@@ -149,7 +149,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             stop = false;
             // A new protocol instance is made on each click and closed in finally, so no
             // connection stays open between clicks.
-            Protocol.Protocol com = new Protocol.Protocol(Protocol.Protocol.TAG.DLMS_3);
+            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string aMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
@@ -606,7 +606,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             int aWaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint aLoopnums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol com = new Protocol.Protocol(Protocol.Protocol.TAG.DLMS_3);
+            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string aMeterNo = ini.ReadStrValue("Config", "MeterNo", "");

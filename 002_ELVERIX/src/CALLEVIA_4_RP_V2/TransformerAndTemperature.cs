@@ -6,7 +6,6 @@ using System.Data;
 using Protocol;
 using IniFiles;
 using Database;
-using Exporting;
 
 namespace ELVERIX.CALLEVIA_4_RP_V2
 {
@@ -101,7 +100,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             uint loopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(metertype_for_protocol.DLMS);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string mno = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -274,7 +273,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             uint loopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(metertype_for_protocol.DLMS);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string mno = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -9,8 +9,6 @@ using Protocol;
 using ELVERIX.Properties;
 using IniFiles;
 using Database;
-using RFC3394;
-using All_Func;
 using System.Threading;
 
 namespace ELVERIX.SOLRENOR

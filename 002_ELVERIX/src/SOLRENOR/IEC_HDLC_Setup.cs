@@ -7,9 +7,6 @@ using Protocol;
 using IniFiles;
 using System.Net.Sockets;
 using System.IO.Ports;
-using Message;
-using PrintReport;
-using GuoWang;
 
 namespace ELVERIX.SOLRENOR
 {
