@@ -366,7 +366,7 @@ namespace ELVERIX.ElveTro
 
         #endregion
         private Language lang = new Language();
-        private Database.FormatData format = new Database.FormatData();
+        private FormatData format = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
