@@ -7,8 +7,6 @@ using Database;
 using IniFiles;
 using Protocol;
 
-using ELVERIX.Component;
-using ELVERIX.General_Format;
 
 namespace ELVERIX.PRISAFEN
 {

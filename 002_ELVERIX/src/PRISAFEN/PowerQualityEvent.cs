@@ -7,7 +7,6 @@ using IniFiles;
 using Protocol;
 using System.Drawing;
 using System.Collections;
-using UsbKeyApp;
 
 namespace ELVERIX.PRISAFEN
 {

@@ -107,7 +107,7 @@ namespace ELVERIX.PRISAFEN
             {
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
-                if (!protocol.ShakingHand(out errInfo))
+                if (!protocol.ShakingHand(ref errInfo))
                 {
                     ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     this.dlg.ErrorDlg(this.lang.GetLanguage(errInfo));
@@ -240,7 +240,7 @@ namespace ELVERIX.PRISAFEN
                                             {
                                                 extend = true;
                                             }
-                                            dataStr = protocol.ReadLoadProfile(out canRead, extend);
+                                            dataStr = protocol.ReadLoadProfile(ref canRead, extend);
                                             if ((dataStr == "") || (dataStr == null))
                                             {
                                                 ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
