@@ -167,7 +167,7 @@ namespace ELVERIX.FENBERIA
 
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol((int)DLMSProtols.DLMS45_Meter);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string logInPwd = ini.ReadStrValue("Config", "MeterNo", "");
             //Get clientAddr and serverAddr
@@ -566,7 +566,7 @@ namespace ELVERIX.FENBERIA
 
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol((int)DLMSProtols.DLMS45_Meter);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string logInPwd = ini.ReadStrValue("Config", "MeterNo", "");
             //Get clientAddr and serverAddr

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
-using ChartControl;
 
 namespace ELVERIX.FENBERIA
 {
@@ -268,7 +267,7 @@ namespace ELVERIX.FENBERIA
             uint loopNums = Convert.ToUInt32(fs.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             //连接测试
-            Protocol.Protocol protocol = new Protocol.Protocol((int)ProtocolKind.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
             String meterNo = fs.ReadStrValue("Config", "MeterNo", "");
             String priAddr = fs.ReadStrValue("Config", "PriAddr", "17");
@@ -695,7 +694,7 @@ namespace ELVERIX.FENBERIA
             uint loopNums = Convert.ToUInt32(fs.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             //连接测试
-            Protocol.Protocol protocol = new Protocol.Protocol((int)ProtocolKind.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
             String meterNo = fs.ReadStrValue("Config", "MeterNo", "");
             String priAddr = fs.ReadStrValue("Config", "PriAddr", "17");

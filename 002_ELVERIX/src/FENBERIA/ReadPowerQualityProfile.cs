@@ -3,7 +3,6 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Protocol;
-using ExportFile;
 using IniFiles;
 using Trial;
 
@@ -12,7 +11,7 @@ namespace ELVERIX.FENBERIA
     public partial class ReadPowerQualityProfile : Form
     {
         System.Data.DataTable tabMeterCmdGroup = new System.Data.DataTable();
-        Database.DatabaseTool database = new Database.DatabaseTool(Database.DatabaseFunc.Kind);
+        Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
         MyDlg dlg = new MyDlg();
         Language lang = new Language();
         string MeterKind = "";
