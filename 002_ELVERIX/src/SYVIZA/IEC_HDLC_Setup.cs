@@ -3,11 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using ELVERIX.DL;
-using ELVERIX.DL.DL07;
-using ELVERIX.DL.DL698;
-using ELVERIX.DL.IEC;
-using ELVERIX.MeterKind;
 
 namespace ELVERIX.SYVIZA
 {

@@ -8,7 +8,6 @@ using System.IO.Ports;
 using Database;
 using System.Collections;
 
-using UsbKeyApp;
 using IniFiles;
 using Protocol;
 namespace ELVERIX.SYVIZA
