@@ -5,13 +5,11 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using ELVERIX.Properties;
-using ChartControl;
 using System.Data.OleDb;
 using Protocol;
 using IniFiles;
 using Dial;
 using Database;
-using ELVERIX.GBCommon;
 
 
 namespace ELVERIX.BELLAFEN

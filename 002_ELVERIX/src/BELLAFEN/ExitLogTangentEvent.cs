@@ -114,7 +114,7 @@ namespace ELVERIX.BELLAFEN
             stop = false;   
 
             //连接电表                        
-            Protocol.Protocol p = new Protocol.Protocol(CommunicationKind.TranToMeter);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string StrMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string StrPri = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -513,7 +513,7 @@ namespace ELVERIX.BELLAFEN
             stop = false;
 
             //连接电表                        
-            Protocol.Protocol p = new Protocol.Protocol(CommunicationKind.TranToMeter);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string StrMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string StrPri = ini.ReadStrValue("Config", "PriAddr", "17");

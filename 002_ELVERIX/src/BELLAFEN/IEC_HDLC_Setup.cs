@@ -128,7 +128,7 @@ namespace ELVERIX.BELLAFEN
             // at the first field.
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(Protocol.Protocol.StdMeterKind.DLMS);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                         

@@ -619,7 +619,7 @@ namespace ELVERIX.BELLAFEN
             int waitTime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 times = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol1 = new Protocol.Protocol(Protocol.Protocol.SStype.DLMS);
+            Protocol.Protocol protocol1 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             //添加对485的支持
             protocol1.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string metercode = inif.ReadStrValue("Config", "MeterNo", "");
@@ -1003,7 +1003,7 @@ namespace ELVERIX.BELLAFEN
             int waitTime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 times = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol1 = new Protocol.Protocol(Protocol.Protocol.SStype.DLMS);
+            Protocol.Protocol protocol1 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             //添加对485的支持
             protocol1.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string metercode = inif.ReadStrValue("Config", "MeterNo", "");

@@ -78,7 +78,7 @@ namespace ELVERIX.BELLAFEN
             int waittime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopnums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol meterProtocol = new Protocol.Protocol((int)TariffProtocol.DLMS645);
+            Protocol.Protocol meterProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meterProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -432,7 +432,7 @@ namespace ELVERIX.BELLAFEN
             int waittime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopnums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol meterProtocol = new Protocol.Protocol((int)TariffProtocol.DLMS645);
+            Protocol.Protocol meterProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meterProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
