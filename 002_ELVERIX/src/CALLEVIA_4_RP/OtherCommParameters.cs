@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Protocol;
 using Database;
-using Language_config;
-using FileOperation;
-using CommonClass;
 using System.Security.Cryptography;
 using IniFiles;
 

@@ -78,7 +78,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol st = new Protocol.Protocol(Protocol.Protocol.SmartType.DLMS_COSEM);
+            Protocol.Protocol st = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             st.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
@@ -240,7 +240,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol st = new Protocol.Protocol(Protocol.Protocol.SmartType.DLMS_COSEM);
+            Protocol.Protocol st = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             st.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");

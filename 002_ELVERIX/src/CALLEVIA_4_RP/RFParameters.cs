@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Comm_Tools;
 using Database;
 using System.Data;
 using Protocol;

@@ -672,7 +672,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                     // fetch further blocks.
                     if (k == 1) blockNumFlag = false;
                     else blockNumFlag = true;
-                    Item = p.ReadLoadProfile(out more_flag, blockNumFlag);
+                    Item = p.ReadLoadProfile(ref more_flag, blockNumFlag);
                     if (Item == "" || Item == null)
                     {
                         ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(p.ReturnErrorInfo) + ")\r");

@@ -6,8 +6,6 @@ using System.Data.Odbc;
 using IniFiles;
 using Database;
 using Protocol;
-using GetInformation;
-using CRC;
 
 namespace ELVERIX.CALLEVIA_4_RP
 {

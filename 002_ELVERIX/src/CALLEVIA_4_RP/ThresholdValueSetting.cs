@@ -3,13 +3,8 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
-using Language;
-using DLT645;
 using Protocol;
-using MyDlg;
-using UF;
 using IniFiles;
-using FormatMyData;
 using Database;
 
 namespace ELVERIX.CALLEVIA_4_RP
@@ -19,9 +14,9 @@ namespace ELVERIX.CALLEVIA_4_RP
         /// <summary>
         /// These helpers are created once per form and shared by all handlers.
         /// </summary>
-        Language.Language lang = new Language.Language();
-        FormatMyData.FormatData format = new FormatData();
-        FormatMyData.MyDlg dlg = new MyDlg();
+        Language lang = new Language();
+        FormatData format = new FormatData();
+        MyDlg dlg = new MyDlg();
         /// <summary>
         /// Checked between items in every loop. When true, the current run returns early.
         /// </summary>
@@ -179,7 +174,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             // strResult is reused for the SQL text, the OBIS text and the meter reply in turn.
             // Each use overwrites the previous one.
             string strResult = "";
-            FormatMyData.FormatData format = new FormatData();
+            FormatData format = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -609,7 +604,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             protocol.WaittingTime = waittime;
 
             string strResult = "";
-            FormatMyData.FormatData format = new FormatData();
+            FormatData format = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -897,7 +892,7 @@ namespace ELVERIX.CALLEVIA_4_RP
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatMyData.FormatData format = new FormatData();
+            FormatData format = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
