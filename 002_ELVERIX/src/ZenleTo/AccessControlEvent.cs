@@ -365,7 +365,7 @@ namespace ELVERIX.ZenleTo
                         {
                             isMoreFrame = true;
                         }
-                        BodyData = protocol.ReadLoadProfile(out haveMoreFrame, isMoreFrame);
+                        BodyData = protocol.ReadLoadProfile(ref haveMoreFrame, isMoreFrame);
                         if (BodyData == "" || BodyData == null)
                         {
                             ((Main_ZenleTo)this.main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");

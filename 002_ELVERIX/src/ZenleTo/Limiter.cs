@@ -1,17 +1,14 @@
-namespace ELVERIX.ZenleTo
-{
     using System;
     using System.ComponentModel;
     using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
-    using Language;
     using IniFiles;
     using Protocol;
     using Database;
-    using CfgFileCls;
     using System.Collections;
-    using SPECIALSHOW;
+namespace ELVERIX.ZenleTo
+{
 
     /// <summary>
     /// Form for the limiter switch-off rules. Eleven parameters are split into four groups: power,
@@ -73,7 +70,7 @@ namespace ELVERIX.ZenleTo
         /// Resolves UI text and error codes through the language table. The keys are the literal
         /// strings passed to GetLanguage.
         /// </summary>
-        Language.Language lang = new Language.Language();
+        Language lang = new Language();
         FormatData format = new FormatData();
         MyDlg dlg = new MyDlg();
         /// <summary>

@@ -3,8 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 using Database;
-using MeterCmdTools;
-using Monitor;
 
 namespace ELVERIX.ZenleTo
 {

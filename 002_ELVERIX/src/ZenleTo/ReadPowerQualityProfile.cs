@@ -201,7 +201,7 @@ namespace ELVERIX.ZenleTo
             // cancel this one.
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(Protocol.DataLink.DLMSKind.DLMS_45);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -89,7 +89,7 @@ namespace ELVERIX.ZenleTo
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 //初始化
-                if (!p.ShakingHand(out data))
+                if (!p.ShakingHand(ref data))
                 {
                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(p.ReturnErrorInfo) + ")\r");
                     // The handshake's out string is used as the key for the error text.
@@ -260,7 +260,7 @@ namespace ELVERIX.ZenleTo
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 //初始化
-                if (!p.ShakingHand(out data))
+                if (!p.ShakingHand(ref data))
                 {
                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(p.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(data));

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using Database;
 using IniFiles;
 using Protocol;
-using CommonTool;
 using System.Drawing;
-using COSEM;
 
 namespace ELVERIX.ZenleTo
 {
@@ -112,7 +110,7 @@ namespace ELVERIX.ZenleTo
 
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(Protocol.Protocol.PROTOCOLID.DLMS);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
@@ -561,7 +559,7 @@ namespace ELVERIX.ZenleTo
 
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(Protocol.Protocol.PROTOCOLID.DLMS);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
