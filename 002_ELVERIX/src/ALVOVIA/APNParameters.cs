@@ -148,7 +148,7 @@ namespace ELVERIX.ALVOVIA
             // Clears any earlier stop request so that a new read always starts.
             stop = false;
 
-            Protocol.Protocol p1 = new Protocol.Protocol((int)MeterProtocol.DLMS);
+            Protocol.Protocol p1 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p1.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -533,7 +533,7 @@ namespace ELVERIX.ALVOVIA
 
             stop = false;
 
-            Protocol.Protocol p1 = new Protocol.Protocol((int)MeterProtocol.DLMS);
+            Protocol.Protocol p1 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p1.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

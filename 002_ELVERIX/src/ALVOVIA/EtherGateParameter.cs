@@ -220,8 +220,8 @@ namespace ELVERIX.ALVOVIA
                             continue;
                         }
                         strR = fm.GetDetailData_DLMS(strR);
-                        string[] s2 = strR.Split(',');
-                        // The detail text is "scaler,unitcode". The first field must fit Int16 and
+                        string[] s2 = strR.Split(';');
+                        // The detail text is "scaler;unitcode". The first field must fit Int16 and
                         // the second must fit a byte, or Convert throws.
                         Scaler = Convert.ToInt16(s2[0]);
                         Units = fm.GetDlmsUnit(Convert.ToByte(s2[1]));

@@ -162,7 +162,7 @@ namespace ELVERIX.ALVOVIA
             #endregion 读取系统参数完毕
 
             stop = false;
-            Protocol.Protocol com = new Protocol.Protocol((int)ProtocolNum.DLMS);
+            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
@@ -640,7 +640,7 @@ namespace ELVERIX.ALVOVIA
             #endregion 读取系统参数完毕
 
             stop = false;
-            Protocol.Protocol com = new Protocol.Protocol((int)ProtocolNum.DLMS);
+            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");

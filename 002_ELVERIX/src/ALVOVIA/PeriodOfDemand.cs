@@ -7,9 +7,6 @@ using System.Drawing;
 using Database;
 using IniFiles;
 
-using ComTool;
-using ComTool.QUABENIX;
-using ComTool.HMS16_TWD_1P2W_T30;
 
 namespace ELVERIX.ALVOVIA
 {
@@ -303,7 +300,7 @@ namespace ELVERIX.ALVOVIA
                 // uses the normal handshake.
                 if (Convert.ToBoolean(ifile.ReadStrValue("Config", "FastMode", "False")))
                 {
-                    if (!meterobj.ShakingHandFast(ref ret))
+                    if (!meterobj.ShakingHand(ref ret))
                     {
                         main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(meterobj.ReturnErrorInfo) + ")\r");
 

@@ -130,7 +130,7 @@ namespace ELVERIX.DORLERIO_1
             stop = false;
 
             // One protocol object is created per click and is not shared with other actions.
-            ELVERIX.Protocol.Protocol Protocol = new ELVERIX.Protocol.Protocol(3);
+            Protocol.Protocol Protocol = new Protocol.Protocol(3);
             Protocol.RS485 = Convert.ToBoolean(IniC.ReadStrValue("COM", "RS485", "False"));
             string meterno = IniC.ReadStrValue("Config", "MeterNo", "");
             string primaddr = IniC.ReadStrValue("Config", "PriAddr", "17");
@@ -148,7 +148,7 @@ namespace ELVERIX.DORLERIO_1
 
             // Filled by ShakingHand on failure and shown through the language lookup.
             string ErrInfo = "";
-            ELVERIX.DORLERIO_1.FormatData Format = new ELVERIX.DORLERIO_1.FormatData();
+            FormatData Format = new FormatData();
 
             try
             {
@@ -553,7 +553,7 @@ namespace ELVERIX.DORLERIO_1
 
             stop = false;
 
-            ELVERIX.Protocol.Protocol Protocol = new ELVERIX.Protocol.Protocol(3);
+            Protocol.Protocol Protocol = new Protocol.Protocol(3);
             Protocol.RS485 = Convert.ToBoolean(IniC.ReadStrValue("COM", "RS485", "False"));
             string meterno = IniC.ReadStrValue("Config", "MeterNo", "");
             string primaddr = IniC.ReadStrValue("Config", "PriAddr", "17");
@@ -568,7 +568,7 @@ namespace ELVERIX.DORLERIO_1
             Protocol.WaittingTime = waittime;
 
             string ErrInfo = "";
-            ELVERIX.DORLERIO_1.FormatData Format = new ELVERIX.DORLERIO_1.FormatData();
+            FormatData Format = new FormatData();
 
             try
             {

@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 using Protocol;
 using IniFiles;
-using AppText;
 using Database;
 using System.Globalization;
 

@@ -6,8 +6,6 @@ using IniFiles;
 using Protocol;
 using Dial;
 using Database;
-using RFC3394;
-using UsbKeyApp;
 using ELVERIX.Properties;
 
 namespace ELVERIX.GALLELIX

@@ -190,7 +190,7 @@ namespace ELVERIX.Jalmetix3P_40
             // Stop is cleared before any meter traffic, so a click from an earlier run cannot cut
             // this read short.
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(Protocol.ProcotolKind.DLT645_1997);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string No = inif.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inif.ReadStrValue("Config", "PriAddr", "17");

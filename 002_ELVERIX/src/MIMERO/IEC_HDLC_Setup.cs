@@ -94,7 +94,7 @@ namespace ELVERIX.MIMERO
             // Cleared before each read so an earlier stop does not end this run at once.
             stop = false;
             #endregion 
-            Protocol.Protocol p = new Protocol.Protocol(Protocol.Protocol.ICType.SSC7829);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             #region "2.通讯报文参数"
             // Must be set before SetCom and the handshake, which use the opened link.
             p.RS485 = Convert.ToBoolean(f.ReadStrValue("COM", "RS485", "False"));

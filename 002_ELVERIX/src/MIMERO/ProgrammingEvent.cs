@@ -154,9 +154,9 @@ namespace ELVERIX.MIMERO
                 if (ckEventFilter.Checked)
                 {
                     classID = "0001";
-                    string item_OBIS = formatdata.OBISToString("0.0.96.11.133.255");
+                    string filter_OBIS = formatdata.OBISToString("0.0.96.11.133.255");
                     main.WriteLogInRichedit(Color.Black, this.ckEventFilter.Text + "......");
-                    cmd = classID + item_OBIS + "0200";
+                    cmd = classID + filter_OBIS + "0200";
                     protocol.MeterCmd = cmd;
                     // Lets pending UI messages run before the blocking read, which keeps the form
                     // responsive and lets a Stop click register.

@@ -18,7 +18,7 @@ namespace ELVERIX.MIMERO
         MyDlg dlg = new MyDlg();
 
         bool stop = false;
-        Database.DatabaseTool database = new Database.DatabaseTool(Database.DatabaseFunc.Kind); 
+        Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind); 
         //电表类型
         private string _metertype = "";
        
