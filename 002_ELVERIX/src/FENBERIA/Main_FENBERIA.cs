@@ -10,6 +10,11 @@ namespace ELVERIX.FENBERIA
 	{
 		public Main_FENBERIA()
 		{
+			AddItem("RFParameters", (r, w) => new RFParameters(this, r, w));
+			AddItem("RTC", (r, w) => new RTC(this, r, w));
+			AddItem("ReadDailyBillingProfile", (r, w) => new ReadDailyBillingProfile(this, r));
+			AddItem("ReadPowerQualityProfile", (r, w) => new ReadPowerQualityProfile(this, r));
+			AddItem("Transformer", (r, w) => new TransformerAndTemperature(this, r, w));
 		}
 	}
 }
