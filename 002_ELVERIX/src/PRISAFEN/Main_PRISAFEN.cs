@@ -10,6 +10,10 @@ namespace ELVERIX.PRISAFEN
 	{
 		public Main_PRISAFEN()
 		{
+			AddItem("DeviceInfo", (r, w) => new DeviceInfo(this, r, w));
+			AddItem("DownLoadFileToMeter", (r, w) => new DownLoadFileToMeter(this, w));
+			AddItem("PowerQualityEvent", (r, w) => new PowerQualityEvent(this, r, w));
+			AddItem("ReadMonthlyBillingProfile", (r, w) => new ReadMonthlyBillingProfile(this, r));
 		}
 	}
 }
