@@ -10,6 +10,9 @@ namespace ELVERIX.CYDATRA
 	{
 		public Main_CYDATRA()
 		{
+			AddItem("PowerQualityEvent", (r, w) => new PowerQualityEvent(this, r, w));
+			AddItem("ReadDailyBillingProfile", (r, w) => new ReadDailyBillingProfile(this, r));
+			AddItem("ReadCurrentProfile", (r, w) => new ReadInsProfile(this, r));
 		}
 	}
 }
