@@ -10,6 +10,7 @@ namespace ELVERIX.Spodes1P_40
 	{
 		public Main_Spodes1P_40()
 		{
+			AddItem("DeviceInfo", (r, w) => new DeviceInfo(this, r, w));
 		}
 	}
 }
