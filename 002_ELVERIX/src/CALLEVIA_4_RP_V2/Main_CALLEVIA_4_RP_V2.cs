@@ -10,6 +10,9 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
 	{
 		public Main_CALLEVIA_4_RP_V2()
 		{
+			AddItem("APNParameters", (r, w) => new APNParameters(this, r, w));
+			AddItem("ThresholdValueSetting", (r, w) => new ThresholdValueSetting(this, r, w));
+			AddItem("Transformer", (r, w) => new TransformerAndTemperature(this, r, w));
 		}
 	}
 }

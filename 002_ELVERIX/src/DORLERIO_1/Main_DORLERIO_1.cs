@@ -10,6 +10,11 @@ namespace ELVERIX.DORLERIO_1
 	{
 		public Main_DORLERIO_1()
 		{
+			AddItem("DeviceInfo", (r, w) => new DeviceInfo(this, r, w));
+			AddItem("Limiter", (r, w) => new Limiter(this, r, w));
+			AddItem("ReadPowerQualityProfile", (r, w) => new ReadPowerQualityProfile(this, r));
+			AddItem("ReadYearlyBillingProfile", (r, w) => new ReadYearlyBillingProfile(this, r));
+			AddItem("ThresholdValueSetting", (r, w) => new ThresholdValueSetting(this, r, w));
 		}
 	}
 }

@@ -10,6 +10,13 @@ namespace ELVERIX.GALLELIX
 	{
 		public Main_GALLELIX()
 		{
+			AddItem("DeviceInfo", (r, w) => new DeviceInfo(this, r, w));
+			AddItem("FirmwareUpgrade", (r, w) => new FirmwareUpgrade(this, w));
+			AddItem("NumberOfSagSwell", (r, w) => new NumberOfSagSwell(this, r));
+			AddItem("ModuleInformation", (r, w) => new OtherCommParameters(this, r, w));
+			AddItem("RFParameters", (r, w) => new RFParameters(this, r, w));
+			AddItem("ThresholdValueSetting", (r, w) => new ThresholdValueSetting(this, r, w));
+			AddItem("Transformer", (r, w) => new TransformerAndTemperature(this, r, w));
 		}
 	}
 }

@@ -10,6 +10,7 @@ namespace ELVERIX.Jalmetix3P_40
 	{
 		public Main_Jalmetix3P_40()
 		{
+			AddItem("ReadCurrentProfile", (r, w) => new ReadCurrentProfile(this, r));
 		}
 	}
 }

@@ -10,6 +10,8 @@ namespace ELVERIX.SOLRENOR
 	{
 		public Main_SOLRENOR()
 		{
+			AddItem("FirmwareUpgrade", (r, w) => new FirmwareUpgrade(this, w));
+			AddItem("IEC_HDLC_Setup", (r, w) => new IEC_HDLC_Setup(this, r, w));
 		}
 	}
 }
