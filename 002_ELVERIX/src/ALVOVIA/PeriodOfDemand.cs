@@ -296,8 +296,8 @@ namespace ELVERIX.ALVOVIA
 
                 main.WriteLogInRichedit(Color.Black, "\r"+ lang.GetLanguage("ShakeHand") + "......");
 
-                // Writing honours the FastMode setting to choose the handshake. Reading always
-                // uses the normal handshake.
+                // Writing reads the FastMode setting; Protocol has no fast handshake, so both
+                // branches, like reading, use the normal handshake.
                 if (Convert.ToBoolean(ifile.ReadStrValue("Config", "FastMode", "False")))
                 {
                     if (!meterobj.ShakingHand(ref ret))
