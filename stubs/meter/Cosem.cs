@@ -41,6 +41,7 @@ class Meter
     readonly List<Obj> order = new List<Obj>();
     readonly Dictionary<int, string[]> clients = new Dictionary<int, string[]>();
     public int Physical = 1, MaxInfo = 128, MaxPdu = 256;
+    public string Terminal = "00000000";
     string password = "";
     byte[] hlsKey = new byte[16], ak = new byte[16], ek = new byte[16], st = new byte[8];
     uint serverFc = 0;
@@ -67,6 +68,7 @@ class Meter
                     case "@ak": ak = Convert.FromHexString(w[1]); break;
                     case "@ek": ek = Convert.FromHexString(w[1]); break;
                     case "@systemtitle": st = Convert.FromHexString(w[1]); break;
+                    case "@terminal": Terminal = w[1]; break;
                     case "@client": clients[int.Parse(w[1])] = w.Skip(2).ToArray(); break;
                 }
                 continue;

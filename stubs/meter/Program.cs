@@ -2,7 +2,7 @@
 // Serial line (the pty end named on the command line): HDLC per IEC 62056-46, and the modem's
 // AT commands (OK, ATD answers CONNECT) when the line carries AT text instead of HDLC.
 // TCP on 127.0.0.1: HDLC frames over the socket (first byte 7E) or the IEC 62056-47 wrapper
-// (first bytes 00 01). Objects, addresses and keys come from the data file (meter.txt).
+// (first bytes 00 01), optionally after a head-end's terminal selection (15 + 8 digits). Objects, addresses and keys come from the data file (meter.txt).
 // Usage: dotnet Meter.dll <data file> <running copy> <serial device> <tcp port>
 using System;
 using System.Collections.Concurrent;
@@ -92,6 +92,12 @@ static class Program
                     link = link ?? new Hdlc(send);
                     byte[] fr = q.Frame();
                     if (fr != null) link.OnFrame(fr);
+                }
+                else if (b == 0x15)
+                {
+                    // Head-end selection (ModemMode 0): function code 15 and the 8-digit terminal code.
+                    byte[] t = q.Read(8);
+                    if (t == null || Encoding.ASCII.GetString(t) != M.Terminal) return;
                 }
                 else if (b == 0x00)
                 {
