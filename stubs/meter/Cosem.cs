@@ -665,11 +665,12 @@ class Meter
         }
         else if (method == 2)
         {
-            if (status != 1) return 250;
+            if (status != 1 && status != 4) return 250;
             uint blk = ToU32(par, 3);
             if (blk >= blocks) return 19;
             int p = 8, n = Len(par, ref p);
             o.Image[blk] = par[p..(p + n)];
+            o.Attr[6] = new byte[] { 0x16, 1 };
         }
         else if (method == 3)
         {
