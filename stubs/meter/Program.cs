@@ -34,22 +34,30 @@ static class Program
     // The serial line: HDLC frames and AT commands share it.
     static void Serial(string dev)
     {
-        var s = new FileStream(dev, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 0);
-        var q = new Bytes(s);
-        var link = new Hdlc(b => { lock (s) { s.Write(b, 0, b.Length); s.Flush(); } });
         while (true)
         {
-            int b = q.Take(-1);
-            if (b == 0x7E)
+            try
             {
-                byte[] fr = q.Frame();
-                if (fr != null) link.OnFrame(fr);
+                using var s = new FileStream(dev, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 0);
+                var q = new Bytes(s);
+                var link = new Hdlc(x => { lock (s) { s.Write(x, 0, x.Length); s.Flush(); } });
+                int b;
+                while ((b = q.Take(-1)) >= 0)
+                {
+                    if (b == 0x7E)
+                    {
+                        byte[] fr = q.Frame();
+                        if (fr != null) link.OnFrame(fr);
+                    }
+                    else if (b == 'A' || b == 'a' || b == '+')
+                    {
+                        string r = At(q, (char)b);
+                        if (r != null) { byte[] o = Encoding.ASCII.GetBytes("\r\n" + r + "\r\n"); lock (s) { s.Write(o, 0, o.Length); s.Flush(); } }
+                    }
+                }
             }
-            else if (b == 'A' || b == 'a' || b == '+')
-            {
-                string r = At(q, (char)b);
-                if (r != null) { byte[] o = Encoding.ASCII.GetBytes("\r\n" + r + "\r\n"); lock (s) { s.Write(o, 0, o.Length); s.Flush(); } }
-            }
+            catch (Exception e) { Console.WriteLine(e); }
+            Thread.Sleep(1000);
         }
     }
 
@@ -77,6 +85,7 @@ static class Program
     static void Tcp(TcpClient c)
     {
         using (c)
+        try
         {
             var s = c.GetStream();
             var q = new Bytes(s);
@@ -116,6 +125,7 @@ static class Program
                 }
             }
         }
+        catch (Exception e) { Console.WriteLine(e); }
     }
 }
 
