@@ -12,7 +12,7 @@ if [ ! -f $dll ] || [ -n "$(find . -maxdepth 1 \( -name '*.cs' -o -name '*.cspro
     touch $dll
 fi
 running() { [ -f bin/meter.pid ] && kill -0 "$(cat bin/meter.pid)" 2>/dev/null; }
-if running && { [ "$(cat bin/meter.dev 2>/dev/null)" != "$dev" ] || [ $dll -nt bin/meter.pid ]; }; then
+if running && { [ "$(cat bin/meter.dev 2>/dev/null)" != "$dev" ] || [ $dll -nt bin/meter.pid ] || [ meter.txt -nt bin/meter.pid ]; }; then
     kill "$(cat bin/meter.pid)"
     for i in $(seq 50); do running || break; sleep 0.1; done
 fi
