@@ -1,8 +1,10 @@
 // Stands in for a DLMS/COSEM electricity meter and the dial-up modem in front of it.
 // Serial line (the pty end named on the command line): HDLC per IEC 62056-46, and the modem's
-// AT commands (OK, ATD answers CONNECT) when the line carries AT text instead of HDLC.
+// AT commands (OK, ATD answers CONNECT) when the line carries AT text instead of HDLC, and the
+// IEC 62056-47 wrapper after a dial-up (CSD) connection.
 // TCP on 127.0.0.1: HDLC frames over the socket (first byte 7E) or the IEC 62056-47 wrapper
-// (first bytes 00 01), optionally after a head-end's terminal selection (15 + 8 digits). Objects, addresses and keys come from the data file (meter.txt).
+// (first bytes 00 01), optionally after a head-end's terminal selection (15 + 8 digits).
+// Objects, addresses and keys come from the data file (meter.txt).
 // Usage: dotnet Meter.dll <data file> <running copy> <serial device> <tcp port>
 using System;
 using System.Collections.Concurrent;
@@ -40,20 +42,17 @@ static class Program
             {
                 using var s = new FileStream(dev, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 0);
                 var q = new Bytes(s);
-                var link = new Hdlc(x => { lock (s) { s.Write(x, 0, x.Length); s.Flush(); } });
+                Action<byte[]> send = x => { s.Write(x, 0, x.Length); s.Flush(); };
+                var line = new Line(q, send);
                 int b;
                 while ((b = q.Take(-1)) >= 0)
                 {
-                    if (b == 0x7E)
-                    {
-                        byte[] fr = q.Frame();
-                        if (fr != null) link.OnFrame(fr);
-                    }
-                    else if (b == 'A' || b == 'a' || b == '+')
+                    if (b == 'A' || b == 'a' || b == '+')
                     {
                         string r = At(q, (char)b);
-                        if (r != null) { byte[] o = Encoding.ASCII.GetBytes("\r\n" + r + "\r\n"); lock (s) { s.Write(o, 0, o.Length); s.Flush(); } }
+                        if (r != null) send(Encoding.ASCII.GetBytes("\r\n" + r + "\r\n"));
                     }
+                    else line.Dispatch(b);
                 }
             }
             catch (Exception e) { Console.WriteLine(e); }
@@ -89,43 +88,63 @@ static class Program
         {
             var s = c.GetStream();
             var q = new Bytes(s);
-            Action<byte[]> send = b => { try { s.Write(b, 0, b.Length); } catch (Exception) { } };
-            Hdlc link = null;
-            var w = new Assoc();
+            Action<byte[]> send = x => { try { s.Write(x, 0, x.Length); } catch (Exception) { } };
+            var line = new Line(q, send);
             while (true)
             {
                 int b = q.Take(-1);
                 if (b < 0) return;
-                if (b == 0x7E)
-                {
-                    link = link ?? new Hdlc(send);
-                    byte[] fr = q.Frame();
-                    if (fr != null) link.OnFrame(fr);
-                }
-                else if (b == 0x15)
+                if (b == 0x15)
                 {
                     // Head-end selection (ModemMode 0): function code 15 and the 8-digit terminal code.
                     byte[] t = q.Read(8);
                     if (t == null || Encoding.ASCII.GetString(t) != M.Terminal) return;
                 }
-                else if (b == 0x00)
-                {
-                    // IEC 62056-47: version 0001, source wPort, destination wPort, length, APDU.
-                    byte[] h = q.Read(7);
-                    if (h == null || h[0] != 1) continue;
-                    int src = h[1] << 8 | h[2], dst = h[3] << 8 | h[4], len = h[5] << 8 | h[6];
-                    byte[] apdu = q.Read(len);
-                    if (apdu == null || dst != 1) continue;
-                    if (w.Client != src) w = new Assoc { Client = src };
-                    byte[] r = M.Handle(w, apdu);
-                    if (r == null) continue;
-                    var o = new List<byte> { 0, 1, (byte)(dst >> 8), (byte)dst, (byte)(src >> 8), (byte)src, (byte)(r.Length >> 8), (byte)r.Length };
-                    o.AddRange(r);
-                    send(o.ToArray());
-                }
+                else line.Dispatch(b);
             }
         }
         catch (Exception e) { Console.WriteLine(e); }
+    }
+}
+
+// One line (the serial port or a TCP connection): HDLC frames (first byte 7E) or IEC 62056-47
+// wrapper messages (first byte 00).
+class Line
+{
+    readonly Bytes q;
+    readonly Action<byte[]> send;
+    readonly Hdlc link;
+    Assoc w = new Assoc();
+
+    public Line(Bytes q, Action<byte[]> send)
+    {
+        this.q = q;
+        this.send = send;
+        link = new Hdlc(send);
+    }
+
+    public void Dispatch(int b)
+    {
+        if (b == 0x7E)
+        {
+            byte[] fr = q.Frame();
+            if (fr != null) link.OnFrame(fr);
+        }
+        else if (b == 0x00)
+        {
+            // version 0001, source wPort, destination wPort, length, APDU
+            byte[] h = q.Read(7);
+            if (h == null || h[0] != 1) return;
+            int src = h[1] << 8 | h[2], dst = h[3] << 8 | h[4], len = h[5] << 8 | h[6];
+            byte[] apdu = q.Read(len);
+            if (apdu == null || dst != 1) return;
+            if (w.Client != src) w = new Assoc { Client = src };
+            byte[] r = Program.M.Handle(w, apdu);
+            if (r == null) return;
+            var o = new List<byte> { 0, 1, (byte)(dst >> 8), (byte)dst, (byte)(src >> 8), (byte)src, (byte)(r.Length >> 8), (byte)r.Length };
+            o.AddRange(r);
+            send(o.ToArray());
+        }
     }
 }
 
