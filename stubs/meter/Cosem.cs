@@ -278,7 +278,7 @@ class Meter
         {
             var tmp = new Assoc { ClientST = a.ClientST };
             ui = ui[0] == 0x21 ? Decipher(tmp, ui, out bool _) : null;
-            if (ui == null) return Aare(ctx, 1, 1, null, new byte[] { 0x0E, 1, 6, 0 });
+            if (ui == null) return Aare(ctx, 1, 13, null, null);
         }
         // InitiateRequest: dedicated key, response-allowed, quality of service, version, conformance, max PDU.
         int i = 1;
