@@ -5,7 +5,7 @@ namespace ESMCS.Tests
 {
     public class IniFilesTests
     {
-        private readonly IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Path.GetTempFileName() };
+        private readonly IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Path.GetTempFileName().Replace("/", "\\") };
 
         [Fact]
         public void WrittenValueReadsBack()
