@@ -7,4 +7,5 @@ if [ ! -f 002_ELVERIX/bin/Debug/ESMCS.exe ]; then
   echo "ESMCS is not built yet: 002_ELVERIX/bin/Debug/ESMCS.exe is missing."
   exit 1
 fi
+source stubs/serial/env.sh
 MONO_IOMAP=all xvfb-run -a mono 002_ELVERIX/bin/Debug/ESMCS.exe

@@ -10,5 +10,6 @@ if [ -n "$missing" ]; then
 fi
 dotnet build ESMCS.slnx
 for s in stubs/*/start.sh; do bash "$s"; done
+source stubs/serial/env.sh
 [ "$1" = setup ] && exit 0
 MONO_IOMAP=all xvfb-run -a dotnet test ESMCS.slnx --no-build
