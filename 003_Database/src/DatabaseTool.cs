@@ -23,7 +23,9 @@ private string uid = "";
 private string pwd = "";
 private string database = "";
 
-private  OleDbConnection oleDbConnection = new OleDbConnection();
+// Created when the Access kind first connects: Mono has no OleDb, and its OleDbConnection
+// constructor throws, which would otherwise stop every DatabaseTool from being created.
+private  OleDbConnection oleDbConnection;
 
 /// <summary>
 /// 创建一个DatabaseTool类的示例
@@ -85,6 +87,7 @@ public bool Connection()
             try
             {
                             
+                if(oleDbConnection==null) oleDbConnection=new OleDbConnection();
                 if(oleDbConnection.State==ConnectionState.Open){}
                 else
                 {
