@@ -225,6 +225,13 @@ class SqlServerStandIn
                 }
                 return t == 0xA5 || t == 0xAD ? b : t == 0xE7 || t == 0xEF ? Encoding.Unicode.GetString(b) : (object)Encoding.Latin1.GetString(b);
             }
+            case 0x6F: // DATETIMEN: days since 1900-01-01 and 1/300 s since midnight, stored as text
+            {
+                r.ReadByte();
+                if (r.ReadByte() == 0) return DBNull.Value;
+                DateTime day = new DateTime(1900, 1, 1).AddDays(r.ReadInt32());
+                return day.AddMilliseconds(Math.Round(r.ReadUInt32() * 10 / 3.0)).ToString("yyyy-MM-dd HH:mm:ss.fff");
+            }
             case 0x63: // NTEXT
             {
                 r.ReadInt32(); r.ReadBytes(5);
