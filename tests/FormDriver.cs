@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using ELVERIX;
+
+namespace ESMCS.Tests
+{
+    // Drives the program as a user does: a model window's menu item opens a function form, its
+    // buttons' handlers run, message boxes are answered with OK and file dialogs with a file name.
+    static class FormDriver
+    {
+        [DllImport("libc")]
+        static extern int symlink(string target, string link);
+
+        // The program finds sys.cfg and Language\ in Application.StartupPath, which in the test
+        // host is the test platform's folder: link them there from the test output. Protocol and
+        // DatabaseTool append "sys.cfg" to the application base, which here lacks its final "/".
+        static FormDriver()
+        {
+            string cfg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys.cfg");
+            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + "sys.cfg"))
+                symlink(cfg, AppDomain.CurrentDomain.BaseDirectory + "sys.cfg");
+            foreach (string name in new[] { "sys.cfg", "Language" })
+                if (!File.Exists(Path.Combine(Application.StartupPath, name)) && !Directory.Exists(Path.Combine(Application.StartupPath, name)))
+                    symlink(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(Application.StartupPath, name));
+        }
+
+        public static string Cfg
+        {
+            get { return Path.Combine(Application.StartupPath, "sys.cfg"); }
+        }
+
+        public static T Get<T>(object form, string field)
+        {
+            for (Type t = form.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(form);
+            }
+        }
+
+        public static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        // Opens the item's form in the model window as the administrator.
+        public static Form Open(ModelWindow window, string key)
+        {
+            Login.flag = 3;
+            window.Show();
+            ((ToolStripMenuItem)window.menuStrip2.Items[key]).PerformClick();
+            return (Form)Get<Panel>(window, "panelForm").Controls[0];
+        }
+
+        // Runs the handler; every message box it shows is closed and its text returned, and every
+        // file dialog is given fileName and accepted.
+        public static List<string> Run(object form, string handler, string fileName = null)
+        {
+            var texts = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        texts.Add((string)Get<string>(f, "msgbox_text"));
+                        f.Close();
+                    }
+                    else if (f.GetType().Name == "DialogForm" && fileName != null)
+                    {
+                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                        ((Button)f.AcceptButton).PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                Click(form, handler);
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return texts;
+        }
+    }
+}
