@@ -34,6 +34,24 @@ namespace ESMCS.Tests
             get { return Path.Combine(Application.StartupPath, "sys.cfg"); }
         }
 
+        // Writes sys.cfg keys (section, key, value, ...) until the result is disposed, when the
+        // file is put back as it was.
+        public static IDisposable Settings(params string[] keys)
+        {
+            var restore = new Restore(File.ReadAllText(Cfg));
+            var ini = new IniFiles.IniFiles { IniFileName = Cfg };
+            for (int i = 0; i + 2 < keys.Length; i += 3)
+                ini.WriteStrValue(keys[i], keys[i + 1], keys[i + 2]);
+            return restore;
+        }
+
+        class Restore : IDisposable
+        {
+            readonly string text;
+            public Restore(string text) { this.text = text; }
+            public void Dispose() { File.WriteAllText(Cfg, text); }
+        }
+
         public static T Get<T>(object form, string field)
         {
             for (Type t = form.GetType(); ; t = t.BaseType)
