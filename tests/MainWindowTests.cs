@@ -1,0 +1,181 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Database;
+using ELVERIX;
+using Xunit;
+
+namespace ESMCS.Tests
+{
+    // The start dialogs, MainFrame and the model windows against the SQL Server stand-in; each
+    // test puts sys.cfg and the rows it changes back.
+    [Collection("sys.cfg")]
+    public class MainWindowTests : IDisposable
+    {
+        static readonly string Cfg = Path.Combine(Application.StartupPath, "sys.cfg");
+
+        [DllImport("libc")]
+        static extern int symlink(string target, string link);
+
+        // The program finds sys.cfg and Language\ in Application.StartupPath, which in the test
+        // host is the test platform's folder: link them there from the test output. DatabaseTool
+        // needs the application base that ProtocolTests sets up.
+        static MainWindowTests()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ProtocolTests).TypeHandle);
+            foreach (string name in new[] { "sys.cfg", "Language" })
+                if (!File.Exists(Path.Combine(Application.StartupPath, name)) && !Directory.Exists(Path.Combine(Application.StartupPath, name)))
+                    symlink(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(Application.StartupPath, name));
+        }
+        readonly string saved = File.ReadAllText(Cfg);
+        readonly DatabaseTool db = new DatabaseTool(DatabaseFunc.Kind);
+
+        public void Dispose()
+        {
+            File.WriteAllText(Cfg, saved);
+        }
+
+        static T Get<T>(object form, string field)
+        {
+            return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        static bool TryLogin(string name, string pwd)
+        {
+            var login = new Login();
+            Get<TextBox>(login, "txtName").Text = name;
+            Get<TextBox>(login, "txtPwd").Text = pwd;
+            Click(login, "btnOK_Click");
+            return Login.flag >= 0;
+        }
+
+        int Count(string sql, string name)
+        {
+            return db.GetTable(sql, new SqlParameter("@name", name)).Rows.Count;
+        }
+
+        [Fact]
+        public void LoginAcceptsTheAdministratorAndRefusesAWrongPassword()
+        {
+            Assert.True(TryLogin("admin", "admin"));
+            Assert.Equal(3, Login.flag);
+            Assert.Equal("admin", Login._operator);
+            Assert.False(TryLogin("admin", "wrong"));
+            Assert.Equal(-1, Login.flag);
+        }
+
+        [Fact]
+        public void OperatorIsAddedPasswordChangedAndDeleted()
+        {
+            var manager = new OperatorManager();
+            Get<TextBox>(manager, "txtName").Text = "tester";
+            Get<TextBox>(manager, "txtPwd").Text = "old";
+            Get<NumericUpDown>(manager, "numLevel").Value = 1;
+            Click(manager, "btnAdd_Click");
+            try
+            {
+                Assert.True(TryLogin("tester", "old"));
+                Assert.Equal(1, Login.flag);
+                var change = new ChangePwd();
+                Get<TextBox>(change, "txtOldPwd").Text = "old";
+                Get<TextBox>(change, "txtNewPwd").Text = "new";
+                Get<TextBox>(change, "txtConfirmPwd").Text = "new";
+                Click(change, "btnOK_Click");
+                Assert.False(TryLogin("tester", "old"));
+                Assert.True(TryLogin("tester", "new"));
+            }
+            finally
+            {
+                Get<TextBox>(manager, "txtName").Text = "tester";
+                Click(manager, "btnDelete_Click");
+            }
+            Assert.Equal(0, Count("Select * From Operator Where OperatorName=@name", "tester"));
+        }
+
+        class Window : ModelWindow
+        {
+            public bool[] opened;
+            public Window()
+            {
+                AddItem("RTC", (r, w) => { opened = new[] { r, w }; return new Form(); });
+            }
+        }
+
+        [Fact]
+        public void SavedRightsAreAppliedToTheModelWindowsItems()
+        {
+            string kind = DatabaseFunc.Config().ReadStrValue("Config", "MeterKind", "");
+            var window = new Window();
+            var rights = new RightManager(window.menuStrip2, kind);
+            var grid = Get<DataGridView>(rights, "gridRight");
+            grid.Rows[0].Cells["CanRead"].Value = true;
+            Click(rights, "btnSave_Click");
+            try
+            {
+                Login.flag = 1;
+                ((ToolStripMenuItem)window.menuStrip2.Items["RTC"]).PerformClick();
+                Assert.Equal(new[] { true, false }, window.opened);
+                Login.flag = 3;
+                ((ToolStripMenuItem)window.menuStrip2.Items["RTC"]).PerformClick();
+                Assert.Equal(new[] { true, true }, window.opened);
+            }
+            finally
+            {
+                db.ExecuteSql("Delete From Rights Where MeterKind=@kind", new SqlParameter("@kind", kind));
+            }
+        }
+
+        [Fact]
+        public void SelectedModelIsWrittenAndItsWindowOpens()
+        {
+            var select = new SelectMeterKind();
+            select.Show();
+            var grid = Get<DataGridView>(select, "gridMeterKind");
+            foreach (DataGridViewRow row in grid.Rows)
+                if (row.Cells["MeterKind"].Value.ToString() == "HMS16-S") grid.CurrentCell = row.Cells[0];
+            Click(select, "btnOK_Click");
+            Assert.False(SelectMeterKind.cancel);
+            Assert.Equal("HMS16-S", DatabaseFunc.Config().ReadStrValue("Config", "MeterKind", ""));
+            var main = new MainFrame();
+            main.Show();
+            Assert.Equal("Main_MIMERO", main.MdiChildren[0].Name);
+            main.Close();
+        }
+
+        [Fact]
+        public void SetComWritesSysCfg()
+        {
+            var setcom = new SetCom();
+            setcom.Controls.Find("BaudRate", true)[0].Text = "19200";
+            ((CheckBox)setcom.Controls.Find("TCPIP", true)[0]).Checked = true;
+            Click(setcom, "btnOK_Click");
+            Assert.Equal("19200", DatabaseFunc.Config().ReadStrValue("COM", "BaudRate", ""));
+            Assert.Equal("True", DatabaseFunc.Config().ReadStrValue("Config", "TCPIP", ""));
+        }
+
+        [Fact]
+        public void LanguageSwitchChangesMainFrameCaptionsAtTheNextLoad()
+        {
+            var before = new MainFrame();
+            before.Show();
+            Assert.Equal("System", Get<ToolStripMenuItem>(before, "menuSystem").Text);
+            var setlanguage = new SetLanguage();
+            Get<ComboBox>(setlanguage, "cbLanguage").SelectedItem = "Chinese";
+            Click(setlanguage, "btnOK_Click");
+            Assert.Equal("System", Get<ToolStripMenuItem>(before, "menuSystem").Text);
+            before.Close();
+            var after = new MainFrame();
+            after.Show();
+            Assert.Equal("系统", Get<ToolStripMenuItem>(after, "menuSystem").Text);
+            after.Close();
+        }
+    }
+}
