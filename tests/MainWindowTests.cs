@@ -1,12 +1,11 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Database;
 using ELVERIX;
 using Xunit;
+using static ESMCS.Tests.FormDriver;
 
 namespace ESMCS.Tests
 {
@@ -15,37 +14,12 @@ namespace ESMCS.Tests
     [Collection("sys.cfg")]
     public class MainWindowTests : IDisposable
     {
-        static readonly string Cfg = Path.Combine(Application.StartupPath, "sys.cfg");
-
-        [DllImport("libc")]
-        static extern int symlink(string target, string link);
-
-        // The program finds sys.cfg and Language\ in Application.StartupPath, which in the test
-        // host is the test platform's folder: link them there from the test output. DatabaseTool
-        // needs the application base that ProtocolTests sets up.
-        static MainWindowTests()
-        {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ProtocolTests).TypeHandle);
-            foreach (string name in new[] { "sys.cfg", "Language" })
-                if (!File.Exists(Path.Combine(Application.StartupPath, name)) && !Directory.Exists(Path.Combine(Application.StartupPath, name)))
-                    symlink(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(Application.StartupPath, name));
-        }
         readonly string saved = File.ReadAllText(Cfg);
         readonly DatabaseTool db = new DatabaseTool(DatabaseFunc.Kind);
 
         public void Dispose()
         {
             File.WriteAllText(Cfg, saved);
-        }
-
-        static T Get<T>(object form, string field)
-        {
-            return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        static void Click(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
         static bool TryLogin(string name, string pwd)
