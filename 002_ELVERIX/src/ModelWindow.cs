@@ -27,6 +27,7 @@ namespace ELVERIX
 			this.splitter1 = new System.Windows.Forms.Splitter();
 			this.richLog = new System.Windows.Forms.RichTextBox();
 			this.menuStrip2.AllowMerge = false;
+			this.menuStrip2.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
 			this.menuStrip2.Name = "menuStrip2";
 			this.panelForm.AutoScroll = true;
 			this.panelForm.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -88,14 +89,15 @@ namespace ELVERIX
 		}
 
 		/// <summary>
-		/// Appends text to the log in the given colour, without adding a line break.
+		/// Appends text to the log in the given colour, without adding a line break. A "\r" ends
+		/// the line, as in the Windows rich edit control.
 		/// </summary>
 		public void WriteLogInRichedit(Color color, string text)
 		{
 			richLog.SelectionStart = richLog.TextLength;
 			richLog.SelectionLength = 0;
 			richLog.SelectionColor = color;
-			richLog.AppendText(text);
+			richLog.AppendText(text.Replace("\r\n", "\n").Replace('\r', '\n'));
 			richLog.ScrollToCaret();
 		}
 	}
