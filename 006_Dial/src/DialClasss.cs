@@ -199,7 +199,7 @@ namespace Dial
                 int count = 0;
                 byte[] buffer = new byte[400];
                 count = myPort.BytesToRead;
-                myPort.Read(buffer, 0, count);
+                if (count > 0) myPort.Read(buffer, 0, count);
                 if (count == 0)
                 {
                     if (totalcount == 0)

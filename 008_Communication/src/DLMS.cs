@@ -82,7 +82,7 @@ namespace communication
         private byte[] server = { 3 };
         private int serverUpper = 1;
         private int ns, nr, maxInfo = 128;
-        private bool ciphered;
+        private bool ciphered, linked;
         private byte[] serverTitle;
         private List<byte> rx = new List<byte>();
         // profile read state: bytes not handed out yet, the block number, the last block seen
@@ -378,7 +378,7 @@ namespace communication
             try
             {
                 errFlag = "";
-                ciphered = false;
+                ciphered = linked = false;
                 Open();
                 if (Hdlc)
                 {
@@ -439,7 +439,8 @@ namespace communication
                     errFlag = "AssociationRefused";
                     return false;
                 }
-                if (!hls && !old) return true;
+                linked = !hls && !old;
+                if (linked) return true;
                 byte[] reply, expect;
                 if (old)
                 {
@@ -462,7 +463,7 @@ namespace communication
                     errFlag = "AuthenticationFailure";
                     return false;
                 }
-                return true;
+                return linked = true;
             }
             catch (Exception ex)
             {
@@ -487,7 +488,7 @@ namespace communication
                     string e = "";
                     ok = Exchange(new byte[] { 0x62, 0 }, ref e, ref frameData, ref sendNrec, sleepMs, waitMs) != null;
                 }
-                ciphered = false;
+                ciphered = linked = false;
                 return ok;
             }
             catch
@@ -531,6 +532,15 @@ namespace communication
         #endregion
 
         #region services
+        /// <summary>
+        /// With a terminal code (ModemMode 0) the handshake is not made by the caller: the first
+        /// request makes the association with the password and key it carries.
+        /// </summary>
+        private bool Link(string pwd, byte[] key, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
+        {
+            return linked || terminal == "" || !useTcp || Handclasp(pwd, key, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs);
+        }
+
         /// <summary>GET; returns the reply after "C4 type invoke-id", with a block transfer joined (as 00 + Data for a normal GET).</summary>
         private byte[] Get(byte[] req, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
         {
@@ -565,6 +575,7 @@ namespace communication
             try
             {
                 errFlag = "";
+                if (!Link(pwd, key, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs)) return null;
                 byte[] b = Get(Cat(new byte[] { 0xC0, 1, Iid }, Hex(meterCmd)), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs);
                 if (b == null) return null;
                 if (b[0] != 0)
@@ -592,6 +603,7 @@ namespace communication
             try
             {
                 errFlag = "";
+                if (!Link(pwd, key, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs)) return null;
                 byte[] b = Get(Cat(new byte[] { 0xC0, 3, Iid }, Hex(meterCmd)), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs);
                 if (b == null) return null;
                 List<byte> o = new List<byte>();
@@ -638,6 +650,7 @@ namespace communication
                 byte[] r;
                 if (!readNextBlock)
                 {
+                    if (!Link(pwd, key, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs)) return null;
                     pend = new byte[0];
                     headerDone = false;
                     lastBlock = false;
@@ -700,12 +713,13 @@ namespace communication
         }
 
         /// <summary>Sends a SET (C1) or ACTION (C3) request; true when every result byte after "type invoke-id" of the reply is 00.</summary>
-        private bool Confirm(byte service, byte kind, string hex, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs, out byte[] r)
+        private bool Confirm(string pwd, byte[] key, byte service, byte kind, string hex, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs, out byte[] r)
         {
             r = null;
             try
             {
                 errFlag = "";
+                if (!Link(pwd, key, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs)) return false;
                 r = Request(Cat(new byte[] { service, kind, Iid }, Hex(hex)), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs);
                 if (r == null) return false;
                 if (r[0] != service + 4)
@@ -732,7 +746,7 @@ namespace communication
 
         public bool Write(string pwd, byte[] key, string meterCmd, bool flag, string writeData, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
         {
-            return Confirm(0xC1, 1, meterCmd + writeData, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r);
+            return Confirm(pwd, key, 0xC1, 1, meterCmd + writeData, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r);
         }
 
         /// <summary>SET with data blocks: each item is the raw data of one block of the value.</summary>
@@ -741,6 +755,7 @@ namespace communication
             try
             {
                 errFlag = "";
+                if (!Link(pwd, key, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs)) return false;
                 for (int i = 0; i < writeData.Length; i++)
                 {
                     byte[] raw = Hex(writeData[i]);
@@ -777,12 +792,12 @@ namespace communication
         /// <summary>SET-with-list: meterCmd is the count and the descriptors, writeData the values (joined or '@'-separated).</summary>
         public bool WriteWithList(string pwd, byte[] key, string meterCmd, bool flag, string writeData, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
         {
-            return Confirm(0xC1, 4, meterCmd + meterCmd.Substring(0, 2) + writeData.Replace("@", ""), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r);
+            return Confirm(pwd, key, 0xC1, 4, meterCmd + meterCmd.Substring(0, 2) + writeData.Replace("@", ""), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r);
         }
 
         public bool Action(string pwd, byte[] key, string meterCmd, bool flag, string data, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
         {
-            return Confirm(0xC3, 1, meterCmd + (data == "" ? "00" : "01" + data), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r);
+            return Confirm(pwd, key, 0xC3, 1, meterCmd + (data == "" ? "00" : "01" + data), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r);
         }
 
         public bool Action_HLS(string pwd, byte[] key, string meterCmd, bool flag, string data, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
@@ -793,7 +808,7 @@ namespace communication
         /// <summary>ACTION; returns the hex of the return parameters' Data, or "" on failure.</summary>
         public string Action_STS(string pwd, byte[] key, string meterCmd, bool flag, string data, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
         {
-            if (!Confirm(0xC3, 1, meterCmd.Substring(0, 18) + (data == "" ? "00" : "01" + data), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r))
+            if (!Confirm(pwd, key, 0xC3, 1, meterCmd.Substring(0, 18) + (data == "" ? "00" : "01" + data), ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r))
                 return "";
             return r.Length > 6 && r[4] == 1 && r[5] == 0 ? Hex(Sub(r, 6)) : "";
         }
@@ -801,7 +816,7 @@ namespace communication
         /// <summary>image_block_transfer: meterCmd already ends in the parameter flag 01, data is the block structure.</summary>
         public bool ActionUpgrade(string pwd, byte[] key, string meterCmd, bool flag, string data, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
         {
-            return Confirm(0xC3, 1, meterCmd + data, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r);
+            return Confirm(pwd, key, 0xC3, 1, meterCmd + data, ref errFlag, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] r);
         }
 
         public bool ActionUpgrade_HLS(string pwd, byte[] key, string meterCmd, bool flag, string data, ref string errFlag, ref string frameData, ref bool sendNrec, int sleepMs, int waitMs)
