@@ -1,30 +1,17 @@
 using System;
 using System.IO;
-using System.Reflection;
+using System.Linq;
 using Xunit;
 
 namespace ESMCS.Tests
 {
     // Protocol.Protocol against the meter stand-in (stubs/meter): serial line [COM] COM of sys.cfg,
-    // TCP 127.0.0.1:4059. Each test writes the settings it needs into sys.cfg and restores it.
+    // TCP 127.0.0.1:4059. Each test writes the settings it needs into sys.cfg, which is put back after.
     [Collection("sys.cfg")]
     public class ProtocolTests : IDisposable
     {
-        static readonly string Cfg;
-
-        // The test runner's application base lacks the trailing separator that ESMCS.exe's has,
-        // and Protocol appends "sys.cfg" and "Comlog\" to it.
-        static ProtocolTests()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            if (!dir.EndsWith("/"))
-                ((AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(AppDomain.CurrentDomain, null)).ApplicationBase = dir + "/";
-            Cfg = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
-        }
         const string SerialNo = "00010000600100FF0200", Energy = "00030100010800FF0200";
-        readonly string saved = File.ReadAllText(Cfg);
-        readonly IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Cfg };
+        IDisposable settings;
         Protocol.Protocol p;
 
         public void Dispose()
@@ -34,13 +21,13 @@ namespace ESMCS.Tests
                 p.ResetMeter();
                 p.CloseCom();
             }
-            File.WriteAllText(Cfg, saved);
+            if (settings != null) settings.Dispose();
         }
 
         // Writes [Config] name/value pairs, then shakes hands as the forms do.
         bool Connect(string password, params string[] config)
         {
-            for (int i = 0; i < config.Length; i += 2) ini.WriteStrValue("Config", config[i], config[i + 1]);
+            settings = FormDriver.Settings(config.SelectMany((v, i) => i % 2 == 0 ? new[] { "Config", v } : new[] { v }).ToArray());
             p = new Protocol.Protocol(3) { Password = password, SleeppingTime = 0, WaittingTime = 2000 };
             string err = "";
             return p.ShakingHand(ref err);
@@ -59,7 +46,7 @@ namespace ESMCS.Tests
         [InlineData("HLS", "17")]
         public void HandshakeAndReadOverSerialAreLogged(string level, string client)
         {
-            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Comlog", DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            string log = AppDomain.CurrentDomain.BaseDirectory + "Comlog/" + DateTime.Now.ToString("yyyy-MM-dd") + ".log";
             if (File.Exists(log)) File.Delete(log);
             Assert.True(Connect("00000000", "EncryptKind", level, "PriAddr", client, "SystemTitle", "4D4D4D0000BC614E",
                 "AK", "D0D1D2D3D4D5D6D7D8D9DADBDCDDDEDF", "EK", "000102030405060708090A0B0C0D0E0F"), p.ReturnErrorInfo);
@@ -139,7 +126,7 @@ namespace ESMCS.Tests
         public void DialsAndHangsUp()
         {
             Dial.DialClasss modem = new Dial.DialClasss();
-            Assert.True(modem.OpenCom(ini.ReadStrValue("COM", "COM", ""), 9600, "8;1;N"));
+            Assert.True(modem.OpenCom(new IniFiles.IniFiles { IniFileName = FormDriver.Cfg }.ReadStrValue("COM", "COM", ""), 9600, "8;1;N"));
             try
             {
                 Assert.True(modem.ATE0(200));
