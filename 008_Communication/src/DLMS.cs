@@ -154,7 +154,7 @@ namespace communication
         #endregion
 
         #region link
-        private void Open()
+        private void Open(ref string frameData, ref bool sendNrec)
         {
             if (!useTcp)
             {
@@ -166,10 +166,7 @@ namespace communication
             tcp.Client = new TcpClient();
             tcp.Client.Connect(tcp.IP, tcp.Port);
             if (terminal != "")
-            {
-                byte[] sel = Cat(new byte[] { terminalFunc }, Encoding.ASCII.GetBytes(terminal));
-                tcp.Client.GetStream().Write(sel, 0, sel.Length);
-            }
+                Send(Cat(new byte[] { terminalFunc }, Encoding.ASCII.GetBytes(terminal)), ref frameData, ref sendNrec, 0);
         }
 
         private bool IsOpen { get { return useTcp ? tcp.Client != null && tcp.Client.Connected : port.IsOpen; } }
@@ -379,7 +376,7 @@ namespace communication
             {
                 errFlag = "";
                 ciphered = linked = false;
-                Open();
+                Open(ref frameData, ref sendNrec);
                 if (Hdlc)
                 {
                     if (Command(0x93, ref frameData, ref sendNrec, sleepMs, waitMs, out byte[] ua) != 0x73)
