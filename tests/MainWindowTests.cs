@@ -151,5 +151,16 @@ namespace ESMCS.Tests
             Assert.Equal("系统", Get<ToolStripMenuItem>(after, "menuSystem").Text);
             after.Close();
         }
+
+        [Fact]
+        public void VectorgraphShowsTheMetersValues()
+        {
+            var vg = new Vectorgraph();
+            Run(vg, "btnRead_Click");
+            var dial = Get<MeterControl.OnlineControl>(vg, "onlineControl1");
+            Assert.Equal(230.1f, dial.UA, 3);
+            Assert.Equal(5f, dial.IA, 3);
+            Assert.Equal(240f, dial.AUca, 3);
+        }
     }
 }
