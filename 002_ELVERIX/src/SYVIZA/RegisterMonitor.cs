@@ -526,27 +526,27 @@ namespace ELVERIX.SYVIZA
                         case 0:
                             if (ckPhaseL1Thresholds.Checked == false) continue;
                             ncmd = 300052;
-                            // The export frame holds the lower value first, then the upper value.
-                            // This is the reverse of the order sent by Write.
-                            strData = "06" + Convert.ToUInt32(numPhaseL1Thresholds_down.Value).ToString("X8") + "&" + "06" + Convert.ToUInt32(numPhaseL1Thresholds_up.Value).ToString("X8");
+                            // The export frame holds the upper value first, then the lower value,
+                            // in the order sent by Write.
+                            strData = "06" + Convert.ToUInt32(numPhaseL1Thresholds_up.Value).ToString("X8") + "&" + "06" + Convert.ToUInt32(numPhaseL1Thresholds_down.Value).ToString("X8");
                             strDataCN = ckPhaseL1Thresholds.Text;
                             break;
                         case 1:
                             if (ckPhaseL2Thresholds.Checked == false) continue;
                             ncmd = 300053;
-                            strData = "06" + Convert.ToUInt32(numPhaseL2Thresholds_down.Value).ToString("X8") + "&" + "06" + Convert.ToUInt32(numPhaseL2Thresholds_up.Value).ToString("X8");
+                            strData = "06" + Convert.ToUInt32(numPhaseL2Thresholds_up.Value).ToString("X8") + "&" + "06" + Convert.ToUInt32(numPhaseL2Thresholds_down.Value).ToString("X8");
                             strDataCN = this.ckPhaseL2Thresholds.Text;
                             break;
                         case 2:
                             if (ckPhaseL3Thresholds.Checked == false) continue;
                             ncmd = 300054;
-                            strData = "06" + Convert.ToUInt32(numPhaseL3Thresholds_down.Value).ToString("X8") + "&" + "06" + Convert.ToUInt32(numPhaseL3Thresholds_up.Value).ToString("X8");
+                            strData = "06" + Convert.ToUInt32(numPhaseL3Thresholds_up.Value).ToString("X8") + "&" + "06" + Convert.ToUInt32(numPhaseL3Thresholds_down.Value).ToString("X8");
                             strDataCN = ckPhaseL3Thresholds.Text;
                             break;
                         case 3:
                             if (ckAmbientTemperature.Checked == false) continue;
                             ncmd = 300055;
-                            strData = "06" + Convert.ToUInt32(numAmbientTemperature_down.Value).ToString("X8") + "&" + "06" + Convert.ToUInt32(numAmbientTemperature_up.Value).ToString("X8");
+                            strData = "06" + Convert.ToUInt32(numAmbientTemperature_up.Value).ToString("X8") + "&" + "06" + Convert.ToUInt32(numAmbientTemperature_down.Value).ToString("X8");
                             strDataCN = this.ckAmbientTemperature.Text;
                             break;
                         default:
