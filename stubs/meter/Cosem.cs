@@ -632,6 +632,10 @@ class Meter
             case 301: case 401:   // register reset: the value becomes zero of its type
                 if (o.Attr.TryGetValue(2, out byte[] v) && v.Length > 1 && v[0] != 9 && v[0] != 10) { o.Attr[2] = new byte[v.Length]; o.Attr[2][0] = v[0]; }
                 return 0;
+            case 806:                              // clock shift_time: long seconds
+                if (par == null || par[0] != 16) return 12;
+                o.Offset += TimeSpan.FromSeconds((short)(par[1] << 8 | par[2]));
+                return 0;
             case 701: o.Rows.Clear(); return 0;   // profile reset
             case 702:                              // capture
                 o.Rows.Add(Columns(o).Select(c => Get(c.Item1, c.Item2, c.Item3, 0, null).Item2 ?? new byte[] { 0 }).ToArray());
