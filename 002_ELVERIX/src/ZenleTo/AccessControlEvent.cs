@@ -199,7 +199,7 @@ namespace ELVERIX.ZenleTo
                 if (this.ckEventFilter.Checked)
                 {
                     DI = "0001";
-                    OBIS = data.OBISToString("0.0.96.11.140.255");
+                    OBIS = data.OBISToString("0.0.96.11.136.255");
                     ((Main_ZenleTo)this.main).WriteLogInRichedit(Color.Black, this.ckEventFilter.Text + "......");
                     string str10 = DI + OBIS + "0200";
                     protocol.MeterCmd = str10;
@@ -452,7 +452,7 @@ namespace ELVERIX.ZenleTo
                                 Application.DoEvents();
                                 continue;
                             }
-                            MeterCmd = "0001" + data.OBISToString("0.0.96.11.140.255") + "0200";
+                            MeterCmd = "0001" + data.OBISToString("0.0.96.11.136.255") + "0200";
                             ((Main_ZenleTo)this.main).WriteLogInRichedit(Color.Black, this.ckEventFilter.Text + "......");
                             WriteData = this.GetFilterString();
                             // WriteOrAction = 1 makes Write send the data as a write request.
