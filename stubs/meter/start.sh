@@ -18,7 +18,7 @@ if running && { [ "$(cat bin/meter.dev 2>/dev/null)" != "$dev" ] || [ $dll -nt b
 fi
 if ! running; then
     stty -F /dev/ttyESMCS1 raw -echo
-    nohup dotnet $dll meter.txt bin/meter.run.txt /dev/ttyESMCS1 4059 >bin/meter.log 2>&1 &
+    nohup dotnet $dll meter.txt bin/meter.run.txt /dev/ttyESMCS1 4059 >bin/meter.log 2>&1 3>&- &
     echo $! >bin/meter.pid
     echo "$dev" >bin/meter.dev
 fi

@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 mkdir -p bin
 [ bin/modemctl.so -nt modemctl.c ] || cc -shared -fPIC -O2 -o bin/modemctl.so modemctl.c -ldl || exit 1
 if ! { [ -e /dev/ttyESMCS0 ] && [ -e /dev/ttyESMCS1 ] && [ -f bin/socat.pid ] && kill -0 "$(cat bin/socat.pid)" 2>/dev/null; }; then
-    nohup socat pty,link=/dev/ttyESMCS0,raw,echo=0 pty,link=/dev/ttyESMCS1,raw,echo=0 >bin/socat.log 2>&1 &
+    nohup socat pty,link=/dev/ttyESMCS0,raw,echo=0 pty,link=/dev/ttyESMCS1,raw,echo=0 >bin/socat.log 2>&1 3>&- &
     echo $! >bin/socat.pid
 fi
 for i in $(seq 50); do

@@ -8,7 +8,7 @@ listening() { (exec 3<>/dev/tcp/127.0.0.1/${port:-1433}) 2>/dev/null; }
 listening && exit 0
 dll=bin/Debug/SqlServerStandIn.dll
 if [ ! -f $dll ] || [ SqlServerStandIn.cs -nt $dll ]; then dotnet build -v q SqlServerStandIn.csproj >/dev/null || exit 1; fi
-nohup dotnet $dll $cfg ../../002_ELVERIX/Database/ESMCS.sql > bin/server.log 2>&1 &
+nohup dotnet $dll $cfg ../../002_ELVERIX/Database/ESMCS.sql > bin/server.log 2>&1 3>&- &
 for i in $(seq 100); do listening && exit 0; sleep 0.3; done
 echo "SQL Server stand-in did not start; see stubs/sqlserver/bin/server.log" >&2
 exit 1
