@@ -37,10 +37,15 @@ namespace ELVERIX
 			return string.Join("&", parts);
 		}
 
-		/// <summary>Elements back to back, each kept raw, joined with ';'.</summary>
+		/// <summary>
+		/// Elements back to back, each kept raw, joined with ';'. A lone structure (the one entry of
+		/// a scaler-unit profile's buffer) gives its members.
+		/// </summary>
 		public string GetDetailData_DLMS_Only02(string hex)
 		{
-			return string.Join(";", Elements(hex, 0));
+			List<string> elements = Elements(hex, 0);
+			if (elements.Count == 1 && hex.StartsWith("02")) return GetDetailData_DLMS_New(hex);
+			return string.Join(";", elements);
 		}
 
 		/// <summary>The members of one structure, each kept raw, joined with ','.</summary>
