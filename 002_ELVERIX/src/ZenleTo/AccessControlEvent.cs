@@ -212,9 +212,8 @@ namespace ELVERIX.ZenleTo
                         return;
                     }
                     ((Main_ZenleTo)this.main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
-                    BodyData = data.GetDetailData_DLMS(BodyData);
                     // strArray[1] is the text between the first and second "04820100" in the
-                    // decoded reply. In the layout GetFilterString writes, that is the first
+                    // reply. In the layout GetFilterString writes, that is the first
                     // 32-byte block.
                     strArray = Regex.Split(BodyData, "04820100", RegexOptions.IgnoreCase);
                     BodyData = "";
