@@ -16,17 +16,27 @@ namespace ESMCS.Tests
         [DllImport("libc")]
         static extern int symlink(string target, string link);
 
+        [DllImport("libc")]
+        static extern int unlink(string path);
+
         // The program finds sys.cfg and Language\ in Application.StartupPath, which in the test
-        // host is the test platform's folder: link them there from the test output. Protocol and
-        // DatabaseTool append "sys.cfg" to the application base, which here lacks its final "/".
+        // host is the test platform's folder: link them there from this test output (a link left
+        // by another checkout is replaced). Protocol and DatabaseTool append "sys.cfg" to the
+        // application base, which here lacks its final "/".
         static FormDriver()
         {
-            string cfg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys.cfg");
-            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + "sys.cfg"))
-                symlink(cfg, AppDomain.CurrentDomain.BaseDirectory + "sys.cfg");
-            foreach (string name in new[] { "sys.cfg", "Language" })
-                if (!File.Exists(Path.Combine(Application.StartupPath, name)) && !Directory.Exists(Path.Combine(Application.StartupPath, name)))
-                    symlink(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(Application.StartupPath, name));
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            if (!dir.EndsWith("/"))
+                Link(Path.Combine(dir, "sys.cfg"), dir + "sys.cfg");
+            if (Path.GetFullPath(Application.StartupPath).TrimEnd('/') != Path.GetFullPath(dir).TrimEnd('/'))
+                foreach (string name in new[] { "sys.cfg", "Language" })
+                    Link(Path.Combine(dir, name), Path.Combine(Application.StartupPath, name));
+        }
+
+        static void Link(string target, string link)
+        {
+            unlink(link);
+            symlink(target, link);
         }
 
         public static string Cfg
