@@ -76,9 +76,14 @@ namespace ESMCS.Tests
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
-        // Opens the item's form in the model window as the administrator.
+        static ModelWindow shown;
+
+        // Opens the item's form in the model window as the administrator; the window opened
+        // before is disposed, so that a long run does not use up the X server's resources.
         public static Form Open(ModelWindow window, string key)
         {
+            if (shown != null && shown != window) shown.Dispose();
+            shown = window;
             Login.flag = 3;
             window.Show();
             ((ToolStripMenuItem)window.menuStrip2.Items[key]).PerformClick();
