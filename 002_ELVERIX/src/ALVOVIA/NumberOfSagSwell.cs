@@ -585,7 +585,7 @@ namespace ELVERIX.ALVOVIA
                                 }
 
                                 main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                                row.Cells["ReturnData"].Value = formater.GetDetailData_DLMS(returnData);
+                                row.Cells["ReturnData"].Value = GetValue(formater.GetDetailData_DLMS(returnData), scaler, unit);
                                 // Resets the colour so a cell marked yellow by an earlier failure
                                 // no longer looks failed.
                                 row.Cells["ReturnData"].Style.BackColor = Color.White;

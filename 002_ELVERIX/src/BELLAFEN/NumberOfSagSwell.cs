@@ -602,7 +602,7 @@ namespace ELVERIX.BELLAFEN
                                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                                 //这样赋值的目的是为了强制刷新单元格
-                                row.Cells["ReturnData"].Value = fm.GetDetailData_DLMS(resString);
+                                row.Cells["ReturnData"].Value = GetValue(fm.GetDetailData_DLMS(resString), iScaler, Unit);
                                 // On success the background goes back to white, which clears a
                                 // yellow mark left by an earlier failure.
                                 row.Cells["ReturnData"].Style.BackColor = System.Drawing.Color.White;

@@ -498,7 +498,7 @@ namespace ELVERIX.GALLELIX
                                 }
                                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
-                                dr.Cells["ReturnData"].Value = fd.GetDetailData_DLMS(res);
+                                dr.Cells["ReturnData"].Value = GetValue(fd.GetDetailData_DLMS(res), scaler, unit);
                                 dr.Cells["ReturnData"].Style.BackColor = Color.White;
 
                                 break;
