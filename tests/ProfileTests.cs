@@ -71,15 +71,15 @@ namespace ESMCS.Tests
         [InlineData("ALVOVIA", "NumberOfSagSwell", "btnReadMeter_Click", 12, "9")]
         [InlineData("BELLAFEN", "NumberOfSagSwell", "btnReadMeter_Click", 12, "9")]
         [InlineData("GALLELIX", "NumberOfSagSwell", "btnReadMeter_Click", 12, "9")]
-        [InlineData("ALVOVIA", "NumberOfSagSwell", "btnReadSingle_Click", 12, "9")]
-        [InlineData("BELLAFEN", "NumberOfSagSwell", "btnReadSingle_Click", 12, "9")]
-        [InlineData("GALLELIX", "NumberOfSagSwell", "btnReadSingle_Click", 12, "9")]
+        [InlineData("ALVOVIA", "NumberOfSagSwell", "btnReadSingle_Click", 12, "9", "198 V")]
+        [InlineData("BELLAFEN", "NumberOfSagSwell", "btnReadSingle_Click", 12, "9", "198 V")]
+        [InlineData("GALLELIX", "NumberOfSagSwell", "btnReadSingle_Click", 12, "9", "198 V")]
         [InlineData("ZenleTo", "ReadMeasurementEnergy_LastMonth", "btnReadMeter_Click", 6, "157.2 kWh")]
         [InlineData("ZenleTo", "ReadMeasurementEnergy_LastMonth", "btnReadSingle_Click", 6, "157200 Wh")]
         [InlineData("ZenleTo", "ReadMaximumDemand_LastMonth", "btnReadSingle_Click", 4, "3.407 kW")]
         [InlineData("SYVIZA", "ReadExcessDemandEnergy", "btnReadMeter_Click", 5, "15.32 kWh")]
         [InlineData("SYVIZA", "ReadExcessDemandEnergy", "btnReadSingle_Click", 5, "15320 Wh")]
-        public void RegistersOfTheGroupAreReadForEveryTickedRow(string folder, string key, string button, int rows, string first)
+        public void RegistersOfTheGroupAreReadForEveryTickedRow(string folder, string key, string button, int rows, string first, string threshold = null)
         {
             using (FormDriver.Settings("Config", "MeterKind", kinds[folder]))
             {
@@ -91,6 +91,7 @@ namespace ESMCS.Tests
                 Assert.DoesNotContain("Failure", window.LogText);
                 Assert.Equal(rows, grid.Rows.Count);
                 Assert.Equal(first, grid.Rows[0].Cells["ReturnData"].Value);
+                if (threshold != null) Assert.Equal(threshold, grid.Rows[8].Cells["ReturnData"].Value);
             }
         }
 
