@@ -66,6 +66,7 @@ namespace ESMCS.Tests
         {
             string log = window.LogText;
             Assert.DoesNotContain("Failure", log);
+            Assert.DoesNotMatch(@"(^|[\r\n])\.{6}", log);
             Assert.Equal(Regex.Matches(log, @"\.\.\.\.\.\.").Count, Regex.Matches(log, "Success").Count);
         }
 

@@ -95,7 +95,7 @@ namespace ELVERIX.SYVIZA
                 string OBIS = string.Empty;
                 ClassID = "0007";
                 OBIS = objFormatData.OBISToString("1.0.94.7.6.255");
-                ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage(lbUsedRecord.Text) + "......");
+                ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, lbUsedRecord.Text + "......");
                 // Attribute 7 of the profile object gives the number of entries in use. Attribute
                 // 8 gives the maximum number of entries.
                 MeterCmd = ClassID + OBIS + "0700";
@@ -110,7 +110,7 @@ namespace ELVERIX.SYVIZA
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                  txtUsedRecord.Text = objFormatData.GetDetailData_DLMS(rTmp);
                 //Max Record
-                ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage(lbMaxRecord.Text) + "......");
+                ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, lbMaxRecord.Text + "......");
                 MeterCmd = ClassID + OBIS + "0800";
                 _prtcl.MeterCmd = MeterCmd;
                 Application.DoEvents();
