@@ -92,6 +92,7 @@ namespace ESMCS.Tests
             string set = WriteReadExport(form, "txtAPN", "internet");
             Assert.Contains("#*002D0000190400FF0200*0908696E7465726E6574*", set);
             Assert.Contains("#*00290000190000FF0200*120FDB*", set);
+            Assert.True(folder == "ElveTro" || set.Contains("*19FFFFFFFFFF021E00"), set); // the read's reboot time is written back enabled
             Get<TextBox>(form, "txtIPAddress").Text = "300.0.0.1";
             int before = window.LogText.Length;
             Assert.Equal(new[] { "Invalid IP address" }, FormDriver.Run(form, "btnWriteMeter_Click"));

@@ -556,6 +556,7 @@ namespace ELVERIX.ALVOVIA
                                         Convert.ToByte(info.Substring(14, 2), 16).ToString().PadLeft(2, '0') +
                                         Convert.ToByte(info.Substring(16, 2), 16).ToString().PadLeft(2, '0');
                                     dtModuleRebootTime.Value = DateTime.ParseExact(str, "HHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                                    cbRebootTime.SelectedIndex = 1;
                                 }
                                 break;
                             case 21:

@@ -553,6 +553,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                                 cmd = Convert.ToByte(DataLenAndText.Substring(12, 2), 16).ToString().PadLeft(2, '0') + Convert.ToByte(DataLenAndText.Substring(14, 2), 16).ToString().PadLeft(2, '0') + Convert.ToByte(DataLenAndText.Substring(16, 2), 16).ToString().PadLeft(2, '0');
 
                                 dtModuleRebootTime.Value = DateTime.ParseExact(cmd, "HHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                                cbRebootTime.SelectedIndex = 1;
                             }
                             break;
                         case 21:

@@ -539,6 +539,7 @@ namespace ELVERIX.GALLELIX
                                         + Convert.ToByte(cmd.Substring(14, 2), 16).ToString().PadLeft(2, '0')
                                         + Convert.ToByte(cmd.Substring(16, 2), 16).ToString().PadLeft(2, '0');
                                     dtModuleRebootTime.Value = DateTime.ParseExact(returnstr, "HHmmss", DateTimeFormatInfo.InvariantInfo);
+                                    cbRebootTime.SelectedIndex = 1;
                                 }
                                 break;
                             case 21:
