@@ -47,17 +47,23 @@ namespace ESMCS.Tests
             Assert.EndsWith("Upgrade finished\n", window.LogText);
         }
 
-        [Fact]
-        public void ActivationAtATimeWritesTheActivationSchedule()
+        // A Sunday of December 2026 at 02:30:00, one per form (the stand-in keeps the last schedule
+        // written): DLMS counts the weekday 1 (Monday) to 7 (Sunday).
+        [Theory]
+        [InlineData("ALVOVIA", 6)]
+        [InlineData("GALLELIX", 13)]
+        [InlineData("SOLRENOR", 20)]
+        [InlineData("ZenleTo", 27)]
+        public void ActivationAtATimeWritesTheActivationSchedule(string folder, int sunday)
         {
-            Form form = Open(Window("ALVOVIA"), "FirmwareUpgrade");
+            Form form = Open(Window(folder), "FirmwareUpgrade");
             string file = Path.Combine(Path.GetTempPath(), "fwTime.bin");
             File.WriteAllBytes(file, new byte[70]);
             FormDriver.Run(form, "btnOpen_Click", file);
             FormDriver.Get<RadioButton>(form, "rbActiveTouTime").Checked = true;
-            FormDriver.Get<DateTimePicker>(form, "dtActiveTime").Value = new DateTime(2031, 2, 3, 4, 5, 6);
+            FormDriver.Get<DateTimePicker>(form, "dtActiveTime").Value = new DateTime(2026, 12, sunday, 2, 30, 0);
             FormDriver.Run(form, "btnWriteMeter_Click");
-            Assert.Contains("22 0.0.15.0.2.255 4 01010202090404050600090507EF020301", File.ReadAllText(Path.Combine(Meter, "bin/meter.run.txt")));
+            Assert.Contains("22 0.0.15.0.2.255 4 010102020904021E0000090507EA0C" + sunday.ToString("X2") + "07", File.ReadAllText(Path.Combine(Meter, "bin/meter.run.txt")));
         }
 
         // A .set file holding two groups that CfgFile wrote (the clock set to the PC's time, and

@@ -74,6 +74,34 @@ namespace ESMCS.Tests
             Assert.Equal(0, Count("Select * From Operator Where OperatorName=@name", "tester"));
         }
 
+        // The grid reloads after an Add and selects the first operator, whose password box is left
+        // empty; a second Add of the same name is refused in the red line and changes nothing.
+        [Fact]
+        public void AnExistingOperatorIsNotAddedAndASelectedRowKeepsNoTypedPassword()
+        {
+            var manager = new OperatorManager();
+            manager.Show();
+            Get<TextBox>(manager, "txtName").Text = "tester";
+            Get<TextBox>(manager, "txtPwd").Text = "old";
+            Click(manager, "btnAdd_Click");
+            try
+            {
+                Assert.Equal("admin", Get<TextBox>(manager, "txtName").Text);
+                Assert.Equal("", Get<TextBox>(manager, "txtPwd").Text);
+                Get<TextBox>(manager, "txtName").Text = "tester";
+                Get<TextBox>(manager, "txtPwd").Text = "other";
+                Click(manager, "btnAdd_Click");
+                Assert.Equal("This operator already exists", Get<Label>(manager, "lbResult").Text);
+                Assert.True(TryLogin("tester", "old"));
+            }
+            finally
+            {
+                Get<TextBox>(manager, "txtName").Text = "tester";
+                Click(manager, "btnDelete_Click");
+                manager.Close();
+            }
+        }
+
         class Window : ModelWindow
         {
             public bool[] opened;

@@ -15,6 +15,7 @@ namespace ELVERIX
 		private System.Windows.Forms.TextBox txtName;
 		private System.Windows.Forms.TextBox txtPwd;
 		private System.Windows.Forms.NumericUpDown numLevel;
+		private System.Windows.Forms.Label lbResult;
 
 		public OperatorManager() : base("OperatorManager", 2)
 		{
@@ -23,6 +24,7 @@ namespace ELVERIX
 			txtName = Row("Operator", new TextBox());
 			txtPwd = Row("Password", new TextBox { PasswordChar = '*' });
 			numLevel = Row("Level", new NumericUpDown { Minimum = 1, Maximum = 3 });
+			lbResult = Row("", new Label { ForeColor = System.Drawing.Color.Red });
 			AddButton("Close", delegate { this.Close(); });
 			AddButton("Delete", btnDelete_Click);
 			AddButton("Modify", btnModify_Click);
@@ -40,16 +42,23 @@ namespace ELVERIX
 			if (gridOperator.CurrentRow == null) return;
 			txtName.Text = gridOperator.CurrentRow.Cells["OperatorName"].Value.ToString();
 			numLevel.Value = Convert.ToDecimal(gridOperator.CurrentRow.Cells["Level"].Value);
+			txtPwd.Text = "";
 		}
 
 		private void Execute(string sql)
 		{
 			new DatabaseTool(DatabaseFunc.Kind).ExecuteSql(sql, new SqlParameter("@name", txtName.Text), new SqlParameter("@pwd", txtPwd.Text), new SqlParameter("@level", (int)numLevel.Value));
+			lbResult.Text = "";
 			LoadOperators();
 		}
 
 		private void btnAdd_Click(object sender, EventArgs e)
 		{
+			if (new DatabaseTool(DatabaseFunc.Kind).GetTable("Select OperatorName From Operator Where OperatorName=@name", new SqlParameter("@name", txtName.Text)).Rows.Count > 0)
+			{
+				lbResult.Text = lang.GetLanguage("OperatorExists");
+				return;
+			}
 			Execute("Insert Into Operator(OperatorName,Password,Level) Values(@name,@pwd,@level)");
 		}
 

@@ -624,7 +624,7 @@ namespace ELVERIX.ALVOVIA {
                                             // (hour, minute, second, hundredths fixed at 00) and a
                                             // 5-byte date (2-byte year, month, day, day of week).
                                             // Example: 13:05:30 gives "0D051E00". The day of week
-                                            // is the .NET DayOfWeek number, with Sunday as 0.
+                                            // runs 1 (Monday) to 7 (Sunday).
                                             pd.WriteData = String.Concat(new string[] {
                                             "010102020904",
                                             ( this.dtActiveTime.Value.Hour.ToString("X2")),
@@ -634,7 +634,7 @@ namespace ELVERIX.ALVOVIA {
                                             (this.dtActiveTime.Value.Year.ToString("X4")),
                                             (this.dtActiveTime.Value.Month.ToString("X2")),
                                             (this.dtActiveTime.Value.Day.ToString("X2")),
-                                            ( this.dtActiveTime.Value.DayOfWeek.ToString("D").PadLeft(2, '0'))
+                                            ( this.dtActiveTime.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07"))
                                             });
 
                                             // Sent with WriteOrAction 1, as in the transfer-enable

@@ -618,8 +618,7 @@ namespace ELVERIX.GALLELIX
                     else
                     {
                         // Fields are encoded with hex formatting, so the year 2018 becomes "07E2".
-                        // DayOfWeek gives 0 for Sunday through 6 for Saturday, and these read the
-                        // same in decimal and hex.
+                        // Day of week runs 1 (Monday) to 7 (Sunday).
                         protocol.WriteData = "010102020904" + dtActiveTime.Value.Hour.ToString("X2")
                             + dtActiveTime.Value.Minute.ToString("X2") 
                             + dtActiveTime.Value.Second.ToString("X2") 
@@ -627,7 +626,7 @@ namespace ELVERIX.GALLELIX
                             + dtActiveTime.Value.Year.ToString("X4") 
                             + dtActiveTime.Value.Month.ToString("X2") 
                             + dtActiveTime.Value.Day.ToString("X2") 
-                            + dtActiveTime.Value.DayOfWeek.ToString("D").PadLeft(2, '0');
+                            + dtActiveTime.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                         protocol.MeterCmd = "0016" + format.OBISToString("0.0.15.0.2.255") + "0400"; 
                         protocol.WriteOrAction = 1;
                         ret_b = protocol.Write();

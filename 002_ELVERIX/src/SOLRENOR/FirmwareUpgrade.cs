@@ -596,13 +596,12 @@ namespace ELVERIX.SOLRENOR
                             else
                             {
                                 // The date fields are written as hex: year 2018 gives "07E2", July
-                                // gives "07" and day 12 gives "0C". Day of week comes from
-                                // DayOfWeek with Sunday = 0. It is printed in decimal, which
-                                // matches hex for 0–6, so Thursday gives "04".
+                                // gives "07" and day 12 gives "0C". Day of week runs 1 (Monday)
+                                // to 7 (Sunday), so Thursday gives "04".
                                 protocol.WriteData = "01010202" + "0904" + this.dtActiveTime.Value.Hour.ToString("X2")
                                                     + this.dtActiveTime.Value.Minute.ToString("X2") + this.dtActiveTime.Value.Second.ToString("X2")
                                                     + "0009" + "05" + this.dtActiveTime.Value.Year.ToString("X4") + this.dtActiveTime.Value.Month.ToString("X2")
-                                                    + this.dtActiveTime.Value.Day.ToString("X2") + ((int)this.dtActiveTime.Value.DayOfWeek).ToString("D").PadLeft(2, '0');
+                                                    + this.dtActiveTime.Value.Day.ToString("X2") + ((int)this.dtActiveTime.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
                                 protocol.MeterCmd = "0016" + format.OBISToString("0.0.15.0.2.255") + "0400";
                                 protocol.WriteOrAction = 1;//dlms write
                                 bResult_imageTransfer = protocol.Write();

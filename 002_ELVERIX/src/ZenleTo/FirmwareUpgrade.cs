@@ -627,12 +627,11 @@ namespace ELVERIX.ZenleTo
                                                 // digits each, then "00". Date is sent as the year
                                                 // in four hex digits, then month and day, then the
                                                 // day of week. Example: 13:05:09 gives "0D0509".
-                                                // DayOfWeek runs 0 (Sunday) to 6, so its decimal
-                                                // form equals its hex form.
+                                                // Day of week runs 1 (Monday) to 7 (Sunday).
                                                 zb.WriteData = "010102020904" + dtActiveTime.Value.Hour.ToString("X2")
                                                     + dtActiveTime.Value.Minute.ToString("X2") + dtActiveTime.Value.Second.ToString("X2")
                                                     + "000905" + dtActiveTime.Value.Year.ToString("X4") + dtActiveTime.Value.Month.ToString("X2")
-                                                    + dtActiveTime.Value.Day.ToString("X2") + ((int)dtActiveTime.Value.DayOfWeek).ToString("D").PadLeft(2, '0') + "";
+                                                    + dtActiveTime.Value.Day.ToString("X2") + ((int)dtActiveTime.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07") + "";
                                                 zb.MeterCmd = "0016" + format.OBISToString("0.0.15.0.2.255") + "0400";
                                                 zb.WriteOrAction = 1;
                                                 jReturn = zb.Write();
