@@ -122,6 +122,7 @@ namespace ELVERIX.ALVOVIA
             {
                 // Restored in the finally block whatever the outcome.
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // If the handshake fails, no field is read. The return still passes through
                 // finally, so the port is closed here as well.
@@ -329,6 +330,7 @@ namespace ELVERIX.ALVOVIA
                 ps1.ResetMeter();
                 ps1.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
