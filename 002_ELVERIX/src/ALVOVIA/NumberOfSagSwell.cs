@@ -332,7 +332,8 @@ namespace ELVERIX.ALVOVIA
                         // index - count is the number of selected rows handled before this batch,
                         // so ShowData knows where to start writing. With 23 selected rows the
                         // offsets are 0 and 10 for the full batches and 20 for the last three.
-                        ShowData(returnData, index - count);
+                        if (returnData != "" && returnData != null)
+                            ShowData(returnData, index - count);
                         count = 0;
                         cmdList = "";
                     }
@@ -348,7 +349,8 @@ namespace ELVERIX.ALVOVIA
                     if (returnData == "" || returnData == null)
                         main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(m_util.ReturnErrorInfo) + ")\r");
 
-                    ShowData(returnData, index - count);
+                    if (returnData != "" && returnData != null)
+                        ShowData(returnData, index - count);
                 }
 
                 main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
