@@ -119,11 +119,13 @@ namespace ELVERIX.ALVOVIA
             cbNetworkMode.Items.Add(lang.GetLanguage("SetNetworkMode5"));
             //AUto GSM900 DCS1800 GSM850 PCS1900
             cbFrequencyBand.Items.Clear();
-            // The designer's five bands were cleared just above, so only these three remain. Read
-            // and write therefore carry index 0..2.
+            // The designer's five bands were cleared just above and are added again here in the
+            // same order. Read and write therefore carry index 0..4.
             cbFrequencyBand.Items.Add(lang.GetLanguage("SetNetworkMode0"));
             cbFrequencyBand.Items.Add("GSM 900");
             cbFrequencyBand.Items.Add("DCS 1800");
+            cbFrequencyBand.Items.Add("GSM 850");
+            cbFrequencyBand.Items.Add("PCS 1900");
             ckFrequencyBand.Text = lang.GetLanguage("GPRS module frequency band");
         }
 
@@ -578,8 +580,8 @@ namespace ELVERIX.ALVOVIA
                                     cbNetworkMode.SelectedIndex = -1;
                                 break;
                             case 23:
-                                // GetLocalLanguage leaves only three items in this list, so the
-                                // reply must be 0..2 or the assignment throws.
+                                // GetLocalLanguage leaves five items in this list, so the
+                                // reply must be 0..4 or the assignment throws.
                                 cbFrequencyBand.SelectedIndex = Convert.ToInt16(format.GetDetailData_DLMS(info));
                                 break;
                             #endregion 扩充协议
@@ -830,6 +832,8 @@ namespace ELVERIX.ALVOVIA
                                 savePara = "3";
                             else if (cbNetworkMode.SelectedIndex == 2)
                                 savePara = "5";
+                            else
+                                continue;
                             break;
                         case 18:
                             if (!ckFrequencyBand.Checked) continue;
@@ -1092,6 +1096,8 @@ namespace ELVERIX.ALVOVIA
                                 savePara = "3";
                             else if (cbNetworkMode.SelectedIndex == 2)
                                 savePara = "5";
+                            else
+                                continue;
                             break;
                         case 18:
                             if (!ckFrequencyBand.Checked) continue;
