@@ -1663,7 +1663,7 @@ namespace ELVERIX.ALVOVIA
                                 DataValue += Convert.ToByte(cbBeginWeek.SelectedIndex + 1).ToString("X2");
                             // The hour index equals the hour itself (0..23), so unlike month, day
                             // and weekday it is not incremented.
-                            DataValue += Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
+                            DataValue += cbBeginTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
                             // Six date/hour bytes plus these six fixed bytes give a 12-byte value,
                             // the same length as the clock value.
                             DataValue += "000000800000";
@@ -1697,7 +1697,7 @@ namespace ELVERIX.ALVOVIA
                                 DataValue += "FF";
                             else
                                 DataValue += Convert.ToByte(cbEndWeek.SelectedIndex + 1).ToString("X2");
-                            DataValue += Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
+                            DataValue += cbEndTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
                             DataValue += "000000800000";
                             break;
                         case 5:
@@ -1896,7 +1896,7 @@ namespace ELVERIX.ALVOVIA
                                 DataValue += "FF";
                             else
                                 DataValue += Convert.ToByte(cbBeginWeek.SelectedIndex + 1).ToString("X2");
-                            DataValue += Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
+                            DataValue += cbBeginTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
                             DataValue += "000000800000";
                             command = lang.GetLanguage("CmdUZ110003");
                             break;
@@ -1928,7 +1928,7 @@ namespace ELVERIX.ALVOVIA
                                 DataValue += "FF";
                             else
                                 DataValue += Convert.ToByte(cbEndWeek.SelectedIndex + 1).ToString("X2");
-                            DataValue += Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
+                            DataValue += cbEndTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
                             DataValue += "000000800000";
                             command = lang.GetLanguage("CmdUZ110004");
                             break;
