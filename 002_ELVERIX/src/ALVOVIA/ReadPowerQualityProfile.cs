@@ -225,6 +225,7 @@ namespace ELVERIX.ALVOVIA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnRead.Enabled = false;
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errorMsg))
                 {
@@ -404,6 +405,7 @@ namespace ELVERIX.ALVOVIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnRead.Enabled = true;
             }
         }
         /// <summary>
