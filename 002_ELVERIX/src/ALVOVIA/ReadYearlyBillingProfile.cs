@@ -284,6 +284,7 @@ namespace ELVERIX.ALVOVIA
         string MeterKind = "";  //表型号选项
         int MeterProtocol = 0;
         bool stop = false;
+        bool reading = false;
         /// <summary>
         /// Indexed by channel position, so channel i is grid column i + 1 (column 0 is the row
         /// number). Positions past 59 do not fit.
@@ -452,6 +453,7 @@ namespace ELVERIX.ALVOVIA
         /// </summary>
         private void btnRead_Click(object sender, EventArgs e)
         {
+            if (reading) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string p_COM = ini.ReadStrValue("COM", "COM", "COM1");
@@ -480,6 +482,7 @@ namespace ELVERIX.ALVOVIA
             // Cleared before the read, so a failed read leaves an empty grid instead of old
             // columns.
             gridLoadProfile.Columns.Clear();
+            reading = true;
 
             try
             {
@@ -632,6 +635,7 @@ namespace ELVERIX.ALVOVIA
                 // after each failed step too.
                 p_Protocol.ResetMeter();
                 p_Protocol.CloseCom();
+                reading = false;
                 this.Cursor = Cursors.Default;
             }
         }
