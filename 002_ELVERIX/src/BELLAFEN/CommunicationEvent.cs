@@ -524,7 +524,12 @@ namespace ELVERIX.BELLAFEN
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
-                else title = obis;
+                else
+                {
+                    title = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), title);
             }
         }
