@@ -23,6 +23,7 @@ namespace ELVERIX.BELLAFEN
     {
         Form main;
         bool stop = false;
+        bool reading = false;
         Language lang = new Language();
         MyDlg dlg = new MyDlg();
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
@@ -100,6 +101,8 @@ namespace ELVERIX.BELLAFEN
         #region 读取电表
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (reading)
+                return;
             //从配置文件中读取参数
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + @"\sys.cfg";
@@ -137,6 +140,7 @@ namespace ELVERIX.BELLAFEN
             // the early returns after a failed step.
             try
             {
+                reading = true;
                 this.Cursor = Cursors.WaitCursor;
                 //握手
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -292,6 +296,7 @@ namespace ELVERIX.BELLAFEN
                 //关闭端口
                 p.ResetMeter();
                 p.CloseCom();
+                reading = false;
 
                 this.Cursor = Cursors.Default;
 
