@@ -261,6 +261,7 @@ namespace ELVERIX.BELLAFEN
             this.gridLoadProfile.Columns.Clear();
             try
             {
+                this.btnRead.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 
@@ -465,6 +466,7 @@ namespace ELVERIX.BELLAFEN
                 // and serial port are always released.
                 d.ResetMeter();
                 d.CloseCom();
+                this.btnRead.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
