@@ -980,12 +980,17 @@ namespace ELVERIX.BELLAFEN
                         showName = at1;
                     else showName = at1 + "(" + at + ")";
 
-                    // Only columns found in ProfileItems record a unit and scaler. Other positions
-                    // keep whatever was stored earlier, or null and 0 from construction.
+                    // Columns found in ProfileItems record their unit and scaler. Other positions
+                    // get an empty unit and a scaler of 0, so the raw value is shown.
                     units[i] = ss.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(ss.Rows[0]["Scaler"].ToString());
                 }
-                else showName = mac;
+                else
+                {
+                    showName = mac;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), showName);
             }
