@@ -408,12 +408,17 @@ namespace ELVERIX.BELLAFEN
                         itemName = title;
                     else
                         itemName = title + "(" + unitString + ")";
-                    // units and scales change only for items found in the table, at the column's
-                    // position. Both arrays hold 30 entries.
+                    // units and scales are set at the column's position; items not found in the
+                    // table get an empty unit and scaler 0. Both arrays hold 30 entries.
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
-                else itemName = obiscode;
+                else
+                {
+                    itemName = obiscode;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), itemName);
             }
             #endregion
