@@ -419,7 +419,11 @@ namespace ELVERIX.CALLEVIA_4_RP
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     displayCol = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), displayCol);
             }
         }
