@@ -747,9 +747,9 @@ namespace ELVERIX.CALLEVIA_4_RP
 
                             if (cbBeginWeek.SelectedIndex == 7) dlmsValue += "FF";
                             else dlmsValue += Convert.ToByte(cbBeginWeek.SelectedIndex + 1).ToString("X2");
-                            // Hour index 0 to 23 is sent as one hex byte. With no selection the
-                            // index is -1 and Convert.ToByte throws.
-                            dlmsValue += Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
+                            // Hour index 0 to 23 is sent as one hex byte. With no selection FF
+                            // (not specified) is sent.
+                            dlmsValue += cbBeginTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
                             // Fixed tail after the hour: three zero bytes, then 80, then two zero
                             // bytes. For example, a full begin value is "FFFF03FE0702" +
                             // "000000800000".
@@ -775,7 +775,7 @@ namespace ELVERIX.CALLEVIA_4_RP
 
                             if (cbEndWeek.SelectedIndex == 7) dlmsValue += "FF";
                             else dlmsValue += Convert.ToByte(cbEndWeek.SelectedIndex + 1).ToString("X2");
-                            dlmsValue += Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
+                            dlmsValue += cbEndTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
                             dlmsValue += "000000800000";
                             break;
                         case 5: if (!ckDaylightSaving.Checked) continue;
