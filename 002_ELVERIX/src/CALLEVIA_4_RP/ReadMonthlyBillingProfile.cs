@@ -532,6 +532,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnRead.Enabled = false;
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref result))
                 {
@@ -730,6 +731,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // the port closed even after a failed step.
                 pro.ResetMeter();
                 pro.CloseCom();
+                btnRead.Enabled = true;
                 Cursor = Cursors.Default;
             }
 
