@@ -1097,22 +1097,22 @@ namespace ELVERIX.CALLEVIA_4_RP
                         case 29:
                             if (!ckPhaseL1Thresholds.Checked) continue;
                             cmdid = 300052;
-                            // The export packs the lower value first and the upper value second,
-                            // unlike the write path above.
-                            packdata = "06" + ((uint)numPhaseL1Thresholds_down.Value).ToString("X8") + "&06" + ((uint)numPhaseL1Thresholds_up.Value).ToString("X8");
+                            // The export packs the upper value first and the lower value second,
+                            // as the write path above does.
+                            packdata = "06" + ((uint)numPhaseL1Thresholds_up.Value).ToString("X8") + "&06" + ((uint)numPhaseL1Thresholds_down.Value).ToString("X8");
                             str1 = ckPhaseL1Thresholds.Text;
                             break;
                         case 30:
                             if (!ckPhaseL2Thresholds.Checked) continue;
                             cmdid = 300053;
-                            packdata = "06" + ((uint)numPhaseL2Thresholds_down.Value).ToString("X8") + "&06" + ((uint)numPhaseL2Thresholds_up.Value).ToString("X8");
+                            packdata = "06" + ((uint)numPhaseL2Thresholds_up.Value).ToString("X8") + "&06" + ((uint)numPhaseL2Thresholds_down.Value).ToString("X8");
                             str1 = ckPhaseL2Thresholds.Text;
                             break;
                         case 31:
                             if (!ckPhaseL3Thresholds.Checked) continue;
                             cmdid = 300054;
-                            // Same down-then-up element order as the L1 line.
-                            packdata = "06" + ((uint)numPhaseL3Thresholds_down.Value).ToString("X8") + "&06" + ((uint)numPhaseL3Thresholds_up.Value).ToString("X8");
+                            // Same up-then-down element order as the L1 line.
+                            packdata = "06" + ((uint)numPhaseL3Thresholds_up.Value).ToString("X8") + "&06" + ((uint)numPhaseL3Thresholds_down.Value).ToString("X8");
                             str1 = ckPhaseL3Thresholds.Text;
                             break;
                     }
