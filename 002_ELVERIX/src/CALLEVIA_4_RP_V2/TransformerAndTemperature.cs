@@ -218,6 +218,8 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                         { 
                             ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
+                            try
+                            {
                             switch(iReadCount)
                             {
                                 case 0:
@@ -242,6 +244,11 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                                     // of 253 shows as "25.3 °C" and -15 shows as "-1.5 °C".
                                     txtTemperature.Text =( iread / 10.0).ToString() +" °C";
                                     break;
+                            }
+                            }
+                            catch (ArgumentOutOfRangeException)
+                            {
+                                ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                             }
                         }
                     }
