@@ -30,6 +30,7 @@ namespace ELVERIX.CYDATRA
         /// still finishes.
         /// </summary>
         private bool stop = false;
+        private bool reading = false;
         private void ReadEnergy_Load(object sender, EventArgs e)
         {
             GetLocalLanguage();
@@ -191,6 +192,8 @@ namespace ELVERIX.CYDATRA
         /// </summary>
         private void btnRead_Click(object sender, EventArgs e)
         {
+            if (reading)
+                return;
             IniFiles.IniFiles myInifiles = new IniFiles.IniFiles();
             myInifiles.IniFileName = Application.StartupPath + "\\sys.cfg";
             string sCom = myInifiles.ReadStrValue("COM", "COM", "COM1");
@@ -215,6 +218,7 @@ namespace ELVERIX.CYDATRA
             string strData;
             FormatData formatData = new FormatData();
             gridLoadProfile.Columns.Clear();
+            reading = true;
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -387,6 +391,7 @@ namespace ELVERIX.CYDATRA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                reading = false;
             }
         }
         /// <summary>
