@@ -199,6 +199,7 @@ namespace ELVERIX.DORLERIO_1
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnRead.Enabled = false;
                 //握手
                 ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!meter.ShakingHand(ref s_return))
@@ -370,6 +371,7 @@ namespace ELVERIX.DORLERIO_1
                 // handshake.
                 meter.ResetMeter();
                 meter.CloseCom();
+                btnRead.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
 
