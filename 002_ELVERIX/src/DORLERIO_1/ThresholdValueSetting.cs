@@ -1026,20 +1026,20 @@ namespace ELVERIX.DORLERIO_1
                             if (!this.ckPhaseL1Thresholds.Checked) continue;
                             cmdid = 300052;
                             // The export packs the same two 06-tagged eight-digit fields as the
-                            // write path, but it puts the _down box first and the _up box second.
-                            strdata = "06" + ((uint)numPhaseL1Thresholds_down.Value).ToString("X8") + "&06" + ((uint)numPhaseL1Thresholds_up.Value).ToString("X8");
+                            // write path, with the _up box first and the _down box second.
+                            strdata = "06" + ((uint)numPhaseL1Thresholds_up.Value).ToString("X8") + "&06" + ((uint)numPhaseL1Thresholds_down.Value).ToString("X8");
                             cfgname = ckPhaseL1Thresholds.Text;
                             break;
                         case 30:
                             if (!this.ckPhaseL2Thresholds.Checked) continue;
                             cmdid = 300053;
-                            strdata = "06" + ((uint)numPhaseL2Thresholds_down.Value).ToString("X8") + "&06" + ((uint)numPhaseL2Thresholds_up.Value).ToString("X8");
+                            strdata = "06" + ((uint)numPhaseL2Thresholds_up.Value).ToString("X8") + "&06" + ((uint)numPhaseL2Thresholds_down.Value).ToString("X8");
                             cfgname = ckPhaseL2Thresholds.Text;
                             break;
                         case 31:
                             if (!this.ckPhaseL3Thresholds.Checked) continue;
                             cmdid = 300054;
-                            strdata = "06" + ((uint)numPhaseL3Thresholds_down.Value).ToString("X8") + "&06" + ((uint)numPhaseL3Thresholds_up.Value).ToString("X8");
+                            strdata = "06" + ((uint)numPhaseL3Thresholds_up.Value).ToString("X8") + "&06" + ((uint)numPhaseL3Thresholds_down.Value).ToString("X8");
                             cfgname = ckPhaseL3Thresholds.Text;
                             break;
                     }
