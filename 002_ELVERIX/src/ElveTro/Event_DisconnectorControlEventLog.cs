@@ -461,7 +461,12 @@ namespace ELVERIX.ElveTro
                     units[i] = DT.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(DT.Rows[0]["Scaler"].ToString());
                 }
-                else columntext = obis;
+                else
+                {
+                    columntext = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 gridEvent.Columns.Add("Columns" + (i + 1).ToString(), columntext);
             }
         }
