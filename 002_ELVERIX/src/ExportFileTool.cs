@@ -93,24 +93,30 @@ namespace ELVERIX
             worksheet.Columns.EntireColumn.AutoFit();
 
             //保存工作簿 
-            workbook.SaveAs(filename, XlFileFormat.xlExcel7, Type.Missing, Type.Missing,
-                        Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange,
-                        Type.Missing, Type.Missing, Type.Missing,
-                        Type.Missing, Type.Missing);
-            // Closing without saving changes, since the file was already written by SaveAs.
-            workbook.Close(false, missing, missing);
-            workbooks.Close();
-            excelApplication.Quit();
+            try
+            {
+                workbook.SaveAs(filename, XlFileFormat.xlExcel7, Type.Missing, Type.Missing,
+                            Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange,
+                            Type.Missing, Type.Missing, Type.Missing,
+                            Type.Missing, Type.Missing);
+            }
+            finally
+            {
+                // Closing without saving changes: SaveAs has written the file, or it failed.
+                workbook.Close(false, missing, missing);
+                workbooks.Close();
+                excelApplication.Quit();
 
-            // Each COM object is released so the Excel process can exit; otherwise it can stay
-            // running after Quit.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(worksheet);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(workbook);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(workbooks);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApplication);
+                // Each COM object is released so the Excel process can exit; otherwise it can stay
+                // running after Quit.
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(worksheet);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(workbook);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(workbooks);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApplication);
 
-            // Forces collection of any remaining runtime wrappers still holding Excel references.
-            GC.Collect();
+                // Forces collection of any remaining runtime wrappers still holding Excel references.
+                GC.Collect();
+            }
 
             Language lang = new Language();
             MessageBox.Show(lang.GetLanguage("ExportOK"));
