@@ -38,6 +38,7 @@ namespace ELVERIX.FENBERIA
         private string MeterKind = "";
         private int MeterProtocol = 0;
         private bool stop = false;
+        private bool reading = false;
         /// <summary>
         /// Indexed by channel, so more than 60 capture objects would run past the end.
         /// </summary>
@@ -200,6 +201,8 @@ namespace ELVERIX.FENBERIA
         #region 抄表
         private void btnRead_Click(object sender, EventArgs e)
         {
+            if (this.reading)
+                return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string port = ini.ReadStrValue("COM", "COM", "COM1");
@@ -225,6 +228,7 @@ namespace ELVERIX.FENBERIA
 
             FormatData fmdata = new FormatData();
             this.gridLoadProfile.Columns.Clear();
+            this.reading = true;
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -411,6 +415,7 @@ namespace ELVERIX.FENBERIA
             {
                 // This runs on every return above, including a failed handshake. The meter is
                 // reset and the port closed before the cursor is restored.
+                this.reading = false;
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
