@@ -202,6 +202,7 @@ namespace ELVERIX.FENBERIA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnRead.Enabled = false;
 
                 ((Main_FENBERIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errorInfo))
@@ -379,6 +380,7 @@ namespace ELVERIX.FENBERIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
 
         }
