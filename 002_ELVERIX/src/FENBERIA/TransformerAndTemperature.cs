@@ -469,6 +469,8 @@ namespace ELVERIX.FENBERIA
                         continue;
                     }
                     (main as Main_FENBERIA).WriteLogInRichedit(System.Drawing.Color.Black, lang.GetLanguage("Success") + "\r");
+                    try
+                    {
                     switch (kk)
                     {
                         case 0:
@@ -492,6 +494,12 @@ namespace ELVERIX.FENBERIA
                             int tmpValue = Convert.ToInt32(format.GetDetailData_DLMS(data_value));
                             this.txtTemperature.Text=(tmpValue/10.0).ToString()+" °C";
                             break;
+                    }
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        (main as Main_FENBERIA).WriteLogInRichedit(System.Drawing.Color.Red, lang.GetLanguage("Failure") + "\r");
+                        continue;
                     }
                 }
             }            
