@@ -22,6 +22,7 @@ namespace ELVERIX.GALLELIX
         FormatData format = new FormatData();      // 数据格式化类
         MyDlg dlg = new MyDlg();
         bool stop = false;
+        bool busy = false;
         /// <summary>
         /// One database tool per form, created with the kind held in DatabaseFunc at the time the
         /// form is constructed.
@@ -67,6 +68,7 @@ namespace ELVERIX.GALLELIX
         //抄表
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
 
             // Port and meter settings are read from sys.cfg on every click, so edits to the file
             // take effect without reopening the form.
@@ -116,6 +118,7 @@ namespace ELVERIX.GALLELIX
 
 
                 // Set inside the try block so the finally block always restores it.
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");	//显示通讯过程 
                 // Nothing is read if the handshake fails. The error is logged and the message
@@ -557,12 +560,14 @@ namespace ELVERIX.GALLELIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
         //编程
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles IniFile = new IniFiles.IniFiles();
             IniFile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string comm = IniFile.ReadStrValue("COM", "COM", "COM1");				//通讯口
@@ -592,6 +597,7 @@ namespace ELVERIX.GALLELIX
             bool result = false;
             try
             {
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");	//显示通讯过程 
                 if (!protocol.ShakingHand(ref msg))			//握手
@@ -799,6 +805,7 @@ namespace ELVERIX.GALLELIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
