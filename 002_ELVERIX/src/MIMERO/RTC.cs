@@ -1647,9 +1647,9 @@ namespace ELVERIX.MIMERO
                             }
                             if (cbBeginWeek.SelectedIndex == 7) data += "FF";
                             else data += Convert.ToByte(cbBeginWeek.SelectedIndex + 1).ToString("X2");
-                            // The hour is sent as the list index. With no selection, the index of
-                            // -1 makes Convert.ToByte throw.
-                            data += Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
+                            // The hour is sent as the list index. With no selection FF (not
+                            // specified) is sent.
+                            data += cbBeginTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
                             // This constant tail is appended unchanged after the hour byte.
                             data += "000000800000";
 
@@ -1680,7 +1680,7 @@ namespace ELVERIX.MIMERO
                             }
                             if (cbEndWeek.SelectedIndex == 7) data += "FF";
                             else data += Convert.ToByte(cbEndWeek.SelectedIndex + 1).ToString("X2");
-                            data += Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
+                            data += cbEndTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
                             data += "000000800000";
 
                             break;
