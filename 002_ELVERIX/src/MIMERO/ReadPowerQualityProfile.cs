@@ -213,6 +213,7 @@ namespace ELVERIX.MIMERO
       try
       {
         this.Cursor = Cursors.WaitCursor;
+        btnRead.Enabled = false;
         main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
         if (bs.ShakingHand(ref s) == false)
         {
@@ -376,6 +377,7 @@ namespace ELVERIX.MIMERO
         // a failed step.
         bs.ResetMeter();
         bs.CloseCom();
+        btnRead.Enabled = true;
         this.Cursor = Cursors.Default;
       }
     }
