@@ -494,7 +494,12 @@ namespace ELVERIX.MIMERO
                     units[a] = dt.Rows[0]["Unit"].ToString();
                     scales[a] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
-                else columnHeader = obis;
+                else
+                {
+                    columnHeader = obis;
+                    units[a] = "";
+                    scales[a] = 0;
+                }
 
                 gridEventLog.Columns.Add("Columns" + (a + 1).ToString(), columnHeader);
             }
