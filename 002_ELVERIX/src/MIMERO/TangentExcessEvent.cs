@@ -435,7 +435,7 @@ namespace ELVERIX.MIMERO
                 string certain_Feature = array[2];//捕获对象的Certain feature：如果Certain feature有“00”,该值为零
                 string sql1 = "Select * From ProfileItems Where ClassID='{0}' And OBIS='{1}' And Attribute='{2}'";
                 // ProfileItems is matched on class, OBIS and attribute. When no row matches, the
-                // header is the OBIS text and the unit and scale stay as they were before.
+                // header is the OBIS text, with an empty unit and a scale of 0.
                 sql1 = string.Format(sql1, classid.Replace("'", "''"), obis, certain_Feature.Replace("'", "''"));
                 DataTable myProfileItem = database.GetTable(sql1);
                 if (myProfileItem.Rows.Count != 0)
@@ -455,7 +455,11 @@ namespace ELVERIX.MIMERO
                     scales[i] = Convert.ToInt16(myProfileItem.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     a1 = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), a1);
             }
