@@ -422,9 +422,10 @@ namespace ELVERIX
 		/// </summary>
 		private void CloseExistMeterForm()
 		{
-			for(int i=0;i<this.MdiChildren.Length;i++)
+			Form[] children=this.MdiChildren;
+			for(int i=0;i<children.Length;i++)
 			{
-				this.MdiChildren[i].Close();
+				children[i].Close();
 			}
 		}
 		/// <summary>
