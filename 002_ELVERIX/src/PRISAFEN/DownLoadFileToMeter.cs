@@ -110,6 +110,12 @@ namespace ELVERIX.PRISAFEN
                         return;
                     }
 
+                    // A group row with no item line has nothing to write.
+                    if (dr.Cells["OBIS"].Value == null)
+                    {
+                        continue;
+                    }
+
                     // Moving the current cell scrolls the grid to the row being written.
                     dataGridView1.CurrentCell = dr.Cells[0];
                     dataGridView1.Refresh();
