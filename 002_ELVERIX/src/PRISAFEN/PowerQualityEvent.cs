@@ -448,7 +448,11 @@ namespace ELVERIX.PRISAFEN
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     colName = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 #endregion
 
                 this.dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), colName);
