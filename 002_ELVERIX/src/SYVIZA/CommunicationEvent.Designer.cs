@@ -549,6 +549,8 @@ namespace ELVERIX.SYVIZA
                 else
                 {
                     earchCol = obis;
+                    units[i] = "";
+                    scales[i] = 0;
                 }
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), earchCol);
             }
