@@ -569,7 +569,11 @@ namespace ELVERIX.SYVIZA
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     colName = s2;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
   
                 gridEventLog.Columns.Add("Columns" + (i+1).ToString(), colName);
             }
