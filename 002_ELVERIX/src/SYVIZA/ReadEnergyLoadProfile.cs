@@ -123,8 +123,8 @@ namespace ELVERIX.SYVIZA
                 {
                     string itemname = dt.Rows[0]["ItemName"].ToString();
                     columnname = lang.GetLanguage("proFileItem" + dt.Rows[0]["Item"].ToString());
-                    // units[i] is only set when the item is found, so a value from a previous read
-                    // can stay on an unknown column.
+                    // units[i] is cleared here and for unknown items, so no value from a previous
+                    // read stays on a column.
                     units[i] = "";
                     // Attribute 5 or the clock object means a date-time value; these tags decide
                     // how DisplayLoadProfile formats the column.
@@ -136,7 +136,10 @@ namespace ELVERIX.SYVIZA
                         units[i] = "Status_1";
                 }
                 else
+                {
                     columnname = obis;
+                    units[i] = "";
+                }
                 gridLoadProfile.Columns.Add("Columns" + (i + 1).ToString(), columnname);
                 if (units[i].Contains("Status"))
                     gridLoadProfile.Columns[i + 1].DefaultCellStyle.WrapMode = DataGridViewTriState.True;
