@@ -336,11 +336,12 @@ namespace ELVERIX.SYVIZA
 
                         pro.MeterCmd = index.ToString("X2") + strCmdDllt2;
                         strData = pro.ReadWithList();
-                        // When the value read fails, the failure is logged but the loop does not
-                        // return. ShowData still runs with the empty reply.
+                        // When the value read fails, the failure is logged and the read stops
+                        // before ShowData runs.
                         if (strData == "" || strData == null)
                         {
                             (main as Main_SYVIZA).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pro.ReturnErrorInfo) + ")\r");
+                            return;
                         }
 
                         // Rows already read come before this batch, so the offset is index2 -
@@ -385,6 +386,7 @@ namespace ELVERIX.SYVIZA
                     if (strData == "" || strData == null)
                     {
                         (main as Main_SYVIZA).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pro.ReturnErrorInfo) + ")\r");
+                        return;
                     }
 
                     ShowData(strData, index2 - index);
