@@ -488,7 +488,12 @@ namespace ELVERIX.SYVIZA
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
-                else name = obis;
+                else
+                {
+                    name = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), name);
             }
 
