@@ -421,7 +421,11 @@ namespace ELVERIX.SYVIZA
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     headerText = Obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), headerText);
             }
         }
