@@ -447,7 +447,12 @@ namespace ELVERIX.SYVIZA
                     units[j] = tbl.Rows[0]["Unit"].ToString();
                     scales[j] = Convert.ToInt16(tbl.Rows[0]["Scaler"].ToString());
                 }
-                else HeadName = OBIS;
+                else
+                {
+                    HeadName = OBIS;
+                    units[j] = "";
+                    scales[j] = 0;
+                }
 
                 gridEventLog.Columns.Add("Columns" + (j + 1).ToString(), HeadName);
             }
