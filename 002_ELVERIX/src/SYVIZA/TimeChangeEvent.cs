@@ -502,13 +502,17 @@ namespace ELVERIX.SYVIZA
                     else
                         columnname = itemID + "(" + unit + ")";
 
-                    // Only set when the database knows the column. Unknown columns keep their old
-                    // or default entry, and a default of 0 means no scaling.
+                    // Set from the table here; unknown columns get an empty unit and a scale of 0,
+                    // meaning no scaling.
                     units[i] = dtRecParm.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(dtRecParm.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     columnname = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 // Column i+1 pairs with units[i] and scales[i] because column 0 holds the serial
                 // number.
