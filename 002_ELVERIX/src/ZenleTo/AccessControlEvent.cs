@@ -637,7 +637,7 @@ namespace ELVERIX.ZenleTo
                     {
                         strArray3[j] = this.formatData.FormatDateTime(strArray2[j - 1], true, false);
                     }
-                    else if (this.units[j - 1].Contains("Status") || (this.units[j - 1] == "version"))
+                    else if ((this.units[j - 1] != null && this.units[j - 1].Contains("Status")) || (this.units[j - 1] == "version"))
                     {
                         strArray3[j] = strArray2[j - 1];
                     }
