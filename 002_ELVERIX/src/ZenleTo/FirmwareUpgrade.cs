@@ -358,7 +358,13 @@ namespace ELVERIX.ZenleTo
                         // characters or fewer. Its characters are sent as hex ASCII. tbSize is
                         // parsed as a decimal number and sent as 8 hex digits, so it must fit in a
                         // uint.
-                        string s = "020209" + txtImageIdentifier.Text.Length.ToString("X2") + format.AscToStrHex(txtImageIdentifier.Text) + "06" + Convert.ToUInt32(tbSize.Text).ToString("X8");
+                        uint imageSize;
+                        if (!UInt32.TryParse(tbSize.Text, out imageSize))
+                        {
+                            ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                            return;
+                        }
+                        string s = "020209" + txtImageIdentifier.Text.Length.ToString("X2") + format.AscToStrHex(txtImageIdentifier.Text) + "06" + imageSize.ToString("X8");
                         zb.WriteData = s;
                         zb.MeterCmd = "001200002C0000FF01";
                         zb.WriteOrAction = 2;
@@ -436,8 +442,8 @@ namespace ELVERIX.ZenleTo
 
                                         ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                                         strtime = format.GetDetailData_DLMS(strtime);
-                                        // Holds the indices of missing blocks for this pass, up to
-                                        // 500 entries.
+                                        // Holds the indices of missing blocks for this pass; it is
+                                        // enlarged below when the reported bit count exceeds 500.
                                         int[] num = new int[500];
                                         int a = 0;
                                         // Reads the bit count of the transferred-blocks bit
@@ -459,6 +465,7 @@ namespace ELVERIX.ZenleTo
                                             a = Convert.ToByte(strtime.Substring(0, 2), 16);
                                             strtime = strtime.Substring(2);
                                         }
+                                        if (a > num.Length) num = new int[a];
                                         int m = 0;
                                         // Each bitmap byte is expanded most significant bit first,
                                         // and bit k stands for block k. A '0' bit marks a block
