@@ -582,9 +582,10 @@ namespace ELVERIX.ZenleTo
                         if (strReturn == "" || strReturn == null)
                         {
                             ((Main_ZenleTo)main).WriteLogInRichedit(System.Drawing.Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(p.ReturnErrorInfo) + ")\r");
+                            return;
                         }
-                        // This runs even when the value read failed and strReturn is empty, so
-                        // ShowData receives empty data in that case.
+                        // This runs only when the value read returned data, so ShowData never
+                        // receives empty data.
                         ShowData(strReturn, count_select - index);
                         index = 0;
                         strObjCmd = "";
@@ -621,6 +622,7 @@ namespace ELVERIX.ZenleTo
                     if (strReturn == "" || strReturn == null)
                     {
                         ((Main_ZenleTo)main).WriteLogInRichedit(System.Drawing.Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(p.ReturnErrorInfo) + ")\r");
+                        return;
                     }
                     // After a full batch, index is reset to 0 inside the loop, so count_select -
                     // index here skips only the rows already shown by earlier batches.
