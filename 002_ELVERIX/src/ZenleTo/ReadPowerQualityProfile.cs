@@ -223,6 +223,7 @@ namespace ELVERIX.ZenleTo
             gridLoadProfile.Columns.Clear();
             try
             {
+                btnRead.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -400,6 +401,7 @@ namespace ELVERIX.ZenleTo
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 
