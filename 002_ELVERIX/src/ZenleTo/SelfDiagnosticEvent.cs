@@ -538,7 +538,11 @@ namespace ELVERIX.ZenleTo
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     name = OBIS;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), name);
             }
