@@ -437,7 +437,12 @@ namespace ELVERIX.ZenleTo
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
-                else columnText = obis;
+                else
+                {
+                    columnText = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), columnText);
 
             }
