@@ -364,8 +364,8 @@ namespace ELVERIX.ZenleTo
                         rowData[i] = (currentRecord + 1).ToString();
                     else
                     {
-                        // units[i - 1] is null for columns with no ProfileItems match, so the
-                        // comparisons and Contains below depend on that column having been found.
+                        // units[i - 1] is empty for columns with no ProfileItems match, so such
+                        // columns show the raw value.
                         if (units[i - 1] == "DateTime")
                         {
                             rowData[i] = formatData.FormatDateTime(columnArray[i - 1],true, false);
@@ -524,8 +524,8 @@ namespace ELVERIX.ZenleTo
                 sql = string.Format(sql, classID.Replace("'", "''"), logicName, attribute.Replace("'", "''"));
                 System.Data.DataTable table = database.GetTable(sql);
 
-                // Unknown capture objects use their OBIS as the header, and they keep whatever
-                // unit and scaler that column position held before.
+                // Unknown capture objects use their OBIS as the header, with an empty unit and a
+                // scaler of 0 for that column position.
                 if (table.Rows.Count != 0)
                 {
                     string unit = table.Rows[0]["Unit"].ToString();
@@ -540,7 +540,11 @@ namespace ELVERIX.ZenleTo
                     scales[i] = Convert.ToInt16(table.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     columnHeader = logicName;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 #endregion
 
                 gridEventLog.Columns.Add("Columns" + (i + 1).ToString(), columnHeader);
