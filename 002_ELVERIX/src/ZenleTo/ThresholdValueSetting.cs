@@ -2686,23 +2686,23 @@ namespace ELVERIX.ZenleTo
                             if (ckPhaseL1Thresholds.Checked == false)
                                 continue;
                             CmdID = 300052;
-                            // Here the down value is packed first and the up value second, each as
+                            // Here the up value is packed first and the down value second, each as
                             // "06" plus eight hex digits joined by '&'.
-                            froData = "06" + ((UInt32)numPhaseL1Thresholds_down.Value).ToString("X8") + "&06" + ((UInt32)numPhaseL1Thresholds_up.Value).ToString("X8");
+                            froData = "06" + ((UInt32)numPhaseL1Thresholds_up.Value).ToString("X8") + "&06" + ((UInt32)numPhaseL1Thresholds_down.Value).ToString("X8");
                             cmdInfo = ckPhaseL1Thresholds.Text;
                             break;
                         case 30:
                             if (ckPhaseL2Thresholds.Checked == false)
                                 continue;
                             CmdID = 300053;
-                            froData = "06" + ((UInt32)numPhaseL2Thresholds_down.Value).ToString("X8") + "&06" + ((UInt32)numPhaseL2Thresholds_up.Value).ToString("X8");
+                            froData = "06" + ((UInt32)numPhaseL2Thresholds_up.Value).ToString("X8") + "&06" + ((UInt32)numPhaseL2Thresholds_down.Value).ToString("X8");
                             cmdInfo = ckPhaseL2Thresholds.Text;
                             break;
                         case 31:
                             if (ckPhaseL3Thresholds.Checked == false)
                                 continue;
                             CmdID = 300054;
-                            froData = "06" + ((UInt32)numPhaseL3Thresholds_down.Value).ToString("X8") + "&06" + ((UInt32)numPhaseL3Thresholds_up.Value).ToString("X8");
+                            froData = "06" + ((UInt32)numPhaseL3Thresholds_up.Value).ToString("X8") + "&06" + ((UInt32)numPhaseL3Thresholds_down.Value).ToString("X8");
                             cmdInfo = ckPhaseL3Thresholds.Text;
                             break;
                     }
