@@ -113,7 +113,7 @@ public bool Connection()
 /// <param name="sqlString"></param>
 public void ExecuteSql(string sqlString)
 {
-    if(!Connection()) return;
+    if(!Connection()) throw new InvalidOperationException("The database connection could not be opened.");
     switch (_databasekind) 
     {
         case (int)DatabaseKind.SqlServer:
