@@ -47,7 +47,7 @@ namespace IniFiles
             byte[] tmp= new byte[65535];
             // With CharSet.Unicode the buffer receives UTF-16 text, two bytes per character, while
             // the size argument counts characters.
-            int n = GetPrivateProfileString(Section, Key, "", tmp, tmp.GetUpperBound(0), inifile);
+            int n = GetPrivateProfileString(Section, Key, "", tmp, tmp.Length / 2, inifile);
             string t= Encoding.Unicode.GetString(tmp);
             // The call returns the number of characters copied, without the terminating null, so
             // Substring(0, n) keeps only the value and drops the zero-filled remainder of the
