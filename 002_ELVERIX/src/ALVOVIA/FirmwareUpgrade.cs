@@ -335,12 +335,18 @@ namespace ELVERIX.ALVOVIA {
 
                             // A structure of two: the identifier as an octet string (09 plus a
                             // length byte) and the size as a 4-byte unsigned (06).
+                            uint imageSize;
+                            if (!UInt32.TryParse(this.tbSize.Text, out imageSize))
+                            {
+                                ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                                return;
+                            }
                             String WriteData = String.Concat(new string[] {
                                 "020209",                                                       //img_identifier 类型及长度
                                 this.txtImageIdentifier.Text.Length.ToString("X2"),             //img_identifier 长度未知
                                 format.AscToStrHex(this.txtImageIdentifier.Text),               //img_identifier HEX转化的ASCII
                                 "06",
-                                Convert.ToUInt32(this.tbSize.Text).ToString("X8")               //ImageSize
+                                imageSize.ToString("X8")               //ImageSize
                             });
 
                             pd.WriteData = WriteData;
@@ -454,6 +460,7 @@ namespace ELVERIX.ALVOVIA {
                                             image_size = Convert.ToByte(RespData.Substring(0, 2), 16);
                                             RespData = RespData.Substring(2);
                                         }
+                                        if (image_size > image_transferred_blocks_status.Length) image_transferred_blocks_status = new int[image_size];
 
                                         for (int i = 0; i < RespData.Length / 2; i++) {
                                             String val = RespData.Substring(i * 2, 2);
