@@ -444,6 +444,7 @@ namespace ELVERIX.SOLRENOR
                                 iArryNums = Convert.ToByte(str_result.Substring(0, 2), 16);
                                 str_result = str_result.Substring(2);
                             }
+                            if (iArryNums > arryImg.Length) arryImg = new int[iArryNums];
 
 
                             int ixuhao = 0;
