@@ -16,6 +16,7 @@ namespace ELVERIX.ALVOVIA
         MyDlg dlg = new MyDlg();
 
         bool stop = false;
+        bool busy = false;
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         string _metertype = "";
 
@@ -134,6 +135,7 @@ namespace ELVERIX.ALVOVIA
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             // Port and meter settings come from sys.cfg in the startup folder. A missing key falls
             // back to the default shown, for example COM1 at 1200 baud. A non-numeric entry makes
@@ -171,6 +173,7 @@ namespace ELVERIX.ALVOVIA
             // check, passes through finally, which resets the meter and closes the port.
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -514,6 +517,7 @@ namespace ELVERIX.ALVOVIA
                 p1.ResetMeter();
                 p1.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
         /// <summary>
@@ -523,6 +527,7 @@ namespace ELVERIX.ALVOVIA
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             string Com = ini.ReadStrValue("COM", "COM", "COM1");
@@ -552,6 +557,7 @@ namespace ELVERIX.ALVOVIA
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -808,6 +814,7 @@ namespace ELVERIX.ALVOVIA
                 p1.ResetMeter();
                 p1.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
         /// <summary>

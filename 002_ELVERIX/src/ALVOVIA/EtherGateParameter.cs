@@ -11,6 +11,7 @@ namespace ELVERIX.ALVOVIA
         FormatData format = new FormatData();
         MyDlg dlg = new MyDlg();
         bool stop = false;
+        bool busy = false;
         Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
 
         string MeterKind = "";
@@ -83,6 +84,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             // Connection settings come from sys.cfg in the start-up folder. The defaults are COM1,
             // 1200 baud, a 200 ms sleep and a 1500 ms wait. A non-numeric entry throws before the
@@ -116,6 +118,7 @@ namespace ELVERIX.ALVOVIA
             FormatData fm = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -274,6 +277,7 @@ namespace ELVERIX.ALVOVIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -302,6 +306,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             // Every checked field is validated before the port is opened. The first invalid one
             // gets focus and the meter is never contacted. DHCP needs no check because its combo
             // box is a DropDownList.
@@ -368,6 +373,7 @@ namespace ELVERIX.ALVOVIA
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -480,6 +486,7 @@ namespace ELVERIX.ALVOVIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

@@ -279,6 +279,7 @@ namespace ELVERIX.ALVOVIA {
                 string str_msg = "";
                 FormatData fd = new FormatData();
                 try {
+                    btnWriteMeter.Enabled = false;
                     this.Cursor = Cursors.WaitCursor;
                     //握手
                     ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -680,6 +681,7 @@ namespace ELVERIX.ALVOVIA {
                     pd.ResetMeter();//复位
                     pd.CloseCom();
                     this.Cursor = Cursors.Default;
+                    btnWriteMeter.Enabled = true;
                 }
             }
         }

@@ -35,6 +35,7 @@ namespace ELVERIX.ALVOVIA
         string MeterKind = "";
         int MeterProtocol = 0;
         bool stop = false;
+        bool busy = false;
 
         string[] units = new string[30];
         int[] scales = new int[30];
@@ -228,6 +229,7 @@ namespace ELVERIX.ALVOVIA
         // 按列表批量抄读
         private void btnReadMeter_Click(object sender, EventArgs e)
         {           
+            if (busy) return;
             // 检查有无选择条目
             int num = 0;
             foreach (DataGridViewRow row in dataGridView1.Rows)
@@ -284,6 +286,7 @@ namespace ELVERIX.ALVOVIA
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 // 显示操作日志
@@ -361,6 +364,7 @@ namespace ELVERIX.ALVOVIA
                 m_util.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -451,6 +455,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnReadSingle_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             // 读取配置文件信息
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -482,6 +487,7 @@ namespace ELVERIX.ALVOVIA
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 // 显示操作日志
@@ -608,6 +614,7 @@ namespace ELVERIX.ALVOVIA
                 m_util.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

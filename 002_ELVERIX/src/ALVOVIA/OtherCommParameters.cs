@@ -144,10 +144,12 @@ namespace ELVERIX.ALVOVIA
         #endregion
 
         bool stop = false;
+        bool busy = false;
         Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             #region 读取系统参数
 
             // Port settings come from sys.cfg in the start-up folder. The defaults are COM1, 1200
@@ -186,6 +188,7 @@ namespace ELVERIX.ALVOVIA
             FormatData fmd = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure the method returns, and the finally block still resets the
@@ -598,6 +601,7 @@ namespace ELVERIX.ALVOVIA
                 com.ResetMeter();
                 com.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -623,6 +627,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             #region 读取系统参数
             // The check runs before the port opens because the IP step splits the text on '.' and
             // converts four fields to bytes. The regex guarantees exactly four parts, each in
@@ -663,6 +668,7 @@ namespace ELVERIX.ALVOVIA
             FormatData fmd = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!com.ShakingHand(ref info))
@@ -891,6 +897,7 @@ namespace ELVERIX.ALVOVIA
                 com.ResetMeter();
                 com.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
         #region

@@ -84,6 +84,7 @@ namespace ELVERIX.ALVOVIA
 
         private Form main;
         private bool stop = false;
+        private bool busy = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
 
         private string _metertype = "";
@@ -867,6 +868,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnReadMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string strPort = ini.ReadStrValue("COM", "COM", "COM1");
@@ -900,6 +902,7 @@ namespace ELVERIX.ALVOVIA
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ALVOVIA)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -1033,6 +1036,7 @@ namespace ELVERIX.ALVOVIA
                 p.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -1141,6 +1145,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnWriteMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string strPort = ini.ReadStrValue("COM", "COM", "COM1");
@@ -1169,6 +1174,7 @@ namespace ELVERIX.ALVOVIA
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ALVOVIA)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -1279,6 +1285,7 @@ namespace ELVERIX.ALVOVIA
                 p.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

@@ -32,6 +32,7 @@ namespace ELVERIX.ALVOVIA
         private System.Windows.Forms.Button btnExportCfg;
 
         private bool stop = false;
+        private bool busy = false;
 
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
 
@@ -78,6 +79,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ifile = new IniFiles.IniFiles();
             ifile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string comname = ifile.ReadStrValue("COM", "COM", "COM1");
@@ -116,6 +118,7 @@ namespace ELVERIX.ALVOVIA
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 main.WriteLogInRichedit(Color.Black, "\r"+ lang.GetLanguage("ShakeHand") + "......");
@@ -253,11 +256,13 @@ namespace ELVERIX.ALVOVIA
                 meterobj.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ifile = new IniFiles.IniFiles();
             ifile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string comname = ifile.ReadStrValue("COM", "COM", "COM1");
@@ -292,6 +297,7 @@ namespace ELVERIX.ALVOVIA
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 main.WriteLogInRichedit(Color.Black, "\r"+ lang.GetLanguage("ShakeHand") + "......");
@@ -416,6 +422,7 @@ namespace ELVERIX.ALVOVIA
                 meterobj.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

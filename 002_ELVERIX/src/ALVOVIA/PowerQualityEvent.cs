@@ -21,6 +21,7 @@ namespace ELVERIX.ALVOVIA
         /// the UI thread.
         /// </summary>
         private bool stop = false;
+        private bool busy = false;
         private string _metertype = "";
         FormatData formatData = new FormatData();
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
@@ -65,6 +66,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles fl = new IniFiles.IniFiles();
             // Settings are read from sys.cfg on every click, so changes apply without reopening
             // the form. Non-numeric values make Convert throw before the port is opened.
@@ -97,6 +99,7 @@ namespace ELVERIX.ALVOVIA
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 // Shaking Hand
@@ -269,6 +272,7 @@ namespace ELVERIX.ALVOVIA
                 i_protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }		
         }
 
@@ -486,6 +490,7 @@ namespace ELVERIX.ALVOVIA
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles fl = new IniFiles.IniFiles();
             fl.IniFileName = Application.StartupPath + "\\sys.cfg";
             string com = fl.ReadStrValue("COM", "COM", "COM1");
@@ -518,6 +523,7 @@ namespace ELVERIX.ALVOVIA
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -573,6 +579,7 @@ namespace ELVERIX.ALVOVIA
                 i_protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

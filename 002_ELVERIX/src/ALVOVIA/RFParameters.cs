@@ -18,6 +18,7 @@ namespace ELVERIX.ALVOVIA
         FormatData format = new FormatData();
         MyDlg dlg =new MyDlg();
         private bool stop = false;
+        private bool busy = false;
 
         /// <summary>
         /// Every item's Command_UZ row, which gives its OBIS, class, attribute and data type, is
@@ -74,6 +75,7 @@ namespace ELVERIX.ALVOVIA
         }
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
 
             #region 抄表
             //create ini file
@@ -115,6 +117,7 @@ namespace ELVERIX.ALVOVIA
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 // The wait cursor is set inside the try, so the finally block restores it on every
                 // path.
                 this.Cursor = Cursors.WaitCursor;
@@ -519,11 +522,13 @@ namespace ELVERIX.ALVOVIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
             #endregion
         }
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             #region 编程
             //create ini file
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
@@ -557,6 +562,7 @@ namespace ELVERIX.ALVOVIA
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -746,6 +752,7 @@ namespace ELVERIX.ALVOVIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
             #endregion
         }

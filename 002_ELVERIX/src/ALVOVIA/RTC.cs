@@ -982,6 +982,7 @@ namespace ELVERIX.ALVOVIA
         private FormatData format = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;
+        private bool busy = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
 
         private string MeterKind = "";
@@ -1188,6 +1189,7 @@ namespace ELVERIX.ALVOVIA
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles inif = new IniFiles.IniFiles();
             inif.IniFileName = Application.StartupPath + "\\sys.cfg";
             string COM = inif.ReadStrValue("COM", "COM", "COM1");
@@ -1213,6 +1215,7 @@ namespace ELVERIX.ALVOVIA
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_ALVOVIA)this.main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Returning here still runs the finally block, so the port is reset and closed.
@@ -1508,6 +1511,7 @@ namespace ELVERIX.ALVOVIA
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                busy = false;
             }
         }
 
@@ -1517,6 +1521,7 @@ namespace ELVERIX.ALVOVIA
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles inif = new IniFiles.IniFiles();
             inif.IniFileName = Application.StartupPath + "\\sys.cfg";
             string COM = inif.ReadStrValue("COM", "COM", "COM1");
@@ -1539,6 +1544,7 @@ namespace ELVERIX.ALVOVIA
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_ALVOVIA)this.main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref RevStr))
@@ -1764,6 +1770,7 @@ namespace ELVERIX.ALVOVIA
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                busy = false;
             }
         }
 

@@ -516,6 +516,7 @@ namespace ELVERIX.ALVOVIA
 
             try
             {
+                btnRead.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");                
 
@@ -682,6 +683,7 @@ namespace ELVERIX.ALVOVIA
                 prot.ResetMeter();
                 prot.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 

@@ -213,6 +213,7 @@ namespace ELVERIX.ALVOVIA
             gridLoadProfile.Columns.Clear();
             try
             {
+                btnRead.Enabled = false;
 
                 #region 握手通讯
                 this.Cursor = Cursors.WaitCursor;
@@ -430,6 +431,7 @@ namespace ELVERIX.ALVOVIA
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 
