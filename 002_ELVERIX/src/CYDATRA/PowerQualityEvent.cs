@@ -375,6 +375,7 @@ namespace ELVERIX.CYDATRA
         private FormatData format = new FormatData();
         MyDlg dlg = new MyDlg();
         private bool stop = false;
+        private bool busy = false;
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
         private string _metertype = "";
         private FormatData formatData = new FormatData();
@@ -414,6 +415,7 @@ namespace ELVERIX.CYDATRA
 
         private void btnReadMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string comName = ini.ReadStrValue("COM", "COM", "COM1");
@@ -445,6 +447,7 @@ namespace ELVERIX.CYDATRA
 
             try
             {
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_CYDATRA)(this.main)).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");                
                 if (!mProtocol.ShakingHand(ref readResult))
@@ -589,6 +592,7 @@ namespace ELVERIX.CYDATRA
                 mProtocol.ResetMeter();
                 mProtocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                busy = false;
             }
 
         }
@@ -781,6 +785,7 @@ namespace ELVERIX.CYDATRA
 
         private void btnWriteMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string comName = ini.ReadStrValue("COM", "COM", "COM1");
@@ -809,6 +814,7 @@ namespace ELVERIX.CYDATRA
 
             try
             {
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_CYDATRA)(this.main)).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!mProtocol.ShakingHand(ref readResult))
@@ -854,6 +860,7 @@ namespace ELVERIX.CYDATRA
                 mProtocol.ResetMeter();
                 mProtocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                busy = false;
             }
         }
 

@@ -215,6 +215,7 @@ namespace ELVERIX.CYDATRA
             gridLoadProfile.Columns.Clear();
             try
             {
+                btnRead.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_CYDATRA)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Every read needs a successful handshake first. On failure the finally block
@@ -379,6 +380,7 @@ namespace ELVERIX.CYDATRA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 
