@@ -304,6 +304,7 @@ namespace ELVERIX.SOLRENOR
             FormatData fd = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 //握手
                 ((Main_SOLRENOR)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -649,6 +650,7 @@ namespace ELVERIX.SOLRENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

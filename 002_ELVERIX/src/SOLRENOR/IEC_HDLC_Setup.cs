@@ -732,6 +732,7 @@ namespace ELVERIX.SOLRENOR
             string retstr = "";
             try
             {
+                btnReadMeter.Enabled = false;
                 // Stays inside the try so the finally block always restores the cursor.
                 this.Cursor = Cursors.WaitCursor;
                 (main as Main_SOLRENOR).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -926,6 +927,7 @@ namespace ELVERIX.SOLRENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
