@@ -646,6 +646,7 @@ namespace ELVERIX.ZenleTo
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 //Shake hand
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -838,6 +839,7 @@ namespace ELVERIX.ZenleTo
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private FormatData formatData = new FormatData();
@@ -1040,6 +1042,7 @@ namespace ELVERIX.ZenleTo
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 #region 握手
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -1092,6 +1095,7 @@ namespace ELVERIX.ZenleTo
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         /// <summary>

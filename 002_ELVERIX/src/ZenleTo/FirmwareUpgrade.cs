@@ -300,6 +300,7 @@ namespace ELVERIX.ZenleTo
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 bool jReturn = zb.ShakingHand(ref strReturn);
@@ -678,6 +679,7 @@ namespace ELVERIX.ZenleTo
                 zb.ResetMeter();
                 zb.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         /// <summary>

@@ -184,6 +184,7 @@ namespace ELVERIX.ZenleTo
             // request.
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Nothing is read unless the handshake succeeds. retstr then holds the error key
@@ -355,6 +356,7 @@ namespace ELVERIX.ZenleTo
                 testProtocol.ResetMeter();
                 testProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         /// <summary>
@@ -387,6 +389,7 @@ namespace ELVERIX.ZenleTo
             string retstr = "";
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!testProtocol.ShakingHand(ref retstr))
@@ -518,6 +521,7 @@ namespace ELVERIX.ZenleTo
                 testProtocol.ResetMeter();
                 testProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         /// <summary>

@@ -101,6 +101,7 @@ namespace ELVERIX.ZenleTo
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // If the handshake fails, nothing else is sent. The return still passes through
@@ -483,6 +484,7 @@ namespace ELVERIX.ZenleTo
                 protocol.CloseCom();
                 // The cursor is restored last, so it also comes back after an exception.
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
  
 
@@ -521,6 +523,7 @@ namespace ELVERIX.ZenleTo
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref strResult))
@@ -691,6 +694,7 @@ namespace ELVERIX.ZenleTo
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
             return;
         }

@@ -324,6 +324,7 @@ namespace ELVERIX.ZenleTo
 
             try
             {
+                btnReadSingle.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 // 把信息打印到信息框中
@@ -421,6 +422,7 @@ namespace ELVERIX.ZenleTo
                 PT.ResetMeter();
                 PT.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadSingle.Enabled = true;
             }
         }
 

@@ -752,6 +752,7 @@ namespace ELVERIX.ZenleTo
             string result = "";
             try
             {
+                btnReadSingle.Enabled = false;
 
                 this.Cursor = Cursors.WaitCursor;
                 //握手  
@@ -853,6 +854,7 @@ namespace ELVERIX.ZenleTo
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadSingle.Enabled = true;
             }
         }
     }

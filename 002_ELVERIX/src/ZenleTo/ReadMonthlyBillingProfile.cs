@@ -220,6 +220,7 @@ namespace ELVERIX.ZenleTo
 
             try
             {
+                btnRead.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 (main as ELVERIX.ZenleTo.Main_ZenleTo).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref returnValue))
@@ -403,6 +404,7 @@ namespace ELVERIX.ZenleTo
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 

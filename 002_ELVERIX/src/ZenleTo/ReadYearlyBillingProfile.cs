@@ -227,6 +227,7 @@ namespace ELVERIX.ZenleTo
             gridLoadProfile.Columns.Clear();
             try
             {
+                btnRead.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 #region 握手
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand")+"......");
@@ -384,6 +385,7 @@ namespace ELVERIX.ZenleTo
                 MyProtocol.ResetMeter();
                 MyProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 

@@ -84,6 +84,7 @@ namespace ELVERIX.ZenleTo
             FormatData fd = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 //操作日志
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -218,6 +219,7 @@ namespace ELVERIX.ZenleTo
                 // parsing, so the port is released each time.
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -255,6 +257,7 @@ namespace ELVERIX.ZenleTo
             FormatData fd = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 //操作日志
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -344,6 +347,7 @@ namespace ELVERIX.ZenleTo
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         private void btnExportCfg_Click(object sender, EventArgs e)

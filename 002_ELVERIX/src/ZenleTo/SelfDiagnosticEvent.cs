@@ -145,6 +145,7 @@ namespace ELVERIX.ZenleTo
             FormatData formatData = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 Command = "";
@@ -349,6 +350,7 @@ namespace ELVERIX.ZenleTo
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -580,6 +582,7 @@ namespace ELVERIX.ZenleTo
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 Command = "";
@@ -633,6 +636,7 @@ namespace ELVERIX.ZenleTo
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

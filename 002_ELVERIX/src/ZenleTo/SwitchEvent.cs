@@ -112,6 +112,7 @@ namespace ELVERIX.ZenleTo
             FormatData FormatData = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 //Shakehand
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -301,6 +302,7 @@ namespace ELVERIX.ZenleTo
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private void DisplayLoadProfile(string data, int index)
@@ -474,6 +476,7 @@ namespace ELVERIX.ZenleTo
             FormatData FormatData = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 //Shakehand
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -527,6 +530,7 @@ namespace ELVERIX.ZenleTo
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         private string GetFilterString()

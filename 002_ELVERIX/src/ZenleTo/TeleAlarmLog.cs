@@ -133,6 +133,7 @@ namespace ELVERIX.ZenleTo
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Every read below depends on this session; on failure the finally block still
@@ -309,6 +310,7 @@ namespace ELVERIX.ZenleTo
                 pro.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -584,6 +586,7 @@ namespace ELVERIX.ZenleTo
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref recevice))
@@ -644,6 +647,7 @@ namespace ELVERIX.ZenleTo
                 pro.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

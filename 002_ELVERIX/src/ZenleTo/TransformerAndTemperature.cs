@@ -201,6 +201,7 @@ namespace ELVERIX.ZenleTo
             FormatData data = new FormatData();
             try
             {
+                this.btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 this.main.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 // Nothing is read unless the handshake succeeds. A failure is both logged and
@@ -342,6 +343,7 @@ namespace ELVERIX.ZenleTo
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -376,6 +378,7 @@ namespace ELVERIX.ZenleTo
             FormatData data = new FormatData();
             try
             {
+                this.btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 this.main.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref msg))
@@ -484,6 +487,7 @@ namespace ELVERIX.ZenleTo
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 
