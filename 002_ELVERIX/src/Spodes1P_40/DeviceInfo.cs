@@ -1017,6 +1017,7 @@ namespace ELVERIX.Spodes1P_40
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_Spodes1P_40)main).WriteLogInRichedit(Color.Black, string.Format("\r{0}......", lang.GetLanguage("ShakeHand")));
@@ -1319,6 +1320,7 @@ namespace ELVERIX.Spodes1P_40
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -1350,6 +1352,7 @@ namespace ELVERIX.Spodes1P_40
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_Spodes1P_40)main).WriteLogInRichedit(Color.Black, string.Format("\r{0}......",lang.GetLanguage("ShakeHand")));
@@ -1462,6 +1465,7 @@ namespace ELVERIX.Spodes1P_40
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
