@@ -208,6 +208,7 @@ namespace ELVERIX.Jalmetix3P_40
             gridLoadProfile.Columns.Clear();
             try
             {
+                btnRead.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_Jalmetix3P_40)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref strreturn))
@@ -367,6 +368,7 @@ namespace ELVERIX.Jalmetix3P_40
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 
