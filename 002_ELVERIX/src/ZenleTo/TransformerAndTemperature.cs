@@ -304,6 +304,8 @@ namespace ELVERIX.ZenleTo
                         else
                         {
                             this.main.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
+                            try
+                            {
                             switch (i)
                             {
                                 case 0:
@@ -331,6 +333,11 @@ namespace ELVERIX.ZenleTo
                                     // example a raw value of 235 is shown as "23.5 °C".
                                     this.txtTemperature.Text = ((((double)num2) / 10.0)).ToString() + " °C";
                                     break;
+                            }
+                            }
+                            catch (ArgumentOutOfRangeException)
+                            {
+                                this.main.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "\r");
                             }
                         }
                     }
