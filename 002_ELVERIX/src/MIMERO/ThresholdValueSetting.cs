@@ -2589,8 +2589,8 @@ namespace ELVERIX.MIMERO
                             if (ckPhaseL1Thresholds.Checked == false) continue;
                             cmdid = 300052;
                             // Same "06" + 8-hex-digit form as the write handler, joined by "&",
-                            // with the down value first and then the up value.
-                            writedata = "06" + ((uint)numPhaseL1Thresholds_down.Value).ToString("X8") + "&06" + ((uint)numPhaseL1Thresholds_up.Value).ToString("X8");
+                            // with the up value first and then the down value.
+                            writedata = "06" + ((uint)numPhaseL1Thresholds_up.Value).ToString("X8") + "&06" + ((uint)numPhaseL1Thresholds_down.Value).ToString("X8");
                             Identification = ckPhaseL1Thresholds.Text;
                             break;
                         default:
