@@ -1853,7 +1853,7 @@ namespace ELVERIX.MIMERO
                             }
                             if (cbBeginWeek.SelectedIndex == 7) value += "FF";
                             else value += Convert.ToByte(cbBeginWeek.SelectedIndex + 1).ToString("X2");
-                            value += Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
+                            value += cbBeginTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
                             value += "000000800000";
 
                             name = lang.GetLanguage("CmdUZ110003");
@@ -1883,7 +1883,7 @@ namespace ELVERIX.MIMERO
                             }
                             if (cbEndWeek.SelectedIndex == 7) value += "FF";
                             else value += Convert.ToByte(cbEndWeek.SelectedIndex + 1).ToString("X2");
-                            value += Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
+                            value += cbEndTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
                             value += "000000800000";
                             name = lang.GetLanguage("CmdUZ110004");
                             break;
