@@ -168,6 +168,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                  //发送握手命令
                  ((Main_MIMERO)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref ReturnErrorInfo))
@@ -381,6 +382,7 @@ namespace ELVERIX.MIMERO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -619,6 +621,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 //发送握手命令
                 ((Main_MIMERO)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref ReturnErrorInfo))
@@ -675,6 +678,7 @@ namespace ELVERIX.MIMERO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -118,6 +118,7 @@ namespace ELVERIX.MIMERO
             {
                 // Set inside try so finally always restores the default cursor.
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 #region HandShake
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -317,6 +318,7 @@ namespace ELVERIX.MIMERO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
             #endregion
 

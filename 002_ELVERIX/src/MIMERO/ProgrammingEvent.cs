@@ -136,6 +136,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))
                 {
@@ -333,6 +334,7 @@ namespace ELVERIX.MIMERO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
 
                 #endregion
             }
@@ -566,6 +568,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))
                 {
@@ -615,6 +618,7 @@ namespace ELVERIX.MIMERO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
 
                 #endregion
             }

@@ -103,6 +103,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // If the handshake fails, both the log and an error dialog are shown, and the
                 // finally block still resets the meter and closes the port.
@@ -276,6 +277,7 @@ namespace ELVERIX.MIMERO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -312,6 +314,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref errinfo))
                 {
@@ -375,6 +378,7 @@ namespace ELVERIX.MIMERO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -1213,6 +1213,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref s))
                 {
@@ -1503,6 +1504,7 @@ namespace ELVERIX.MIMERO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -1534,6 +1536,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref s))
                 {
@@ -1733,6 +1736,7 @@ namespace ELVERIX.MIMERO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

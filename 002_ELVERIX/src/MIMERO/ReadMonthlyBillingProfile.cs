@@ -213,6 +213,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 Cursor = Cursors.WaitCursor ;
+                btnRead.Enabled = false;
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref Result))
                 {
@@ -402,6 +403,7 @@ namespace ELVERIX.MIMERO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
 
         }

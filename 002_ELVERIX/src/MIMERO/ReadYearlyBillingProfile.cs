@@ -227,6 +227,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnRead.Enabled = false;
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref strReturn))
                 {
@@ -405,6 +406,7 @@ namespace ELVERIX.MIMERO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 

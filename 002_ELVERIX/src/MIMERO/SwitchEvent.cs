@@ -651,6 +651,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_MIMERO)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 if (!meter.ShakingHand(ref ret))
@@ -828,6 +829,7 @@ namespace ELVERIX.MIMERO
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -1015,6 +1017,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_MIMERO)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 if (!meter.ShakingHand(ref ret))
@@ -1064,6 +1067,7 @@ namespace ELVERIX.MIMERO
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -98,6 +98,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 if (!m_protocol.ShakingHand(ref errCode))
@@ -265,6 +266,7 @@ namespace ELVERIX.MIMERO
                 m_protocol.ResetMeter();
                 m_protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -496,6 +498,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 if (!m_protocol.ShakingHand(ref errCode))
@@ -551,6 +554,7 @@ namespace ELVERIX.MIMERO
                 m_protocol.ResetMeter();
                 m_protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

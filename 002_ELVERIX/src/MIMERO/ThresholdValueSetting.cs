@@ -1723,6 +1723,7 @@ namespace ELVERIX.MIMERO
                 // From here on, the finally block always restores the cursor and resets and closes
                 // the port, including after the early return on a failed handshake.
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 (main as Main_MIMERO).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 // A failed handshake ends the whole read. No item is attempted, and the error text
@@ -2099,6 +2100,7 @@ namespace ELVERIX.MIMERO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -2139,6 +2141,7 @@ namespace ELVERIX.MIMERO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 (main as Main_MIMERO).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 if (p.ShakingHand(ref err) == false)
@@ -2393,6 +2396,7 @@ namespace ELVERIX.MIMERO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
