@@ -172,6 +172,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                this.Cursor = Cursors.WaitCursor;
+               btnReadMeter.Enabled = false;
 
                 
                 ((Main_SYVIZA)main).WriteLogInRichedit
@@ -345,6 +346,7 @@ namespace ELVERIX.SYVIZA
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -606,6 +608,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
 
                 ((Main_SYVIZA)main).WriteLogInRichedit
@@ -666,6 +669,7 @@ namespace ELVERIX.SYVIZA
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
               
         }

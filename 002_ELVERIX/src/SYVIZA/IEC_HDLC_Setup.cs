@@ -128,6 +128,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On a failed handshake, the log gets the protocol's error text and the dialog
                 // gets the text returned through returnstr. The finally block still resets the
@@ -433,6 +434,7 @@ namespace ELVERIX.SYVIZA
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

@@ -174,6 +174,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 //握手
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -377,6 +378,7 @@ namespace ELVERIX.SYVIZA
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -616,6 +618,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 //握手
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -675,6 +678,7 @@ namespace ELVERIX.SYVIZA
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -225,6 +225,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnRead.Enabled = false;
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!m_protocol.ShakingHand(ref retvalue))
                 {
@@ -401,6 +402,7 @@ namespace ELVERIX.SYVIZA
                 m_protocol.ResetMeter();
                 m_protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnRead.Enabled = true;
             }
         }
 

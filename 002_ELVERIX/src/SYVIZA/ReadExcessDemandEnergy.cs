@@ -520,6 +520,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadSingle.Enabled = false;
                 (main as Main_SYVIZA).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref info))
                 {
@@ -625,6 +626,7 @@ namespace ELVERIX.SYVIZA
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadSingle.Enabled = true;
             }
         }
     }

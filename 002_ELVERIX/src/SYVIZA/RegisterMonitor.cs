@@ -141,6 +141,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;//鼠标状态为等待
+                btnReadMeter.Enabled = false;
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake returns early, but finally still resets the meter and closes
                 // the port.
@@ -300,6 +301,7 @@ namespace ELVERIX.SYVIZA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;//鼠标状态为缺省值
+                btnReadMeter.Enabled = true;
                 // This runs in finally, so it happens after every read attempt, including a failed
                 // handshake or a stop. Any MeterType other than "MPR03" disables every threshold
                 // control. The default "HPM03" does the same.
@@ -386,6 +388,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;//鼠标状态为等待
+                btnWriteMeter.Enabled = false;
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref strApduResp)) //通讯
                 {
@@ -495,6 +498,7 @@ namespace ELVERIX.SYVIZA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;//鼠标状态为缺省值
+                btnWriteMeter.Enabled = true;
             }
         }
 

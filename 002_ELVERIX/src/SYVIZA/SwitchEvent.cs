@@ -157,6 +157,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 (main as  Main_SYVIZA).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
@@ -347,6 +348,7 @@ namespace ELVERIX.SYVIZA
                 pControl.ResetMeter();
                 pControl.CloseCom();
                 this.Cursor=Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private void DisplayLoadProfile(string data,int index)
@@ -533,6 +535,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 (main as Main_SYVIZA).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
@@ -580,6 +583,7 @@ namespace ELVERIX.SYVIZA
                 pControl.ResetMeter();
                 pControl.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         /// <summary>

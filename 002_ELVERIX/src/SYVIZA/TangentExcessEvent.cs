@@ -109,6 +109,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake ends the read before any command is sent. The finally block
                 // still resets the meter and closes the port.
@@ -263,6 +264,7 @@ namespace ELVERIX.SYVIZA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 		}
 
@@ -461,6 +463,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref ErrorInfo))
                 {
@@ -510,6 +513,7 @@ namespace ELVERIX.SYVIZA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
 		}
 

@@ -80,6 +80,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!_prtcl.ShakingHand(ref errInfo))//handshake
                 {
@@ -233,6 +234,7 @@ namespace ELVERIX.SYVIZA
                 _prtcl.ResetMeter();
                 _prtcl.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
@@ -487,6 +489,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 // set one by one
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!_prtcl.ShakingHand(ref errInfo))//handshake
@@ -535,6 +538,7 @@ namespace ELVERIX.SYVIZA
                 _prtcl.ResetMeter();
                 _prtcl.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

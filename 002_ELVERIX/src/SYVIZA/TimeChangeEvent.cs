@@ -146,6 +146,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 //应用层握手
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -309,6 +310,7 @@ namespace ELVERIX.SYVIZA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         /// <summary>
@@ -558,6 +560,7 @@ namespace ELVERIX.SYVIZA
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 //应用层握手
                 ((Main_SYVIZA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -613,6 +616,7 @@ namespace ELVERIX.SYVIZA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
