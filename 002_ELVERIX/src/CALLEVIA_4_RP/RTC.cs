@@ -952,7 +952,7 @@ namespace ELVERIX.CALLEVIA_4_RP
 
                             if (cbBeginWeek.SelectedIndex == 7) data += "FF";
                             else data += Convert.ToByte(cbBeginWeek.SelectedIndex + 1).ToString("X2");
-                            data += Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
+                            data += cbBeginTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
                             data += "000000800000";
                             funName = lang.GetLanguage("CmdUZ110003");
                             break;
@@ -975,7 +975,7 @@ namespace ELVERIX.CALLEVIA_4_RP
 
                             if (cbEndWeek.SelectedIndex == 7) data += "FF";
                             else data += Convert.ToByte(cbEndWeek.SelectedIndex + 1).ToString("X2");
-                            data += Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
+                            data += cbEndTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
                             data += "000000800000";
                             funName = lang.GetLanguage("CmdUZ110004");
                             break;
