@@ -2986,21 +2986,21 @@ namespace ELVERIX.BELLAFEN
                             if (ckPhaseL1Thresholds.Checked == false)
                                 continue;
                             CMDID = 300052; // CmdUZ300052	L1相补差阈值
-                            wdata = "06" + ((uint)(numPhaseL1Thresholds_down.Value)).ToString("X8") + "&06" + ((uint)(numPhaseL1Thresholds_up.Value)).ToString("X8");
+                            wdata = "06" + ((uint)(numPhaseL1Thresholds_up.Value)).ToString("X8") + "&06" + ((uint)(numPhaseL1Thresholds_down.Value)).ToString("X8");
                             desc = ckPhaseL1Thresholds.Text;
                             break;
                         case 30:
                             if (ckPhaseL2Thresholds.Checked == false)
                                 continue;
                             CMDID = 300053; // CmdUZ300053	L2相补差阈值
-                            wdata = "06" + ((uint)(numPhaseL2Thresholds_down.Value)).ToString("X8") + "&06" + ((uint)(numPhaseL2Thresholds_up.Value)).ToString("X8");
+                            wdata = "06" + ((uint)(numPhaseL2Thresholds_up.Value)).ToString("X8") + "&06" + ((uint)(numPhaseL2Thresholds_down.Value)).ToString("X8");
                             desc = ckPhaseL2Thresholds.Text;
                             break;
                         case 31:
                             if (ckPhaseL3Thresholds.Checked == false)
                                 continue;
                             CMDID = 300054; // CmdUZ300054	L3相补差阈值
-                            wdata = "06" + ((uint)(numPhaseL3Thresholds_down.Value)).ToString("X8") + "&06" + ((uint)(numPhaseL3Thresholds_up.Value)).ToString("X8");
+                            wdata = "06" + ((uint)(numPhaseL3Thresholds_up.Value)).ToString("X8") + "&06" + ((uint)(numPhaseL3Thresholds_down.Value)).ToString("X8");
                             desc = ckPhaseL3Thresholds.Text;
                             break;
                     }
