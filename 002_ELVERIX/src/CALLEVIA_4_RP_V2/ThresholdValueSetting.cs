@@ -1100,24 +1100,24 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                         case 29:
                             if (ckPhaseL1Thresholds.Checked == false) continue;
                             iCmdID = 300052;
-                            // Here the lower value is placed before the upper one, which is the
-                            // reverse of the order Write uses.
-                            strData = "06" + ((uint)this.numPhaseL1Thresholds_down.Value).ToString("X8") +
-                                      "&06" + ((uint)this.numPhaseL1Thresholds_up.Value).ToString("X8");
+                            // Here the upper value is placed before the lower one, the order
+                            // Write uses.
+                            strData = "06" + ((uint)this.numPhaseL1Thresholds_up.Value).ToString("X8") +
+                                      "&06" + ((uint)this.numPhaseL1Thresholds_down.Value).ToString("X8");
                             strDesc = ckPhaseL1Thresholds.Text;
                             break;
                         case 30:
                             if (ckPhaseL2Thresholds.Checked == false) continue;
                             iCmdID = 300053;
-                            strData = "06" + ((uint)this.numPhaseL2Thresholds_down.Value).ToString("X8") +
-                                      "&06" + ((uint)this.numPhaseL2Thresholds_up.Value).ToString("X8");
+                            strData = "06" + ((uint)this.numPhaseL2Thresholds_up.Value).ToString("X8") +
+                                      "&06" + ((uint)this.numPhaseL2Thresholds_down.Value).ToString("X8");
                             strDesc = ckPhaseL2Thresholds.Text;
                             break;
                         case 31:
                             if (ckPhaseL3Thresholds.Checked == false) continue;
                             iCmdID = 300054;
-                            strData = "06" + ((uint)this.numPhaseL3Thresholds_down.Value).ToString("X8") +
-                                      "&06" + ((uint)this.numPhaseL3Thresholds_up.Value).ToString("X8");
+                            strData = "06" + ((uint)this.numPhaseL3Thresholds_up.Value).ToString("X8") +
+                                      "&06" + ((uint)this.numPhaseL3Thresholds_down.Value).ToString("X8");
                             strDesc = ckPhaseL3Thresholds.Text;
                             break;
                     }
