@@ -182,12 +182,14 @@ namespace ELVERIX.CALLEVIA_4_RP
                         continue;
                     }
                     main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
+                    try
+                    {
                     switch (iloop)
                     {
                         case 0:
                             // NumericUpDown throws if the value falls outside its 1..50000 range,
-                            // so a meter value of 0 or above 50000 aborts the rest of the loop;
-                            // the finally block still closes the port.
+                            // so a meter value of 0 or above 50000 is logged as a failure and the
+                            // loop goes on to the next item.
                             numCurrent1.Value = Convert.ToUInt32(format.GetDetailData_DLMS(Result));
                             break;
                         case 1:
@@ -205,6 +207,11 @@ namespace ELVERIX.CALLEVIA_4_RP
                             // "23.5 °C".
                             txtTemperature.Text = (value / 10.0).ToString() + " °C";
                             break;
+                    }
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                     }
                 }
             }
