@@ -328,9 +328,10 @@ namespace ELVERIX.BELLAFEN
                         {
                             ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(p.ReturnErrorInfo) + ")\r");
                         }
-                        // ShowData runs even when the read failed, so these rows get whatever the
-                        // decoder returns for an empty reply.
-                        ShowData(resString, flag1 - flag2);
+                        // ShowData runs only when the read returned data; after a failure these
+                        // rows keep their previous values.
+                        if (resString != "" && resString != null)
+                            ShowData(resString, flag1 - flag2);
                         flag2 = 0;
                         cmds = "";
                         tmp = "";
@@ -349,7 +350,8 @@ namespace ELVERIX.BELLAFEN
                     {
                         ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(p.ReturnErrorInfo) + ")\r");
                     }
-                    ShowData(resString, flag1 - flag2);
+                    if (resString != "" && resString != null)
+                        ShowData(resString, flag1 - flag2);
                 }
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 #endregion
