@@ -102,6 +102,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref retstring))
                 {
@@ -161,6 +162,7 @@ namespace ELVERIX.BELLAFEN
                 // the meter is reset and the port closed each time.
                 p.ResetMeter();
                 p.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

@@ -140,6 +140,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 #region 握手
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -354,6 +355,7 @@ namespace ELVERIX.BELLAFEN
                 // is never left open.
                 mProtocol.ResetMeter();
                 mProtocol.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -565,6 +567,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
 
                 #region 握手
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -623,6 +626,7 @@ namespace ELVERIX.BELLAFEN
             {
                 mProtocol.ResetMeter();
                 mProtocol.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

@@ -539,6 +539,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 //握手
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref ReturnData))
@@ -585,6 +586,7 @@ namespace ELVERIX.BELLAFEN
                 //关闭端口
                 p.ResetMeter();
                 p.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

@@ -159,6 +159,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
 
@@ -384,6 +385,7 @@ namespace ELVERIX.BELLAFEN
                 // The wait cursor set inside the try is therefore always restored.
                 p.ResetMeter();//1.0.5
                 p.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = System.Windows.Forms.Cursors.Default;
             }
         }

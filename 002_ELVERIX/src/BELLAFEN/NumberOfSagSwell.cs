@@ -494,6 +494,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadSingle.Enabled = false;
                 //握手验证
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (p.ShakingHand(ref resString) == false)
@@ -624,6 +625,7 @@ namespace ELVERIX.BELLAFEN
             {
                 p.ResetMeter();
                 p.CloseCom();
+                this.btnReadSingle.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

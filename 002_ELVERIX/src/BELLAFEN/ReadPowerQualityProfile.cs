@@ -225,6 +225,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnRead.Enabled = false;
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!Protocol.ShakingHand(ref returnStr))
                 {
@@ -387,6 +388,7 @@ namespace ELVERIX.BELLAFEN
                 // released after a failure or a stop.
                 Protocol.ResetMeter();
                 Protocol.CloseCom();
+                btnRead.Enabled = true;
                 Cursor = Cursors.Default;
             }
         }

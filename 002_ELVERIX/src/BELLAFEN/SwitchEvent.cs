@@ -642,6 +642,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol1.ShakingHand(ref errorinfo))
@@ -837,6 +838,7 @@ namespace ELVERIX.BELLAFEN
                 // left open.
                 protocol1.ResetMeter();
                 protocol1.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -1030,6 +1032,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
 
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol1.ShakingHand(ref errorinfo))
@@ -1084,6 +1087,7 @@ namespace ELVERIX.BELLAFEN
             {
                 protocol1.ResetMeter();
                 protocol1.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
 
             }

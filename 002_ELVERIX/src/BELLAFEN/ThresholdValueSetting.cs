@@ -2010,6 +2010,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On a failed handshake the handler logs ReturnErrorInfo and shows errinfo in a
                 // dialog. It returns inside the try, so the port is still reset and closed.
@@ -2411,6 +2412,7 @@ namespace ELVERIX.BELLAFEN
                 // parsing or from value assignment.
                 pro.ResetMeter();
                 pro.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -2444,6 +2446,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 bool bRet = pro.ShakingHand(ref errinfo);
                 if (bRet == false)
@@ -2748,6 +2751,7 @@ namespace ELVERIX.BELLAFEN
             {
                 pro.ResetMeter();
                 pro.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

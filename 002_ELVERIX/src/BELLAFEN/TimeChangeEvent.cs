@@ -98,6 +98,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 #region 握手   
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -250,6 +251,7 @@ namespace ELVERIX.BELLAFEN
                 meterProtocol.CloseCom();
                 #endregion
 
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -456,6 +458,7 @@ namespace ELVERIX.BELLAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
 
                 #region 握手   
                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -511,6 +514,7 @@ namespace ELVERIX.BELLAFEN
                 meterProtocol.CloseCom();
                 #endregion
 
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
