@@ -1011,6 +1011,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure the reason is logged and shown in a dialog, and nothing is
                 // read. The finally block still resets the meter and closes the port.
@@ -1462,6 +1463,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // restored.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
 
@@ -1506,6 +1508,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake ends the write with nothing sent. The finally block below
                 // still resets and closes.
@@ -1688,6 +1691,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // As with reading, the meter is reset and the port closed on every exit path.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

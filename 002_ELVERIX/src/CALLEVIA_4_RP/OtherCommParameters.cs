@@ -179,6 +179,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure the method returns, and the finally block still resets the
                 // meter and closes the port.
@@ -570,6 +571,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 Pro.ResetMeter();
                 Pro.CloseCom();
 
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = System.Windows.Forms.Cursors.Default;
             }
         }
@@ -636,6 +638,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (Pro.ShakingHand(ref RtnStr) == false)
                 {
@@ -858,6 +861,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 Pro.ResetMeter();
                 Pro.CloseCom();
 
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = System.Windows.Forms.Cursors.Default;
             }
         }

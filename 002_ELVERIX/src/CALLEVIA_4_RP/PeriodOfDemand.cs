@@ -99,6 +99,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure str_RV carries the text that is looked up for the error dialog.
@@ -224,6 +225,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // Runs on every exit: success, stop, handshake failure or exception.
                 st.ResetMeter();
                 st.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -259,6 +261,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
 
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!st.ShakingHand(ref str_RV))
@@ -350,6 +353,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             {
                 st.ResetMeter();
                 st.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

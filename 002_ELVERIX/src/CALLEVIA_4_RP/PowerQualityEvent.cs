@@ -89,6 +89,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 			 main.WriteLogInRichedit(Color.Black,"\r"+this.lang.GetLanguage("ShakeHand")+"......");
                 if (!P.ShakingHand(ref strErrorCode))
                 {
@@ -238,6 +239,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // is always reset and the port closed.
                 P.ResetMeter();
                 P.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -460,6 +462,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 main.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!P.ShakingHand(ref strErrorCode))
                 {
@@ -510,6 +513,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             {
                 P.ResetMeter();
                 P.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

@@ -42,7 +42,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             main = m;
 
             // Button availability is fixed by the caller's permissions when the form is created;
-            // nothing in this form enables the buttons again.
+            // a read or write only disables its own button while it runs.
             btnReadMeter.Enabled = canread;
             btnWriteMeter.Enabled = canwrite;
         }
@@ -123,6 +123,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // The wait cursor is set inside the try block so the finally block always restores
                 // it.
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 //Shaking hand
                 if (!protocol.ShakingHand(ref err))
@@ -476,6 +477,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // because the reset needs the port still open.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -522,6 +524,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 //Shaking hand
                 if (!protocol.ShakingHand(ref err))
@@ -692,6 +695,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // sent while the port is still open, then the port is closed.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

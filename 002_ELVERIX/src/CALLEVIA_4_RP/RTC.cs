@@ -344,6 +344,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake leaves the method early. The finally block still resets the
@@ -615,6 +616,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // from stop, so the port is always closed.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
                
             }
@@ -654,6 +656,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
 
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref str))
@@ -831,6 +834,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             {
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
                 
             }

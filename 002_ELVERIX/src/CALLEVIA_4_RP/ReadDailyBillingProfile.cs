@@ -534,6 +534,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnRead.Enabled = false;
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref hs))
                 {
@@ -697,6 +698,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // port is always closed.
                 p.ResetMeter();
                 p.CloseCom();
+                this.btnRead.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

@@ -178,6 +178,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 m.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Every read needs a successful handshake first. On failure the method logs, shows
                 // the error and returns, and the finally block still closes the port.
@@ -564,6 +565,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // exception.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -608,6 +610,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 m.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref strResult))
                 {
@@ -880,6 +883,7 @@ namespace ELVERIX.CALLEVIA_4_RP
                 // entered.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

@@ -94,6 +94,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (para.ShakingHand(ref Result) == false)
                 {
@@ -219,6 +220,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             {
                 para.ResetMeter();
                 para.CloseCom();
+                btnReadMeter.Enabled = true;
                 Cursor = Cursors.Default;
             }
         }
@@ -256,6 +258,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (para.ShakingHand(ref Result) == false)
                 {
@@ -331,6 +334,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             {
                 para.ResetMeter();
                 para.CloseCom();
+                btnWriteMeter.Enabled = true;
                 Cursor = Cursors.Default;
             }
         }
