@@ -173,6 +173,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + @"......");
                 // On handshake failure nothing is read. The return still runs the finally block.
                 if (!com.ShakingHand(ref err))
@@ -588,6 +589,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                 // from parsing or from setting control values.
                 com.ResetMeter();
                 com.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -628,6 +630,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + @"......");
                 // On handshake failure nothing is written. The return still runs the finally
                 // block.
@@ -907,6 +910,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             {
                 com.ResetMeter();
                 com.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

@@ -153,6 +153,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Nothing is read unless the handshake succeeds. The finally block still resets
                 // the meter and closes the port on this early return.
@@ -563,6 +564,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                 // exception, so the port is always released and the cursor restored.
                 mdp.ResetMeter();
                 mdp.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
 
@@ -609,6 +611,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!mdp.ShakingHand(ref strErrorCode))
                 {
@@ -887,6 +890,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             {
                 mdp.ResetMeter();
                 mdp.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }

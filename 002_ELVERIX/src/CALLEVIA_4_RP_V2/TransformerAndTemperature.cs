@@ -121,6 +121,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage(@"ShakeHand") + "......");
                 //handshake
                 if (pro.ShakingHand(ref rstr) == false)
@@ -261,6 +262,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                 // an exception from a conversion above.
                 pro.ResetMeter();
                 pro.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -299,6 +301,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage(@"ShakeHand") + "......");
                 //handshake
                 if (pro.ShakingHand(ref rstr) == false)
@@ -388,6 +391,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             {
                 pro.ResetMeter();
                 pro.CloseCom();
+                this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
