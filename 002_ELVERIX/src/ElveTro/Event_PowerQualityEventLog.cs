@@ -387,7 +387,11 @@ namespace ELVERIX.ElveTro
                     this.scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     strHeadText = obis;
+                    this.units[i] = "";
+                    this.scales[i] = 0;
+                }
                 this.gridEvent.Columns.Add("Columns" + (i + 1).ToString(), strHeadText);
             }
         }
