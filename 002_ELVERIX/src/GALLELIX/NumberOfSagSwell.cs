@@ -277,7 +277,8 @@ namespace ELVERIX.GALLELIX
                                 // count2 - count1 is how many ticked rows earlier batches have
                                 // already filled. With 23 ticked rows, the batches land at offsets
                                 // 0, 10 and 20.
-                                ShowData(res,count2-count1);
+                                if (res != "" && res != null)
+                                    ShowData(res,count2-count1);
                                 count1 = 0;
                                 cmdwithlist = "";  cmd = "";
                             }
@@ -291,7 +292,8 @@ namespace ELVERIX.GALLELIX
                         {
                             ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pl.ReturnErrorInfo) + ")\r");
                         }
-                        ShowData(res,count2-count1);
+                        if (res != "" && res != null)
+                            ShowData(res,count2-count1);
                     }
                     ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 }
