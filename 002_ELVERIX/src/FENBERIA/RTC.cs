@@ -853,9 +853,8 @@ namespace ELVERIX.FENBERIA
                                     else
                                         sendData = sendData + Convert.ToByte(cbBeginWeek.SelectedIndex + 1).ToString("X2");
                                     // The selected index of the time list is the hour 0–23. An
-                                    // empty selection (-1) makes Convert.ToByte throw
-                                    // OverflowException.
-                                    sendData = sendData + Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
+                                    // empty selection (-1) is sent as FF, not specified.
+                                    sendData = sendData + (cbBeginTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2"));
                                     // The fixed tail after the hour matches btnExportCfg_Click, so
                                     // both produce the same value for the same selection.
                                     sendData = sendData + "000000" + "80" + "0000";
@@ -890,7 +889,7 @@ namespace ELVERIX.FENBERIA
                                         sendData = sendData + "FF";
                                     else
                                         sendData = sendData + Convert.ToByte(cbEndWeek.SelectedIndex+1).ToString("X2");
-                                    sendData = sendData + Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
+                                    sendData = sendData + (cbEndTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2"));
                                     sendData = sendData + "000000" + "80" + "0000";
                                     break;
                                 }
@@ -1136,7 +1135,7 @@ namespace ELVERIX.FENBERIA
                                     sendData = sendData + "FF";
                                 else
                                     sendData = sendData + Convert.ToByte(cbBeginWeek.SelectedIndex + 1).ToString("X2");
-                                sendData = sendData + Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2");
+                                sendData = sendData + (cbBeginTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbBeginTime.SelectedIndex).ToString("X2"));
                                 sendData = sendData + "000000" + "80" + "0000";
                                 cmdName = lang.GetLanguage("CmdUZ110003");
                                 break; 
@@ -1169,7 +1168,7 @@ namespace ELVERIX.FENBERIA
                                     sendData = sendData + "FF";
                                 else
                                     sendData = sendData + Convert.ToByte(cbEndWeek.SelectedIndex + 1).ToString("X2");
-                                sendData = sendData + Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2");
+                                sendData = sendData + (cbEndTime.SelectedIndex < 0 ? "FF" : Convert.ToByte(cbEndTime.SelectedIndex).ToString("X2"));
                                 sendData = sendData + "000000" + "80" + "0000";
                                 cmdName = lang.GetLanguage("CmdUZ110004");
                                 break; 
