@@ -376,10 +376,16 @@ namespace ELVERIX.GALLELIX
                 ///part3 Initiate Image transfere
                 ///
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Initiate Image transfer"));
-                // tbSize must hold decimal digits, as btnOpen_Click writes it; an empty box throws
+                // tbSize must hold decimal digits, as btnOpen_Click writes it; an empty box fails
                 // here. The size is sent as 8 hex digits, so 40000 bytes becomes "00009C40". The
                 // identifier is sent as its length in hex followed by its ASCII bytes as hex.
-                ret_s = "020209" + (this.txtImageIdentifier.Text.Length).ToString("X2") + format.AscToStrHex(this.txtImageIdentifier.Text) + "06" + (Convert.ToUInt32(this.tbSize.Text)).ToString("X8");
+                uint imageSize;
+                if (!UInt32.TryParse(this.tbSize.Text, out imageSize))
+                {
+                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
+                }
+                ret_s = "020209" + (this.txtImageIdentifier.Text.Length).ToString("X2") + format.AscToStrHex(this.txtImageIdentifier.Text) + "06" + imageSize.ToString("X8");
                 protocol.WriteData = ret_s;
                 protocol.MeterCmd = "001200002C0000FF01";
                 protocol.WriteOrAction = 2;
@@ -475,6 +481,7 @@ namespace ELVERIX.GALLELIX
                         Image_first_not_transferred_block_number = Convert.ToByte(ret_s.Substring(0, 2), 16);
                         ret_s = ret_s.Substring(2);
                     }
+                    if (Image_first_not_transferred_block_number > missBlock.Length) missBlock = new int[Image_first_not_transferred_block_number];
                     int iMissBlockCount = 0;
                     // Each byte of the bitmap is read most significant bit first, and bit jj of
                     // byte ii stands for block ii*8+jj; a 0 bit marks that block as missing. Only
