@@ -89,6 +89,7 @@ namespace ELVERIX.GALLELIX
         /// while Export uses whatever value it currently has.
         /// </summary>
         private bool stop = false;
+        private bool busy = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         // 表类型
         private string _metertype = "";
@@ -915,6 +916,7 @@ namespace ELVERIX.GALLELIX
 
         private void btnReadMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             // 通讯参数从配置文件中读出
@@ -947,6 +949,7 @@ namespace ELVERIX.GALLELIX
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure the error dialog uses actualDA as a language key, and the log line
@@ -1249,11 +1252,13 @@ namespace ELVERIX.GALLELIX
                 ed.ResetMeter();
                 ed.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
         private void btnWriteMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             // 通讯参数从配置文件中读出
@@ -1282,6 +1287,7 @@ namespace ELVERIX.GALLELIX
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!ed.ShakingHand(ref actualDA))
@@ -1396,6 +1402,7 @@ namespace ELVERIX.GALLELIX
                 ed.ResetMeter();
                 ed.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

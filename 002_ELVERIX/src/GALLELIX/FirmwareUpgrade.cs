@@ -19,6 +19,7 @@ namespace ELVERIX.GALLELIX
         private MyDlg dlg = new MyDlg();
 
         private bool stop = false;
+        private bool busy = false;
         private Database.DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
 
         private int iHaveSendBag = 0;
@@ -285,6 +286,7 @@ namespace ELVERIX.GALLELIX
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + @"\sys.cfg";
             // Settings are read again on every click, so changes to sys.cfg apply on the next
@@ -311,6 +313,7 @@ namespace ELVERIX.GALLELIX
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref strInfo))
@@ -663,6 +666,7 @@ namespace ELVERIX.GALLELIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
         /// <summary>

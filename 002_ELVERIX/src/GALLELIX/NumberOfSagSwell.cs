@@ -23,6 +23,7 @@ namespace ELVERIX.GALLELIX
         string MeterKind = "";
         int MeterProtocol = 0;
         bool stop = false;
+        bool busy = false;
 
         string[] units = new string[30];
         int[] scales = new int[30];
@@ -193,6 +194,7 @@ namespace ELVERIX.GALLELIX
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             int i = 0;
             foreach (DataGridViewRow dr in dataGridView1.Rows)
             {
@@ -389,6 +391,7 @@ namespace ELVERIX.GALLELIX
 
         private void btnReadSingle_Click(object sender, EventArgs e)//抄表
         {
+            if (busy) return;
             IniFiles.IniFiles rw = new IniFiles.IniFiles();
             rw.IniFileName = Application.StartupPath + "\\sys.cfg";
             string COMName = rw.ReadStrValue("COM", "COM", "COM1");
@@ -414,6 +417,7 @@ namespace ELVERIX.GALLELIX
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (pl.ShakingHand(ref resp) == false)
@@ -516,7 +520,7 @@ namespace ELVERIX.GALLELIX
                 }
 
             }
-            finally { pl.ResetMeter(); pl.CloseCom(); this.Cursor = Cursors.Default; }
+            finally { pl.ResetMeter(); pl.CloseCom(); this.Cursor = Cursors.Default; busy = false; }
 
         }
     }

@@ -31,6 +31,7 @@ namespace ELVERIX.GALLELIX
         /// when it is true.
         /// </summary>
         bool stop = false;
+        bool busy = false;
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         private String _metertype = "";
 
@@ -135,6 +136,7 @@ namespace ELVERIX.GALLELIX
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles inifile = new IniFiles.IniFiles();
             // Connection settings come from sys.cfg beside the executable. A missing key falls
             // back to the default given here, but a non-numeric value makes Convert throw before
@@ -167,6 +169,7 @@ namespace ELVERIX.GALLELIX
             // the handshake fails, a step throws, or the loop ends.
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 (main as Main_GALLELIX).WriteLogInRichedit(Color.Black,
                     "\r"+lang.GetLanguage("ShakeHand") + "......");
@@ -555,6 +558,7 @@ namespace ELVERIX.GALLELIX
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -579,6 +583,7 @@ namespace ELVERIX.GALLELIX
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             if (ckIPAddress.Checked)
             {
                 if (!checkIpAddress(txtIPAddress.Text))
@@ -608,6 +613,7 @@ namespace ELVERIX.GALLELIX
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 (main as Main_GALLELIX).WriteLogInRichedit(Color.Black,
                     "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -824,6 +830,7 @@ namespace ELVERIX.GALLELIX
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
         /// <summary>

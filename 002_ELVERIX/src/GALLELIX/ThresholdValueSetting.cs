@@ -125,6 +125,7 @@ namespace ELVERIX.GALLELIX
         private FormatData format = new FormatData();
         private MyDlg dlg = new MyDlg();
         private Boolean stop = false;
+        private Boolean busy = false;
         Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
         private string _metertype = "";
 
@@ -1420,6 +1421,7 @@ namespace ELVERIX.GALLELIX
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             #region 基本信息读取
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
@@ -1467,6 +1469,7 @@ namespace ELVERIX.GALLELIX
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 #region 握手
@@ -1810,6 +1813,7 @@ namespace ELVERIX.GALLELIX
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
 
             #endregion
@@ -1819,6 +1823,7 @@ namespace ELVERIX.GALLELIX
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             #region 基本信息读取
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
@@ -1859,6 +1864,7 @@ namespace ELVERIX.GALLELIX
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 #region 握手
@@ -2124,6 +2130,7 @@ namespace ELVERIX.GALLELIX
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
 
             #endregion

@@ -27,6 +27,7 @@ namespace ELVERIX.GALLELIX
         MyDlg dlg = new MyDlg();
 
         bool stop = false;      // 终止开表
+        bool busy = false;
 
         // 数据库
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
@@ -118,6 +119,7 @@ namespace ELVERIX.GALLELIX
         /// </summary>
         private void btnReadMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             // 从sys.cfg中读取公共串口参数
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
@@ -172,6 +174,7 @@ namespace ELVERIX.GALLELIX
             // early return after a failed handshake or a stop request.
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -338,6 +341,7 @@ namespace ELVERIX.GALLELIX
                 meter.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -347,6 +351,7 @@ namespace ELVERIX.GALLELIX
         /// </summary>
         private void btnWriteMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             // 从sys.cfg中读取公共串口参数
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
@@ -391,6 +396,7 @@ namespace ELVERIX.GALLELIX
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -513,6 +519,7 @@ namespace ELVERIX.GALLELIX
                 meter.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
