@@ -98,6 +98,7 @@ namespace ELVERIX.FENBERIA
         /// still resets the meter and closes the port.
         /// </summary>
         private bool stop = false;
+        private bool busy = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         /// <summary>
         /// This is filled from MeterKind in sys.cfg when the window loads; an empty string means
@@ -153,6 +154,7 @@ namespace ELVERIX.FENBERIA
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             //Read parameters from meter
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + @"\sys.cfg";
@@ -192,6 +194,7 @@ namespace ELVERIX.FENBERIA
             // from a bad database row.
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 ((Main_FENBERIA)main).WriteLogInRichedit(Color.Black,"\r"+lang.GetLanguage("ShakeHand") + "......");
                 // When the handshake fails, the error is logged and shown in a dialog, and no item
@@ -546,6 +549,7 @@ namespace ELVERIX.FENBERIA
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -555,6 +559,7 @@ namespace ELVERIX.FENBERIA
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             //Write parameters to meter
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + @"\sys.cfg";
@@ -585,6 +590,7 @@ namespace ELVERIX.FENBERIA
             FormatData foramt = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 ((Main_FENBERIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref errStr))
@@ -746,6 +752,7 @@ namespace ELVERIX.FENBERIA
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

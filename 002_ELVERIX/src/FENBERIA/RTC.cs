@@ -14,6 +14,7 @@ namespace ELVERIX.FENBERIA
     {
         private Form main;//主窗体
         private Boolean stop = false;   //stop the progress
+        private Boolean busy = false;
         private Language lang = new Language();    //language instance
         private FormatData format = new FormatData();   //formatdata instance
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);    //database instance
@@ -255,6 +256,7 @@ namespace ELVERIX.FENBERIA
         /// <param name="e"></param>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             //读取参数
             IniFiles.IniFiles fs = new IniFiles.IniFiles();
             fs.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -288,6 +290,7 @@ namespace ELVERIX.FENBERIA
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 (main as Main_FENBERIA).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake returns at once; the return still runs the finally block
@@ -674,6 +677,7 @@ namespace ELVERIX.FENBERIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -684,6 +688,7 @@ namespace ELVERIX.FENBERIA
         /// <param name="e"></param>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             //读取参数
             IniFiles.IniFiles fs = new IniFiles.IniFiles();
             fs.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -713,6 +718,7 @@ namespace ELVERIX.FENBERIA
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 (main as Main_FENBERIA).WriteLogInRichedit(Color.Black, "\r"+lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref retData))
@@ -981,6 +987,7 @@ namespace ELVERIX.FENBERIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

@@ -38,6 +38,7 @@ namespace ELVERIX.FENBERIA
         private FormatData format = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;
+        private bool busy = false;
         Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
         private string _metertype = "";
 
@@ -355,6 +356,7 @@ namespace ELVERIX.FENBERIA
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string com = ini.ReadStrValue("COM", "COM", "COM1");
@@ -385,6 +387,7 @@ namespace ELVERIX.FENBERIA
             FormatData formatData = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 (main as Main_FENBERIA).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure the method returns, but the finally block still resets the
@@ -510,6 +513,7 @@ namespace ELVERIX.FENBERIA
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -519,6 +523,7 @@ namespace ELVERIX.FENBERIA
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string com = ini.ReadStrValue("COM", "COM", "COM1");
@@ -545,6 +550,7 @@ namespace ELVERIX.FENBERIA
             FormatData formatData = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 (main as Main_FENBERIA).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref err))
@@ -621,6 +627,7 @@ namespace ELVERIX.FENBERIA
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
