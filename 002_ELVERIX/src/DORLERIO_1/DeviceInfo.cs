@@ -27,6 +27,7 @@ namespace ELVERIX.DORLERIO_1
         /// before they start.
         /// </summary>
         private bool stop = false;
+        private bool busy = false;
 
         /// <summary>
         /// 数据库对象
@@ -116,6 +117,7 @@ namespace ELVERIX.DORLERIO_1
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles IniC = new IniFiles.IniFiles();
             IniC.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
 
@@ -152,6 +154,7 @@ namespace ELVERIX.DORLERIO_1
 
             try
             {
+                busy = true;
                 // The wait cursor is set inside the try so the finally block always restores it.
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -533,6 +536,7 @@ namespace ELVERIX.DORLERIO_1
                 // exception.
                 Protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                busy = false;
             }
 
         }
@@ -542,6 +546,7 @@ namespace ELVERIX.DORLERIO_1
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles IniC = new IniFiles.IniFiles();
             IniC.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
 
@@ -572,6 +577,7 @@ namespace ELVERIX.DORLERIO_1
 
             try
             {
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
                 ((Main_DORLERIO_1)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -739,6 +745,7 @@ namespace ELVERIX.DORLERIO_1
                 Protocol.ResetMeter();
                 Protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                busy = false;
             }
         }
         /// <summary>

@@ -796,6 +796,7 @@ namespace ELVERIX.DORLERIO_1
 		/// the start.
 		/// </summary>
 		private bool stop = false;//停止操作
+		private bool busy = false;
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
         private string _metertype = "";
         #endregion
@@ -884,6 +885,7 @@ namespace ELVERIX.DORLERIO_1
 
         private void btnReadMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             #region 通讯参数初始化
             IniFiles.IniFiles inif = new IniFiles.IniFiles();
             inif.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -918,6 +920,7 @@ namespace ELVERIX.DORLERIO_1
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 // After a failed handshake no option is read. Only the finally block's reset and
@@ -1111,11 +1114,13 @@ namespace ELVERIX.DORLERIO_1
                 func.ResetMeter();
                 func.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                busy = false;
             }
         }
 
         private void btnWriteMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             #region 通讯参数初始化
             IniFiles.IniFiles inif = new IniFiles.IniFiles();
             inif.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -1146,6 +1151,7 @@ namespace ELVERIX.DORLERIO_1
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (func.ShakingHand(ref err) == false)
@@ -1293,6 +1299,7 @@ namespace ELVERIX.DORLERIO_1
                 func.ResetMeter();
                 func.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                busy = false;
             }
         }
 

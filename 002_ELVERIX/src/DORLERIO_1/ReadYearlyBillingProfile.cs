@@ -213,6 +213,7 @@ namespace ELVERIX.DORLERIO_1
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnRead.Enabled = false;
 
                 //****************Shake hand****************//
                 (main as Main_DORLERIO_1).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -369,6 +370,7 @@ namespace ELVERIX.DORLERIO_1
             {
                 meterProtocol.ResetMeter();
                 meterProtocol.CloseCom();
+                btnRead.Enabled = true;
                 
                 this.Cursor = Cursors.Default;
             }

@@ -16,6 +16,7 @@ namespace ELVERIX.DORLERIO_1
         MyDlg dlg = new MyDlg();
         Form main;
         bool stop = false;
+        bool busy = false;
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
 
         String _metertype = "";
@@ -111,6 +112,7 @@ namespace ELVERIX.DORLERIO_1
         /// </summary>
         private void btnReadMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles iniFile = new IniFiles.IniFiles();
             iniFile.IniFileName = Application.StartupPath + "\\sys.cfg";
             // The Convert calls throw on a non-numeric entry in sys.cfg. Because that happens
@@ -141,6 +143,7 @@ namespace ELVERIX.DORLERIO_1
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // If the handshake fails, the return still goes through the finally block. That
@@ -515,6 +518,7 @@ namespace ELVERIX.DORLERIO_1
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
             return;
         }
@@ -524,6 +528,7 @@ namespace ELVERIX.DORLERIO_1
         /// </summary>
         private void btnWriteMeter_Click(object sender, System.EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles iniFile = new IniFiles.IniFiles();
             iniFile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string strcom = iniFile.ReadStrValue("COM", "COM", "COM1");
@@ -549,6 +554,7 @@ namespace ELVERIX.DORLERIO_1
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (protocol.ShakingHand(ref returnstr) == false)
@@ -815,6 +821,7 @@ namespace ELVERIX.DORLERIO_1
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
