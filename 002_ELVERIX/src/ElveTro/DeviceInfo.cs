@@ -145,6 +145,7 @@ namespace ELVERIX.ElveTro
         private Form main = null;
 
         private bool stop = false;
+        private bool busy = false;
 
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
 
@@ -238,6 +239,7 @@ namespace ELVERIX.ElveTro
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             //sysini
             IniFiles.IniFiles sys = new IniFiles.IniFiles();
             // Settings come from sys.cfg in the program folder. Any key that is missing falls back
@@ -275,6 +277,7 @@ namespace ELVERIX.ElveTro
             // stop, so the meter is always reset and the port always closed.
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ElveTro)this.main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // If the handshake fails, nothing is read. The error is logged and shown in a
@@ -565,6 +568,7 @@ namespace ELVERIX.ElveTro
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -574,6 +578,7 @@ namespace ELVERIX.ElveTro
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             //sysini
             IniFiles.IniFiles sys = new IniFiles.IniFiles();
             sys.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -602,6 +607,7 @@ namespace ELVERIX.ElveTro
 
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ElveTro)this.main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref errorInfo))
@@ -726,6 +732,7 @@ namespace ELVERIX.ElveTro
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

@@ -369,6 +369,7 @@ namespace ELVERIX.ElveTro
         private FormatData format = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;
+        private bool busy = false;
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
         private Form main;
         /// <summary>
@@ -478,6 +479,7 @@ namespace ELVERIX.ElveTro
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles IniFile = new IniFiles.IniFiles();
             IniFile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string s_port = IniFile.ReadStrValue("COM", "COM", "COM1");
@@ -510,6 +512,7 @@ namespace ELVERIX.ElveTro
             FormatData fc = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ElveTro)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -653,6 +656,7 @@ namespace ELVERIX.ElveTro
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -764,6 +768,7 @@ namespace ELVERIX.ElveTro
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             if (MessageBox.Show("Do you want to clear all event ?", "Warning", 
                                 MessageBoxButtons.YesNo, MessageBoxIcon.Warning, 
                                 MessageBoxDefaultButton.Button2) == DialogResult.No)

@@ -16,6 +16,7 @@ namespace ELVERIX.ElveTro
     {
         private System.Windows.Forms.Form main;
         private bool stop = false;
+        private bool busy = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         
         string EventObis = "1.0.99.97.0.255";
@@ -117,6 +118,7 @@ namespace ELVERIX.ElveTro
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             // Settings are read from sys.cfg on every click, so edits apply without restarting.
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -146,6 +148,7 @@ namespace ELVERIX.ElveTro
             FormatData format = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ElveTro)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (p.ShakingHand(ref info) == false)
@@ -294,6 +297,7 @@ namespace ELVERIX.ElveTro
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -381,6 +385,7 @@ namespace ELVERIX.ElveTro
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             // No is the default button, so pressing Enter does not clear the log.
             if (MessageBox.Show("Do you want to clear all event ?", "Warning",
                              MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.No)

@@ -38,6 +38,7 @@ namespace ELVERIX.ElveTro
         private FormatData format = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;
+        private bool busy = false;
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
         private Form main;
 
@@ -403,6 +404,7 @@ namespace ELVERIX.ElveTro
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles iniFiles = new IniFiles.IniFiles();
             iniFiles.IniFileName = Application.StartupPath + "\\sys.cfg";
 
@@ -432,6 +434,7 @@ namespace ELVERIX.ElveTro
             FormatData fmTmp = new FormatData();
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ElveTro)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref strErrCode))
@@ -586,6 +589,7 @@ namespace ELVERIX.ElveTro
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -669,6 +673,7 @@ namespace ELVERIX.ElveTro
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             // No is the default button, so pressing Enter does not clear the log.
             if (MessageBox.Show("Do you want to clear all event ?", "Warning", MessageBoxButtons.YesNo,
                       MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.No)

@@ -15,6 +15,7 @@ namespace ELVERIX.ElveTro
         private MyDlg dlg = new MyDlg();
 
         private bool stop = false;
+        private bool busy = false;
 
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
 
@@ -99,6 +100,7 @@ namespace ELVERIX.ElveTro
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string icCOM = ini.ReadStrValue("COM", "COM", "COM1");
@@ -135,6 +137,7 @@ namespace ELVERIX.ElveTro
 
             try
             {
+                busy = true;
                 // Cursor
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ElveTro)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -478,6 +481,7 @@ namespace ELVERIX.ElveTro
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }            
             
         }
@@ -500,6 +504,7 @@ namespace ELVERIX.ElveTro
         #region 编程
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             // Validation runs before the serial port is opened. Without it, the IP conversion in
             // the loop could throw after the handshake.
             if (ckIPAddress.Checked)
@@ -540,6 +545,7 @@ namespace ELVERIX.ElveTro
 
             try
             {
+                busy = true;
                 // Cursor
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ElveTro)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -755,6 +761,7 @@ namespace ELVERIX.ElveTro
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
         #endregion
