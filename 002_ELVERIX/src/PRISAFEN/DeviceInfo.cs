@@ -18,6 +18,7 @@ namespace ELVERIX.PRISAFEN
         MyDlg dlg = new MyDlg();
 
         bool stop = false;          //停止
+        bool busy = false;
 
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         string _metertype = "";
@@ -97,6 +98,7 @@ namespace ELVERIX.PRISAFEN
         //抄表
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles myIni = new IniFiles.IniFiles();
             // Port settings come from sys.cfg beside the executable; a missing key falls back to
             // COM1 and 1200 baud. Non-numeric text in a numeric key throws here, before the try
@@ -129,6 +131,7 @@ namespace ELVERIX.PRISAFEN
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_PRISAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");  //界面显示正在握手
@@ -449,6 +452,7 @@ namespace ELVERIX.PRISAFEN
                 oMD_Protocol.ResetMeter();    //复位
                 oMD_Protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
         #endregion
@@ -459,6 +463,7 @@ namespace ELVERIX.PRISAFEN
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles myIni = new IniFiles.IniFiles();
             myIni.IniFileName = Application.StartupPath + "\\sys.cfg";
             string oSerial = myIni.ReadStrValue("COM", "COM", "COM1");
@@ -486,6 +491,7 @@ namespace ELVERIX.PRISAFEN
 
             try
             {
+                busy = true;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_PRISAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");  //界面显示正在握手
@@ -611,6 +617,7 @@ namespace ELVERIX.PRISAFEN
                 oMD_Protocol.ResetMeter();    //复位
                 oMD_Protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

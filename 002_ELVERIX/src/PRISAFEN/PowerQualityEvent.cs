@@ -25,6 +25,7 @@ namespace ELVERIX.PRISAFEN
         /// can be cut short without closing the port mid-frame.
         /// </summary>
         private bool stop = false;
+        private bool busy = false;
 
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         private string _metertype = "";
@@ -85,6 +86,7 @@ namespace ELVERIX.PRISAFEN
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string port = ini.ReadStrValue("COM", "COM", "COM1");
@@ -113,6 +115,7 @@ namespace ELVERIX.PRISAFEN
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 ((Main_PRISAFEN)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref msg))
@@ -264,6 +267,7 @@ namespace ELVERIX.PRISAFEN
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 
@@ -466,6 +470,7 @@ namespace ELVERIX.PRISAFEN
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
+            if (busy) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string port = ini.ReadStrValue("COM", "COM", "COM1");
@@ -491,6 +496,7 @@ namespace ELVERIX.PRISAFEN
             FormatData fd = new FormatData();
             try
             {
+                busy = true;
                 Cursor = Cursors.WaitCursor;
                 ((Main_PRISAFEN)main).WriteLogInRichedit(Color.Black,
                     "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -545,6 +551,7 @@ namespace ELVERIX.PRISAFEN
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                busy = false;
             }
         }
 

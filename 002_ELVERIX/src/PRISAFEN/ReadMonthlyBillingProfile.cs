@@ -106,6 +106,7 @@ namespace ELVERIX.PRISAFEN
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnRead.Enabled = false;
                 ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))
                 {
@@ -295,6 +296,7 @@ namespace ELVERIX.PRISAFEN
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnRead.Enabled = true;
             }
         }
 
