@@ -60,6 +60,25 @@ namespace ESMCS.Tests
             AllSucceeded();
         }
 
+        // Daylight saving written before any read, so no begin or end hour is chosen: each hour
+        // goes to the meter as FF, not specified.
+        [Theory]
+        [InlineData("ALVOVIA")]
+        [InlineData("CALLEVIA_4_RP")]
+        [InlineData("FENBERIA")]
+        [InlineData("MIMERO")]
+        public void DaylightSavingWithNoHourChosenSendsTheHourAsNotSpecified(string folder)
+        {
+            Form form = Open(folder, "RTC");
+            Get<CheckBox>(form, "ckAll").Checked = false;
+            Get<CheckBox>(form, "ckDaylightSaving").Checked = true;
+            FormDriver.Run(form, "btnWriteMeter_Click");
+            AllSucceeded();
+            string run = File.ReadAllText(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../stubs/meter/bin/meter.run.txt")));
+            Assert.Matches("8 0.0.1.0.0.255 5 090C.{10}FF000000800000", run);
+            Assert.Matches("8 0.0.1.0.0.255 6 090C.{10}FF000000800000", run);
+        }
+
         // A setting written, overwritten in the form, read back; device information also shows the
         // meter's serial number (the transformer form writes all four ratios it reads).
         [Theory]

@@ -66,6 +66,21 @@ namespace ESMCS.Tests
             Assert.Contains("22 0.0.15.0.2.255 4 010102020904021E0000090507EA0C" + sunday.ToString("X2") + "07", File.ReadAllText(Path.Combine(Meter, "bin/meter.run.txt")));
         }
 
+        // Write before an image is opened: the empty size is logged as a failure and no block is sent.
+        [Theory]
+        [InlineData("ALVOVIA")]
+        [InlineData("GALLELIX")]
+        [InlineData("ZenleTo")]
+        public void WriteWithoutAnImageFailsAndSendsNothing(string folder)
+        {
+            ModelWindow window = Window(folder);
+            Form form = Open(window, "FirmwareUpgrade");
+            File.Delete(Path.Combine(Meter, "bin/image.bin"));
+            FormDriver.Run(form, "btnWriteMeter_Click");
+            Assert.Contains("Failure", window.LogText);
+            Assert.False(File.Exists(Path.Combine(Meter, "bin/image.bin")));
+        }
+
         // A .set file holding two groups that CfgFile wrote (the clock set to the PC's time, and
         // DeviceInfo's export), opened and written item by item; DeviceInfo reads the address back.
         [Fact]
