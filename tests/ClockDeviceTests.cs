@@ -32,7 +32,7 @@ namespace ESMCS.Tests
         // Every item the log names has its result, and none failed.
         void AllSucceeded()
         {
-            File.WriteAllText(Path.Combine(Path.GetTempPath(), "issue6_" + window.GetType().Name + ".log"), window.LogText);
+            File.WriteAllText(Path.Combine(Path.GetTempPath(), "ClockDevice_" + window.GetType().Name + ".log"), window.LogText);
             Assert.DoesNotMatch(@"\.{6}(Failure|\n|$)", window.LogText);
         }
 
