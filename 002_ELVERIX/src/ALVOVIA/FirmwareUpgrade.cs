@@ -258,8 +258,8 @@ namespace ELVERIX.ALVOVIA {
             stop = false;
 
             //读取 当前选择的表型，表地址，通信地址
-            Protocol.Protocol pd = new Protocol.Protocol(3);
-            pd.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
             string strMeterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");
@@ -267,13 +267,13 @@ namespace ELVERIX.ALVOVIA {
 
             {
                 //设置参数
-                pd.SetCom(com_id, baud_rate);
+                protocol.SetCom(com_id, baud_rate);
                 // Both addresses are padded to at least two characters.
-                pd.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNo);
-                pd.Password = strPassword;
-                pd.HLSkey = null;
-                pd.SleeppingTime = sleeptime;
-                pd.WaittingTime = waitime;
+                protocol.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNo);
+                protocol.Password = strPassword;
+                protocol.HLSkey = null;
+                protocol.SleeppingTime = sleeptime;
+                protocol.WaittingTime = waitime;
 
 
                 string str_msg = "";
@@ -283,9 +283,9 @@ namespace ELVERIX.ALVOVIA {
                     this.Cursor = Cursors.WaitCursor;
                     //握手
                     ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                    if (!pd.ShakingHand(ref str_msg))
+                    if (!protocol.ShakingHand(ref str_msg))
                     {
-                        ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pd.ReturnErrorInfo) + ")\r");
+                        ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         dlg.ErrorDlg(lang.GetLanguage(str_msg));
                         return;
                     }
@@ -303,10 +303,10 @@ namespace ELVERIX.ALVOVIA {
                     ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("image_transfer_enabled"));
                     // "0301" is a boolean true. The last bytes of MeterCmd select the attribute,
                     // here the one logged as image_transfer_enabled.
-                    pd.WriteData = "0301";
-                    pd.MeterCmd = "001200002C0000FF0500";
-                    pd.WriteOrAction = 1;
-                    bool res = pd.Write();
+                    protocol.WriteData = "0301";
+                    protocol.MeterCmd = "001200002C0000FF0500";
+                    protocol.WriteOrAction = 1;
+                    bool res = protocol.Write();
                     if (!res) {
                         ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                     }
@@ -314,8 +314,8 @@ namespace ELVERIX.ALVOVIA {
                         ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                         ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("image_block_size"));
-                        pd.MeterCmd = "001200002C0000FF0200";
-                        RespData = pd.Read();
+                        protocol.MeterCmd = "001200002C0000FF0200";
+                        RespData = protocol.Read();
                         if ((RespData == "") || (RespData == null)) {
                             ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                         }
@@ -350,10 +350,10 @@ namespace ELVERIX.ALVOVIA {
                                 imageSize.ToString("X8")               //ImageSize
                             });
 
-                            pd.WriteData = WriteData;
-                            pd.MeterCmd = "001200002C0000FF01";
-                            pd.WriteOrAction = 2;
-                            res = pd.Write();
+                            protocol.WriteData = WriteData;
+                            protocol.MeterCmd = "001200002C0000FF01";
+                            protocol.WriteOrAction = 2;
+                            res = protocol.Write();
                             if (!res) {
                                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                             }
@@ -402,9 +402,9 @@ namespace ELVERIX.ALVOVIA {
                                          _WriteData
                                     });
 
-                                    pd.WriteData = _WriteData;
-                                    pd.MeterCmd = "001200002C0000FF0201";
-                                    res = pd.DlmsActiionUpgrade();
+                                    protocol.WriteData = _WriteData;
+                                    protocol.MeterCmd = "001200002C0000FF0201";
+                                    res = protocol.DlmsActiionUpgrade();
                                     if (!res) {
                                         ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                                         failed = true;
@@ -423,10 +423,10 @@ namespace ELVERIX.ALVOVIA {
                                     int transfer_count = 0;
                                     while (true) {
                                         ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("image_transferred_blocks_status"));
-                                        pd.MeterCmd = "001200002C0000FF0300";
-                                        RespData = pd.Read();
+                                        protocol.MeterCmd = "001200002C0000FF0300";
+                                        RespData = protocol.Read();
                                         if (RespData == "") {
-                                            ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage(pd.ReturnErrorInfo) + "\r");
+                                            ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage(protocol.ReturnErrorInfo) + "\r");
                                             break;
                                         }
                                         else {
@@ -523,9 +523,9 @@ namespace ELVERIX.ALVOVIA {
                                              _WriteData
                                             });
 
-                                            pd.WriteData = _WriteData;
-                                            pd.MeterCmd = "001200002C0000FF0201";
-                                            res = pd.DlmsActiionUpgrade();
+                                            protocol.WriteData = _WriteData;
+                                            protocol.MeterCmd = "001200002C0000FF0201";
+                                            res = protocol.DlmsActiionUpgrade();
                                             if (!res) {
                                                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                                                 failed = true;
@@ -548,16 +548,16 @@ namespace ELVERIX.ALVOVIA {
 
                                         ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("image_verify"));
                                         // Integer 0 is passed as the method argument.
-                                        pd.WriteData = "0F00";
-                                        pd.MeterCmd = "001200002C0000FF0300";
-                                        pd.WriteOrAction = 2;
-                                        res = pd.Write();
+                                        protocol.WriteData = "0F00";
+                                        protocol.MeterCmd = "001200002C0000FF0300";
+                                        protocol.WriteOrAction = 2;
+                                        res = protocol.Write();
                                         if (!res)
                                         {
                                             // A temporary-failure reply, or this message, still
                                             // counts as success. The status poll below decides
                                             // whether verification passed.
-                                            if ((pd.ReturnErrorInfo == "Temporary failure!") || (pd.ReturnErrorInfo == "Index was outside the bounds of the array."))
+                                            if ((protocol.ReturnErrorInfo == "Temporary failure!") || (protocol.ReturnErrorInfo == "Index was outside the bounds of the array."))
                                             {
                                                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                                             }
@@ -580,8 +580,8 @@ namespace ELVERIX.ALVOVIA {
                                             // upgrade is marked failed, which is about 125 s of
                                             // waiting.
                                             Thread.Sleep(5000);
-                                            pd.MeterCmd = "001200002C0000FF0600";
-                                            RespData = pd.Read();
+                                            protocol.MeterCmd = "001200002C0000FF0600";
+                                            RespData = protocol.Read();
                                             if ((RespData == "") || (RespData == null)) {
                                                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                                                 failed = true;
@@ -613,10 +613,10 @@ namespace ELVERIX.ALVOVIA {
                                         // failure is only logged and the run still reports finish.
                                         if (this.rbActiveTouNow.Checked)
                                         {
-                                            pd.WriteData = "0F00";
-                                            pd.MeterCmd = "001200002C0000FF04";
-                                            pd.WriteOrAction = 2;
-                                            res = pd.Write();
+                                            protocol.WriteData = "0F00";
+                                            protocol.MeterCmd = "001200002C0000FF04";
+                                            protocol.WriteOrAction = 2;
+                                            res = protocol.Write();
                                             if (res)
                                             {
                                                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -633,7 +633,7 @@ namespace ELVERIX.ALVOVIA {
                                             // 5-byte date (2-byte year, month, day, day of week).
                                             // Example: 13:05:30 gives "0D051E00". The day of week
                                             // runs 1 (Monday) to 7 (Sunday).
-                                            pd.WriteData = String.Concat(new string[] {
+                                            protocol.WriteData = String.Concat(new string[] {
                                             "010102020904",
                                             ( this.dtActiveTime.Value.Hour.ToString("X2")),
                                             (this.dtActiveTime.Value.Minute.ToString("X2")),
@@ -648,9 +648,9 @@ namespace ELVERIX.ALVOVIA {
                                             // Sent with WriteOrAction 1, as in the transfer-enable
                                             // step, to attribute 4 of class 0x0016 on
                                             // 0.0.15.0.2.255.
-                                            pd.MeterCmd = "0016" + format.OBISToString("0.0.15.0.2.255") + "0400";
-                                            pd.WriteOrAction = 1;
-                                            res = pd.Write();
+                                            protocol.MeterCmd = "0016" + format.OBISToString("0.0.15.0.2.255") + "0400";
+                                            protocol.WriteOrAction = 1;
+                                            res = protocol.Write();
                                             if (res)
                                             {
                                                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -678,8 +678,8 @@ namespace ELVERIX.ALVOVIA {
                 finally {
                     // Runs on every exit, including the early return after a failed handshake and
                     // any exception.
-                    pd.ResetMeter();//复位
-                    pd.CloseCom();
+                    protocol.ResetMeter();//复位
+                    protocol.CloseCom();
                     this.Cursor = Cursors.Default;
                     btnWriteMeter.Enabled = true;
                 }

@@ -263,22 +263,22 @@ namespace ELVERIX.ALVOVIA
             // does not end this one.
             stop = false;
 
-            Protocol.Protocol m_util = new Protocol.Protocol(MeterProtocol);
-            m_util.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string Password = ini.ReadStrValue("Config", "Password", "");
 
-            m_util.SetCom(com, baudRate);
+            protocol.SetCom(com, baudRate);
             // Addresses shorter than two characters are left-padded with zeros, so "5" becomes
             // "05". Longer values pass unchanged.
-            m_util.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
-            m_util.Password = Password;
-            m_util.HLSkey = null;
-            m_util.SleeppingTime = sleepTime;
-            m_util.WaittingTime = waitTime;
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
+            protocol.Password = Password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleepTime;
+            protocol.WaittingTime = waitTime;
 
             string returnMsg = "";
 
@@ -292,9 +292,9 @@ namespace ELVERIX.ALVOVIA
                 // 显示操作日志
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
-                if (m_util.ShakingHand(ref returnMsg) == false)
+                if (protocol.ShakingHand(ref returnMsg) == false)
                 {
-                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(m_util.ReturnErrorInfo) + ")\r");
+                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(returnMsg));
                     return;
                 }
@@ -326,11 +326,11 @@ namespace ELVERIX.ALVOVIA
                         // The list command is the item count as two hex digits followed by the
                         // item descriptors, for example "0A" for a full batch or "03" for a
                         // remainder of three.
-                        m_util.MeterCmd = count.ToString("X2") + cmdList;
-                        returnData = m_util.ReadWithList();
+                        protocol.MeterCmd = count.ToString("X2") + cmdList;
+                        returnData = protocol.ReadWithList();
 
                         if (returnData == "" || returnData == null)
-                            main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(m_util.ReturnErrorInfo) + ")\r");
+                            main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
 
                         // index - count is the number of selected rows handled before this batch,
                         // so ShowData knows where to start writing. With 23 selected rows the
@@ -346,11 +346,11 @@ namespace ELVERIX.ALVOVIA
                 // When the count is an exact multiple of ten, nothing is sent.
                 if (count != 0)
                 {
-                    m_util.MeterCmd = count.ToString("X2") + cmdList;
-                    returnData = m_util.ReadWithList();
+                    protocol.MeterCmd = count.ToString("X2") + cmdList;
+                    returnData = protocol.ReadWithList();
 
                     if (returnData == "" || returnData == null)
-                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(m_util.ReturnErrorInfo) + ")\r");
+                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
 
                     if (returnData != "" && returnData != null)
                         ShowData(returnData, index - count);
@@ -360,8 +360,8 @@ namespace ELVERIX.ALVOVIA
             }
             finally
             {
-                m_util.ResetMeter();
-                m_util.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
                 busy = false;
@@ -467,20 +467,20 @@ namespace ELVERIX.ALVOVIA
 
             stop = false;
 
-            Protocol.Protocol m_util = new Protocol.Protocol(MeterProtocol);
-            m_util.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string Password = ini.ReadStrValue("Config", "Password", "");
 
-            m_util.SetCom(com, baudRate);
-            m_util.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
-            m_util.Password = Password;
-            m_util.HLSkey = null;
-            m_util.SleeppingTime = sleepTime;
-            m_util.WaittingTime = waitTime;
+            protocol.SetCom(com, baudRate);
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
+            protocol.Password = Password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleepTime;
+            protocol.WaittingTime = waitTime;
 
             string returnMsg = "";
             FormatData formater = new FormatData();
@@ -493,9 +493,9 @@ namespace ELVERIX.ALVOVIA
                 // 显示操作日志
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
-                if (m_util.ShakingHand(ref returnMsg) == false)
+                if (protocol.ShakingHand(ref returnMsg) == false)
                 {
-                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(m_util.ReturnErrorInfo) + ")\r");
+                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(returnMsg));
                     return;
                 }
@@ -560,13 +560,13 @@ namespace ELVERIX.ALVOVIA
                                 if ((classID == "0003" || classID == "0004") && row.Cells["Attribute"].Value.ToString() == "0200")
                                 {
                                     string getCmd = row.Cells["ClassID"].Value.ToString() + obis + "0300";
-                                    m_util.MeterCmd = getCmd;
-                                    returnData = m_util.Read();
+                                    protocol.MeterCmd = getCmd;
+                                    returnData = protocol.Read();
 
                                     if (returnData == "" || returnData == null)
                                     {
-                                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(m_util.ReturnErrorInfo) + ")\r");
-                                        row.Cells["ReturnData"].Value = lang.GetLanguage("Failure")  + "("  + m_util.ReturnErrorInfo + ")";
+                                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
+                                        row.Cells["ReturnData"].Value = lang.GetLanguage("Failure")  + "("  + protocol.ReturnErrorInfo + ")";
                                         row.Cells["ReturnData"].Style.BackColor = Color.Yellow;
                                         // The break leaves the switch and moves on to the next
                                         // row. The failed cell stays yellow until a later
@@ -581,13 +581,13 @@ namespace ELVERIX.ALVOVIA
                                     unit = formater.GetDlmsUnit(Convert.ToByte(temp1[1]));
                                 }   // ***** 结束获取缩放系数和单位 End ***** //
 
-                                m_util.MeterCmd = cmd;
-                                returnData = m_util.Read();
+                                protocol.MeterCmd = cmd;
+                                returnData = protocol.Read();
 
                                 if (returnData == "" || returnData == null)
                                 {
-                                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(m_util.ReturnErrorInfo) + ")\r");
-                                    row.Cells["ReturnData"].Value = lang.GetLanguage("Failure")  + "("  + m_util.ReturnErrorInfo + ")";
+                                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
+                                    row.Cells["ReturnData"].Value = lang.GetLanguage("Failure")  + "("  + protocol.ReturnErrorInfo + ")";
                                     row.Cells["ReturnData"].Style.BackColor = Color.Yellow;
                                     break;
                                 }
@@ -610,8 +610,8 @@ namespace ELVERIX.ALVOVIA
             }
             finally
             {
-                m_util.ResetMeter();
-                m_util.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
                 busy = false;

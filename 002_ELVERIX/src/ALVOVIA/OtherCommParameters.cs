@@ -166,23 +166,23 @@ namespace ELVERIX.ALVOVIA
             #endregion 读取系统参数完毕
 
             stop = false;
-            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
-            com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");//默认客户机地址17(98协议为1)
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string Password = ini.ReadStrValue("Config", "Password", "");
 
-            com.SetCom(PortName, Baud);
+            protocol.SetCom(PortName, Baud);
 
             // Addresses are left-padded to two characters: PriAddr "1" becomes "01" and an empty
             // MeterAddr becomes "00". Longer values pass unchanged.
-            com.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
-            com.Password = Password;
-            com.HLSkey = null;
-            com.SleeppingTime = SleepTime;
-            com.WaittingTime = WaitTime;
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
+            protocol.Password = Password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = SleepTime;
+            protocol.WaittingTime = WaitTime;
 
             string info = "";
             FormatData fmd = new FormatData();
@@ -193,9 +193,9 @@ namespace ELVERIX.ALVOVIA
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure the method returns, and the finally block still resets the
                 // meter and closes the port.
-                if (!com.ShakingHand(ref info))
+                if (!protocol.ShakingHand(ref info))
                 {
-                    ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(com.ReturnErrorInfo) + ")\r");
+                    ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(info));
                     return;
                 }
@@ -365,14 +365,14 @@ namespace ELVERIX.ALVOVIA
                     // ClassID and Attribute are concatenated as stored in the table, with no
                     // padding or conversion.
                     MeterCmd = dt.Rows[0]["ClassID"].ToString() + CmdDesc + dt.Rows[0]["Attribute"].ToString();
-                    com.MeterCmd = MeterCmd;
-                    info = com.Read();
+                    protocol.MeterCmd = MeterCmd;
+                    info = protocol.Read();
 
                     // An empty or null reply counts as failure, and the control keeps its previous
                     // value.
                     if (info == "" || info == null)
                     {
-                        ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(com.ReturnErrorInfo) + ")\r");
+                        ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     }
                     else
                     {
@@ -598,8 +598,8 @@ namespace ELVERIX.ALVOVIA
             {
                 // This runs on every exit path: the normal end, a handshake failure, stop, or an
                 // exception from any conversion above.
-                com.ResetMeter();
-                com.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 busy = false;
             }
@@ -648,21 +648,21 @@ namespace ELVERIX.ALVOVIA
             #endregion 读取系统参数完毕
 
             stop = false;
-            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
-            com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");//默认客户机地址17(98协议为1)
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string Password = ini.ReadStrValue("Config", "Password", "");
 
-            com.SetCom(PortName, Baud);
+            protocol.SetCom(PortName, Baud);
 
-            com.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
-            com.Password = Password;
-            com.HLSkey = null;
-            com.SleeppingTime = SleepTime;
-            com.WaittingTime = WaitTime;
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
+            protocol.Password = Password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = SleepTime;
+            protocol.WaittingTime = WaitTime;
 
             string info = "";
             FormatData fmd = new FormatData();
@@ -671,9 +671,9 @@ namespace ELVERIX.ALVOVIA
                 busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!com.ShakingHand(ref info))
+                if (!protocol.ShakingHand(ref info))
                 {
-                    ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(com.ReturnErrorInfo) + ")\r");
+                    ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(info));
                     return;
                 }
@@ -876,16 +876,16 @@ namespace ELVERIX.ALVOVIA
 
                     // The Write_YN column of the command row sets WriteOrAction, so the request
                     // kind for each item comes from the table and not from this loop.
-                    com.WriteOrAction = (int) Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
-                    com.MeterCmd = MeterCmd;
+                    protocol.WriteOrAction = (int) Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
+                    protocol.MeterCmd = MeterCmd;
                     // savePara is decimal text for numeric items and hex text for strings, the
                     // destination list and reboot time. The row's DataType must match that form
                     // for PackDlmsFormatData.
-                    com.WriteData = format.PackDlmsFormatData(savePara, DataType);
-                    bool flag = com.Write();
+                    protocol.WriteData = format.PackDlmsFormatData(savePara, DataType);
+                    bool flag = protocol.Write();
                     if (!flag)
                     {
-                        ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(com.ReturnErrorInfo) + ")\r");
+                        ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     }
                     else ((Main_ALVOVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");  //--写入成功
                 }
@@ -894,8 +894,8 @@ namespace ELVERIX.ALVOVIA
             }
             finally
             {
-                com.ResetMeter();
-                com.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 busy = false;
             }

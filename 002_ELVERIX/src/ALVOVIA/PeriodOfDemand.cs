@@ -89,8 +89,8 @@ namespace ELVERIX.ALVOVIA
             UInt32 loopnum = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol meterobj = new Protocol.Protocol(3);
-            meterobj.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ifile.ReadStrValue("Config", "PriAddr", "17");
@@ -104,14 +104,14 @@ namespace ELVERIX.ALVOVIA
             if (!Convert.ToBoolean(ifile.ReadStrValue("Config", "CanModifyMeterNo", "False")))
                 meterno = ifile.ReadStrValue("Config", "MeterNoFixed", "");
 
-            meterobj.SetCom(comname, baudrate);
+            protocol.SetCom(comname, baudrate);
             // Addresses are left-padded to two characters: "5" becomes "05" and an empty MeterAddr
             // becomes "00". Longer values pass through unchanged.
-            meterobj.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
-            meterobj.Password = password;
-            meterobj.HLSkey = null;
-            meterobj.SleeppingTime = sleepping_time;
-            meterobj.WaittingTime = wait_time;
+            protocol.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
+            protocol.Password = password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleepping_time;
+            protocol.WaittingTime = wait_time;
 
             string ret = "";
             FormatData format = new FormatData();
@@ -122,9 +122,9 @@ namespace ELVERIX.ALVOVIA
                 this.Cursor = Cursors.WaitCursor;
 
                 main.WriteLogInRichedit(Color.Black, "\r"+ lang.GetLanguage("ShakeHand") + "......");
-                if (!meterobj.ShakingHand(ref ret))
+                if (!protocol.ShakingHand(ref ret))
                 {
-                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(meterobj.ReturnErrorInfo) + ")\r");
+                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
 
                     dlg.ErrorDlg(lang.GetLanguage(ret));
                     return;
@@ -212,13 +212,13 @@ namespace ELVERIX.ALVOVIA
 
                     //命令
                     cmd_temp = obis;
-                    meterobj.MeterCmd = cmd_temp;
-                    ret = meterobj.Read();
+                    protocol.MeterCmd = cmd_temp;
+                    ret = protocol.Read();
                     // A failed read is logged and the loop moves on to the next checked item. The
                     // form control keeps its previous value.
                     if (ret == "" || ret == null)
                     {
-                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(meterobj.ReturnErrorInfo) + ")\r");
+                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         continue;
                     }
 
@@ -252,8 +252,8 @@ namespace ELVERIX.ALVOVIA
             {
                 // This runs on every exit, including a failed handshake or an early return, so the
                 // meter is reset and the port closed each time.
-                meterobj.ResetMeter();
-                meterobj.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
                 busy = false;
@@ -272,8 +272,8 @@ namespace ELVERIX.ALVOVIA
             UInt32 loopnum = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol meterobj = new Protocol.Protocol(3);
-            meterobj.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ifile.ReadStrValue("Config", "PriAddr", "17");
@@ -285,12 +285,12 @@ namespace ELVERIX.ALVOVIA
             if (!Convert.ToBoolean(ifile.ReadStrValue("Config", "CanModifyMeterNo", "False")))
                 meterno = ifile.ReadStrValue("Config", "MeterNoFixed", "");
 
-            meterobj.SetCom(comname, baudrate);
-            meterobj.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
-            meterobj.Password = password;
-            meterobj.HLSkey = null;
-            meterobj.SleeppingTime = sleepping_time;
-            meterobj.WaittingTime = wait_time;
+            protocol.SetCom(comname, baudrate);
+            protocol.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
+            protocol.Password = password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleepping_time;
+            protocol.WaittingTime = wait_time;
 
             string ret = "";
             FormatData format = new FormatData();
@@ -306,9 +306,9 @@ namespace ELVERIX.ALVOVIA
                 // branches, like reading, use the normal handshake.
                 if (Convert.ToBoolean(ifile.ReadStrValue("Config", "FastMode", "False")))
                 {
-                    if (!meterobj.ShakingHand(ref ret))
+                    if (!protocol.ShakingHand(ref ret))
                     {
-                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(meterobj.ReturnErrorInfo) + ")\r");
+                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
 
                         dlg.ErrorDlg(lang.GetLanguage(ret));
                         return;
@@ -316,9 +316,9 @@ namespace ELVERIX.ALVOVIA
                 }
                 else
                 {
-                    if (!meterobj.ShakingHand(ref ret))
+                    if (!protocol.ShakingHand(ref ret))
                     {
-                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(meterobj.ReturnErrorInfo) + ")\r");
+                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
 
                         dlg.ErrorDlg(lang.GetLanguage(ret));
                         return;
@@ -396,19 +396,19 @@ namespace ELVERIX.ALVOVIA
                     string cmd_temp = obis;
                     // Write_YN from the command row is passed unchanged as WriteOrAction.
                     Int16 wy = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
-                    meterobj.WriteOrAction = wy;
-                    meterobj.MeterCmd = cmd_temp;
+                    protocol.WriteOrAction = wy;
+                    protocol.MeterCmd = cmd_temp;
                     // The displayed text, not a stored number, is packed according to the DataType
                     // column of the CmdID row.
-                    meterobj.WriteData = format.PackDlmsFormatData(value, datatype);
-                    object writeobj = meterobj.Write();
+                    protocol.WriteData = format.PackDlmsFormatData(value, datatype);
+                    object writeobj = protocol.Write();
 
                     // Write must return a boxed bool. A null or any other type throws here and
                     // ends the loop.
                     bool isSuccess = (bool)writeobj;
                     if (!isSuccess)
                     {
-                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(meterobj.ReturnErrorInfo) + ")\r");
+                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         continue;
                     }
 
@@ -418,8 +418,8 @@ namespace ELVERIX.ALVOVIA
             }
             finally
             {
-                meterobj.ResetMeter();
-                meterobj.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
                 busy = false;

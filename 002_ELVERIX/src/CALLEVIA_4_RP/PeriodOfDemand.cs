@@ -78,21 +78,21 @@ namespace ELVERIX.CALLEVIA_4_RP
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol st = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
-            st.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string Password = ini.ReadStrValue("Config", "Password", "");
-            st.SetCom(com, baud);
+            protocol.SetCom(com, baud);
             // Pads short addresses only. "5" becomes "05", while "17" and longer values are
             // unchanged.
-            st.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
-            st.Password = Password;
-            st.HLSkey = null;
-            st.SleeppingTime = SleeppingTime;
-            st.WaittingTime = WaittingTime;
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
+            protocol.Password = Password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = SleeppingTime;
+            protocol.WaittingTime = WaittingTime;
 
             string str_RV = "";
             FormatData format = new FormatData();
@@ -103,9 +103,9 @@ namespace ELVERIX.CALLEVIA_4_RP
 
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure str_RV carries the text that is looked up for the error dialog.
-                if (!st.ShakingHand(ref str_RV))
+                if (!protocol.ShakingHand(ref str_RV))
                 {
-                    ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, (lang.GetLanguage("Failure") + "(" + lang.GetLanguage(st.ReturnErrorInfo) + ")\r"));
+                    ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, (lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r"));
                     dlg.ErrorDlg(lang.GetLanguage(str_RV));
                     // This return still runs the finally block, so ResetMeter and CloseCom are
                     // called even though the handshake failed.
@@ -177,15 +177,15 @@ namespace ELVERIX.CALLEVIA_4_RP
                     // example "3" + "0102030405FF" + "2" gives "30102030405FF2".
                     para = dt.Rows[0]["ClassID"].ToString() + para + dt.Rows[0]["Attribute"].ToString();
 
-                    st.MeterCmd = para;
+                    protocol.MeterCmd = para;
 
 
-                    str_RV = st.Read();
+                    str_RV = protocol.Read();
                     // An empty or null reply counts as failure for this item only, and the loop
                     // moves on to the next parameter.
                     if (str_RV == "" || str_RV == null)
                     {
-                        ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, (lang.GetLanguage("Failure") + "(" + lang.GetLanguage(st.ReturnErrorInfo) + ")\r"));
+                        ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, (lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r"));
                         continue;
                     }
                     else
@@ -223,8 +223,8 @@ namespace ELVERIX.CALLEVIA_4_RP
             finally
             {
                 // Runs on every exit: success, stop, handshake failure or exception.
-                st.ResetMeter();
-                st.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
@@ -242,19 +242,19 @@ namespace ELVERIX.CALLEVIA_4_RP
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol st = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
-            st.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string Password = ini.ReadStrValue("Config", "Password", "");
-            st.SetCom(com, baud);
-            st.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
-            st.Password = Password;
-            st.HLSkey = null;
-            st.SleeppingTime = SleeppingTime;
-            st.WaittingTime = WaittingTime;
+            protocol.SetCom(com, baud);
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
+            protocol.Password = Password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = SleeppingTime;
+            protocol.WaittingTime = WaittingTime;
 
             string str_RV = "";
             FormatData format = new FormatData();
@@ -264,9 +264,9 @@ namespace ELVERIX.CALLEVIA_4_RP
                 this.btnWriteMeter.Enabled = false;
 
                 ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!st.ShakingHand(ref str_RV))
+                if (!protocol.ShakingHand(ref str_RV))
                 {
-                    ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, (lang.GetLanguage("Failure") + "(" + lang.GetLanguage(st.ReturnErrorInfo) + ")\r"));
+                    ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, (lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r"));
                     dlg.ErrorDlg(lang.GetLanguage(str_RV));
                     return;
                 }
@@ -333,15 +333,15 @@ namespace ELVERIX.CALLEVIA_4_RP
 
                     // The row's Write_YN value is passed straight to the protocol as
                     // WriteOrAction.
-                    st.WriteOrAction = (int)Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
-                    st.MeterCmd = para;
-                    st.WriteData = format.PackDlmsFormatData(paraValue, datatype);
+                    protocol.WriteOrAction = (int)Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
+                    protocol.MeterCmd = para;
+                    protocol.WriteData = format.PackDlmsFormatData(paraValue, datatype);
                     // A failed write is logged and the remaining parameters are still attempted.
                     // Nothing is rolled back.
-                    bool b = st.Write();
+                    bool b = protocol.Write();
                     if (!b)
                     {
-                        ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, (lang.GetLanguage("Failure") + "(" + lang.GetLanguage(st.ReturnErrorInfo) + ")\r"));
+                        ((Main_CALLEVIA_4_RP)main).WriteLogInRichedit(Color.Red, (lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r"));
                     }
 
                     else
@@ -351,8 +351,8 @@ namespace ELVERIX.CALLEVIA_4_RP
             }
             finally
             {
-                st.ResetMeter();
-                st.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }

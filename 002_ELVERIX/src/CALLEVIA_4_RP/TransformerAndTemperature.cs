@@ -72,22 +72,22 @@ namespace ELVERIX.CALLEVIA_4_RP
             // LoopNums is read but never used in this handler.
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol para = new Protocol.Protocol(3);
-            para.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string mn = ini.ReadStrValue("Config", "MeterNo", "");
             string prn = ini.ReadStrValue("Config", "PriAddr", "17");
             string mpr = ini.ReadStrValue("Config", "MeterAddr", "");
             string meterpw = ini.ReadStrValue("Config", "Password", "");
-            para.SetCom(comx, baud);
+            protocol.SetCom(comx, baud);
             // Both addresses are left padded to at least two characters, so "1" becomes "01"; a
             // longer value is passed on unchanged.
-            para.SetPara(prn.PadLeft(2, '0'), mpr.PadLeft(2, '0'), mn);
-            para.Password = meterpw;
+            protocol.SetPara(prn.PadLeft(2, '0'), mpr.PadLeft(2, '0'), mn);
+            protocol.Password = meterpw;
             // No HLS key is given, so only the password set on the line above is used to
             // authenticate.
-            para.HLSkey = null;
-            para.SleeppingTime = sleep;
-            para.WaittingTime = waitting;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleep;
+            protocol.WaittingTime = waitting;
 
             string Result = "";
             FormatData fmt = new FormatData();
@@ -96,11 +96,11 @@ namespace ELVERIX.CALLEVIA_4_RP
                 Cursor = Cursors.WaitCursor;
                 btnReadMeter.Enabled = false;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (para.ShakingHand(ref Result) == false)
+                if (protocol.ShakingHand(ref Result) == false)
                 {
                     // ReturnErrorInfo and Result are used as language keys, so the log and the
                     // dialog show translated text.
-                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(para.ReturnErrorInfo) + ")\r");
+                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(Result));
                     return;
                 }
@@ -171,15 +171,15 @@ namespace ELVERIX.CALLEVIA_4_RP
                     // attribute, concatenated with no separators, so each database column must
                     // already hold its final text form.
                     MeterCmd = dt.Rows[0]["ClassID"].ToString() + obis + dt.Rows[0]["Attribute"].ToString();
-                    para.MeterCmd = MeterCmd;
+                    protocol.MeterCmd = MeterCmd;
                     //获取
-                    Result = para.Read();
+                    Result = protocol.Read();
                     // An empty or null reply counts as a failed item; the loop goes on to the next
                     // one and the control keeps its old value.
                     if (Result == "" || Result == null)
                     {
                         main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" +
-                                                           lang.GetLanguage(para.ReturnErrorInfo) + ")\r");
+                                                           lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         continue;
                     }
                     main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -218,8 +218,8 @@ namespace ELVERIX.CALLEVIA_4_RP
             }
             finally
             {
-                para.ResetMeter();
-                para.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 btnReadMeter.Enabled = true;
                 Cursor = Cursors.Default;
             }
@@ -240,18 +240,18 @@ namespace ELVERIX.CALLEVIA_4_RP
             int waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol para = new Protocol.Protocol(3);
-            para.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string mn = ini.ReadStrValue("Config", "MeterNo", "");
             string prn = ini.ReadStrValue("Config", "PriAddr", "17");
             string mpr = ini.ReadStrValue("Config", "MeterAddr", "");
             string meterpw = ini.ReadStrValue("Config", "Password", "");
-            para.SetCom(comx, baud);
-            para.SetPara(prn.PadLeft(2, '0'), mpr.PadLeft(2, '0'), mn);
-            para.Password = meterpw;
-            para.HLSkey = null;
-            para.SleeppingTime = sleep;
-            para.WaittingTime = waitting;
+            protocol.SetCom(comx, baud);
+            protocol.SetPara(prn.PadLeft(2, '0'), mpr.PadLeft(2, '0'), mn);
+            protocol.Password = meterpw;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleep;
+            protocol.WaittingTime = waitting;
 
             string Result = "";
             FormatData fmt = new FormatData();
@@ -260,9 +260,9 @@ namespace ELVERIX.CALLEVIA_4_RP
                 Cursor = Cursors.WaitCursor;
                 btnWriteMeter.Enabled = false;
                 main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (para.ShakingHand(ref Result) == false)
+                if (protocol.ShakingHand(ref Result) == false)
                 {
-                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(para.ReturnErrorInfo) + ")\r");
+                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(Result));
                     return;
                 }
@@ -316,24 +316,24 @@ namespace ELVERIX.CALLEVIA_4_RP
                     MeterCmd = dt.Rows[0]["ClassID"].ToString() + obis + dt.Rows[0]["Attribute"].ToString();
                     // Write_YN is passed on as WriteOrAction, so a row can make this item a write
                     // or an action.
-                    para.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
-                    para.MeterCmd = MeterCmd;
+                    protocol.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
+                    protocol.MeterCmd = MeterCmd;
                     // The spinner value is packed as DLMS data by the row's DataType, so the type
                     // in the database sets the byte form sent to the meter.
-                    para.WriteData = format.PackDlmsFormatData(WriteData, dataType);
+                    protocol.WriteData = format.PackDlmsFormatData(WriteData, dataType);
                     // A failed write is logged and the loop moves on to the next item; earlier
                     // items that succeeded are not rolled back.
-                    bool bq = para.Write();
+                    bool bq = protocol.Write();
                     if (!bq) {
-                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(para.ReturnErrorInfo) + ")\r");
+                        main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     }
                     else main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 }
             }
             finally
             {
-                para.ResetMeter();
-                para.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 btnWriteMeter.Enabled = true;
                 Cursor = Cursors.Default;
             }

@@ -149,22 +149,22 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             stop = false;
             // A new protocol instance is made on each click and closed in finally, so no
             // connection stays open between clicks.
-            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
-            com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string aMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string aMeterPrimaryAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string aPsword = ini.ReadStrValue("Config", "Password", "");
 
-            com.SetCom(aPort, aBaudrate);
+            protocol.SetCom(aPort, aBaudrate);
             // Both addresses are left-padded to two characters, so "7" becomes "07" and an empty
             // MeterAddr becomes "00".
-            com.SetPara(PriAddr.PadLeft(2, '0'), aMeterPrimaryAddr.PadLeft(2, '0'), (aMeterNo));
-            com.Password = aPsword;//密码
-            com.HLSkey = null;
-            com.SleeppingTime = aSleeppingTime;
-            com.WaittingTime = aWaittingTime;
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), aMeterPrimaryAddr.PadLeft(2, '0'), (aMeterNo));
+            protocol.Password = aPsword;//密码
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = aSleeppingTime;
+            protocol.WaittingTime = aWaittingTime;
 
             string err = "";
             FormatData format = new FormatData();
@@ -176,9 +176,9 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                 this.btnReadMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + @"......");
                 // On handshake failure nothing is read. The return still runs the finally block.
-                if (!com.ShakingHand(ref err))
+                if (!protocol.ShakingHand(ref err))
                 {
-                    ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(com.ReturnErrorInfo) + ")\r");
+                    ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(err));
                     return;
                 }
@@ -352,13 +352,13 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                     // text in the table goes into the request unchanged.
                     cmd = dt.Rows[0]["ClassID"].ToString() + Obis + dt.Rows[0]["Attribute"].ToString();
 
-                    com.MeterCmd = cmd;
-                    aData = com.Read();
+                    protocol.MeterCmd = cmd;
+                    aData = protocol.Read();
                     // An empty or null reply counts as failure. It is logged in red, and the loop
                     // goes on to the next item instead of stopping.
                     if (aData == "" || aData == null)
                     {
-                        ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(com.ReturnErrorInfo) + ")\r");
+                        ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         goto finished;
                     }
                     else ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -587,8 +587,8 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             {
                 // Runs on every exit path: normal end, stop, handshake failure, and exceptions
                 // from parsing or from setting control values.
-                com.ResetMeter();
-                com.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
@@ -608,20 +608,20 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             int aWaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint aLoopnums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
-            com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string aMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string aMeterPrimaryAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string aPsword = ini.ReadStrValue("Config", "Password", "");
 
-            com.SetCom(aPort, aBaudrate);
-            com.SetPara(PriAddr.PadLeft(2, '0'), aMeterPrimaryAddr.PadLeft(2, '0'), (aMeterNo));
-            com.Password = aPsword;//密码
-            com.HLSkey = null;
-            com.SleeppingTime = aSleeppingTime;
-            com.WaittingTime = aWaittingTime;
+            protocol.SetCom(aPort, aBaudrate);
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), aMeterPrimaryAddr.PadLeft(2, '0'), (aMeterNo));
+            protocol.Password = aPsword;//密码
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = aSleeppingTime;
+            protocol.WaittingTime = aWaittingTime;
 
             string err = "";
             FormatData format = new FormatData();
@@ -634,9 +634,9 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                 ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + @"......");
                 // On handshake failure nothing is written. The return still runs the finally
                 // block.
-                if (!com.ShakingHand(ref err))
+                if (!protocol.ShakingHand(ref err))
                 {
-                    ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(com.ReturnErrorInfo) + ")\r");
+                    ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(err));
                     return;
                 }
@@ -886,17 +886,17 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                     cmd = dt.Rows[0]["ClassID"].ToString() + Obis + dt.Rows[0]["Attribute"].ToString();
                     // Write_YN from the table selects write or action for this item. Export stores
                     // the same flag as the last field of each line.
-                    com.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
-                    com.MeterCmd = cmd;
-                    com.WriteData = format.PackDlmsFormatData(Data, aDataType);
-                    bool res = com.Write();
+                    protocol.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
+                    protocol.MeterCmd = cmd;
+                    protocol.WriteData = format.PackDlmsFormatData(Data, aDataType);
+                    bool res = protocol.Write();
 
 
                     // A failed write is logged, and the loop goes on to the next checked item.
                     // Items already written before the failure stay written on the meter.
                     if (!res)
                     {
-                        ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(com.ReturnErrorInfo) + ")\r");
+                        ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     }
                     else ((Main_CALLEVIA_4_RP_V2)(this.main)).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
@@ -908,8 +908,8 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             }
             finally
             {
-                com.ResetMeter();
-                com.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }

@@ -123,9 +123,9 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             int i32WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));// 延时时间
             uint i32Loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));// 循环次数
             stop = false;
-            Protocol.Protocol mdp = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
 
-            mdp.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             // 获取并设置通讯参数
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
@@ -135,17 +135,17 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
 
            
                             
-            mdp.SetCom(strSerialPortstring, i32Baudrate); //端口初始化
+            protocol.SetCom(strSerialPortstring, i32Baudrate); //端口初始化
 
             // Both addresses are padded to at least two digits, e.g. "7" becomes "07" and an empty
             // MeterAddr becomes "00".
-            mdp.SetPara(strPermannetAddress.PadLeft(2, '0'), strCommunicationAddress.PadLeft(2, '0'), strMeterNo);
+            protocol.SetPara(strPermannetAddress.PadLeft(2, '0'), strCommunicationAddress.PadLeft(2, '0'), strMeterNo);
 
-            mdp.Password = strPassword;            
-            mdp.HLSkey = null; // 高级密钥设置为空
+            protocol.Password = strPassword;            
+            protocol.HLSkey = null; // 高级密钥设置为空
 
-            mdp.SleeppingTime = i32SleepingTime;
-            mdp.WaittingTime = i32WaittingTime;
+            protocol.SleeppingTime = i32SleepingTime;
+            protocol.WaittingTime = i32WaittingTime;
 
             string strErrorCode = "";
             FormatData fd = new FormatData();
@@ -157,10 +157,10 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                 ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Nothing is read unless the handshake succeeds. The finally block still resets
                 // the meter and closes the port on this early return.
-                if (!mdp.ShakingHand(ref strErrorCode))
+                if (!protocol.ShakingHand(ref strErrorCode))
                 {
                     ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(System.Drawing.Color.Red, lang.GetLanguage("Failure")
-                        + "(" + lang.GetLanguage(mdp.ReturnErrorInfo) + ")\r");
+                        + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(strErrorCode));
                     return;
                 }
@@ -409,16 +409,16 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                     // no separators.
                     strCmdId = dtMSCmd.Rows[0]["ClassID"].ToString() + strMSObis + dtMSCmd.Rows[0]["Attribute"];
 
-                    mdp.MeterCmd = strCmdId;
+                    protocol.MeterCmd = strCmdId;
 
-                    strCmd = mdp.Read();
+                    strCmd = protocol.Read();
 
                     // An empty or null reply counts as failure. The numeric box keeps its previous
                     // value.
                     if (strCmd == null || strCmd == "")
                     {
                         ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(System.Drawing.Color.Red, lang.GetLanguage("Failure")
-                            + "(" + lang.GetLanguage(mdp.ReturnErrorInfo) + ")\r");
+                            + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         continue;
                     }
 
@@ -562,8 +562,8 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             {
                 // Runs on every exit path, including the stop flag, a failed handshake or an
                 // exception, so the port is always released and the cursor restored.
-                mdp.ResetMeter();
-                mdp.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
@@ -584,9 +584,9 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             int i32WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));// 延时时间
             uint i32Loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));// 循环次数
             stop = false;
-            Protocol.Protocol mdp = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
 
-            mdp.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             // 获取并设置通讯参数
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
@@ -594,16 +594,16 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             string strCommunicationAddress = ini.ReadStrValue("Config", "MeterAddr", "");
             string strPassword = ini.ReadStrValue("Config", "Password", "");
 
-            mdp.SetCom(strSerialPortstring, i32Baudrate); //端口初始化
+            protocol.SetCom(strSerialPortstring, i32Baudrate); //端口初始化
 
-            mdp.SetPara(strPermannetAddress.PadLeft(2, '0'), strCommunicationAddress.PadLeft(2, '0'), strMeterNo);
+            protocol.SetPara(strPermannetAddress.PadLeft(2, '0'), strCommunicationAddress.PadLeft(2, '0'), strMeterNo);
 
-            mdp.Password = strPassword;
+            protocol.Password = strPassword;
             
-            mdp.HLSkey = null; // 高级密钥设置为空
+            protocol.HLSkey = null; // 高级密钥设置为空
 
-            mdp.SleeppingTime = i32SleepingTime;
-            mdp.WaittingTime = i32WaittingTime;
+            protocol.SleeppingTime = i32SleepingTime;
+            protocol.WaittingTime = i32WaittingTime;
 
             string strErrorCode = "";
             FormatData fd = new FormatData();
@@ -613,10 +613,10 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
                 this.Cursor = Cursors.WaitCursor;
                 this.btnWriteMeter.Enabled = false;
                 ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!mdp.ShakingHand(ref strErrorCode))
+                if (!protocol.ShakingHand(ref strErrorCode))
                 {
                     ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(System.Drawing.Color.Red, lang.GetLanguage("Failure")
-                        + "(" + lang.GetLanguage(mdp.ReturnErrorInfo) + ")\r");
+                        + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(strErrorCode));
                     return;
                 }
@@ -865,20 +865,20 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
 
                     // Write_YN from the table is passed to the protocol as the write-or-action
                     // mode for this command.
-                    mdp.WriteOrAction = Convert.ToInt16(dtMSCmd.Rows[0]["Write_YN"].ToString());
+                    protocol.WriteOrAction = Convert.ToInt16(dtMSCmd.Rows[0]["Write_YN"].ToString());
 
-                    mdp.MeterCmd = strCmdId;
+                    protocol.MeterCmd = strCmdId;
                     
-                    mdp.WriteData = fd.PackDlmsFormatData(strData, dataType);
+                    protocol.WriteData = fd.PackDlmsFormatData(strData, dataType);
 
                     // A failed write is logged and the loop goes on to the next row, so one
                     // refusal does not roll back rows already written.
-                    bool ok = mdp.Write();
+                    bool ok = protocol.Write();
 
                     if (!ok)
                     {
                         ((Main_CALLEVIA_4_RP_V2)main).WriteLogInRichedit(System.Drawing.Color.Red, lang.GetLanguage("Failure")
-                            + "(" + lang.GetLanguage(mdp.ReturnErrorInfo) + ")\r");
+                            + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         continue;
                     }
                     else
@@ -888,8 +888,8 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             }
             finally
             {
-                mdp.ResetMeter();
-                mdp.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.btnWriteMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }

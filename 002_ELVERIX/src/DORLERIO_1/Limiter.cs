@@ -900,21 +900,21 @@ namespace ELVERIX.DORLERIO_1
             // this one at once.
             this.stop = false;
             
-            Protocol.Protocol func = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
 
-            func.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
+            protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string meterno = inif.ReadStrValue("Config", "MeterNo", "");
             string prtaddr = inif.ReadStrValue("Config", "PriAddr", "17");
             string metaddr = inif.ReadStrValue("Config", "MeterAddr", "");
             string pwd = inif.ReadStrValue("Config", "Password", "");
-            func.SetCom(com, bd);
+            protocol.SetCom(com, bd);
             // Both addresses are left-padded to two digits, so "7" becomes "07". Values already
             // two or more characters long pass unchanged.
-            func.SetPara(prtaddr.PadLeft(2, '0'), metaddr.PadLeft(2, '0'), meterno);
-            func.Password = pwd;
-            func.HLSkey = null;
-            func.SleeppingTime = st;
-            func.WaittingTime = tt;
+            protocol.SetPara(prtaddr.PadLeft(2, '0'), metaddr.PadLeft(2, '0'), meterno);
+            protocol.Password = pwd;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = st;
+            protocol.WaittingTime = tt;
             #endregion
             string err = "";
             FormatData format = new FormatData();
@@ -925,9 +925,9 @@ namespace ELVERIX.DORLERIO_1
                 ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 // After a failed handshake no option is read. Only the finally block's reset and
                 // close still run.
-                if (func.ShakingHand(ref err) == false)
+                if (protocol.ShakingHand(ref err) == false)
                 {
-                    ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(func.ReturnErrorInfo) + ")\r");
+                    ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(this.lang.GetLanguage(err));
                     return;
                 }
@@ -1043,13 +1043,13 @@ namespace ELVERIX.DORLERIO_1
                     // The request header is the ClassID text, the hex OBIS and the Attribute text,
                     // joined in that order with no separators.
                     cmdhead = tb.Rows[0]["ClassID"].ToString() + obis + tb.Rows[0]["Attribute"].ToString();
-                    func.MeterCmd = cmdhead;
-                    string data = func.Read();
+                    protocol.MeterCmd = cmdhead;
+                    string data = protocol.Read();
                     // An empty or null reply is logged as a failure, and the box keeps its
                     // previous value. The remaining options are still read.
                     if (data == "" || data == null)
                     {
-                        ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(func.ReturnErrorInfo) + ")\r");
+                        ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         continue;
                     }
                     
@@ -1111,8 +1111,8 @@ namespace ELVERIX.DORLERIO_1
             {
                 // This runs on every exit, including a failed handshake, an early return on stop
                 // and an exception. The meter is reset and the port closed each time.
-                func.ResetMeter();
-                func.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 busy = false;
             }
@@ -1133,19 +1133,19 @@ namespace ELVERIX.DORLERIO_1
             uint loops = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
 
-            Protocol.Protocol func = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
 
-            func.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
+            protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string meterno = inif.ReadStrValue("Config", "MeterNo", "");
             string prtaddr = inif.ReadStrValue("Config", "PriAddr", "17");
             string metaddr = inif.ReadStrValue("Config", "MeterAddr", "");
             string pwd = inif.ReadStrValue("Config", "Password", "");
-            func.SetCom(com, bd);
-            func.SetPara(prtaddr.PadLeft(2, '0'), metaddr.PadLeft(2, '0'), meterno);
-            func.Password = pwd;
-            func.HLSkey = null;
-            func.SleeppingTime = st;
-            func.WaittingTime = tt;
+            protocol.SetCom(com, bd);
+            protocol.SetPara(prtaddr.PadLeft(2, '0'), metaddr.PadLeft(2, '0'), meterno);
+            protocol.Password = pwd;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = st;
+            protocol.WaittingTime = tt;
             #endregion
             string err = "";
             FormatData format = new FormatData();
@@ -1154,9 +1154,9 @@ namespace ELVERIX.DORLERIO_1
                 busy = true;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
-                if (func.ShakingHand(ref err) == false)
+                if (protocol.ShakingHand(ref err) == false)
                 {
-                    ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(func.ReturnErrorInfo) + ")\r");
+                    ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(this.lang.GetLanguage(err));
                     return;
                 }
@@ -1276,19 +1276,19 @@ namespace ELVERIX.DORLERIO_1
                     string cmdhead = tb.Rows[0]["ClassID"].ToString() + obis + tb.Rows[0]["Attribute"].ToString();
                     // Write_YN and WriteInvokeID come from the same command row as the header and
                     // are handed to the protocol object for this item only.
-                    func.WriteOrAction = Convert.ToInt16(tb.Rows[0]["Write_YN"].ToString());
-                    func.InvokeIndex = Convert.ToInt16(tb.Rows[0]["WriteInvokeID"].ToString());
-                    func.MeterCmd = cmdhead;
+                    protocol.WriteOrAction = Convert.ToInt16(tb.Rows[0]["Write_YN"].ToString());
+                    protocol.InvokeIndex = Convert.ToInt16(tb.Rows[0]["WriteInvokeID"].ToString());
+                    protocol.MeterCmd = cmdhead;
                     // The plain decimal string is packed according to the row's DataType. Export
                     // makes the same call with the same arguments, so a file entry holds the same
                     // packed text a write would send.
-                    func.WriteData = format.PackDlmsFormatData(paraval, datatype);
-                    bool result = func.Write();
+                    protocol.WriteData = format.PackDlmsFormatData(paraval, datatype);
+                    bool result = protocol.Write();
                     // A failed write is logged, and the loop goes on with the next option. Nothing
                     // is retried or undone for options already written.
                     if (result == false)
                     {
-                        ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(func.ReturnErrorInfo) + ")\r");
+                        ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + this.lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     }
                     else
                         ((Main_DORLERIO_1)main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
@@ -1296,8 +1296,8 @@ namespace ELVERIX.DORLERIO_1
             }
             finally
             {
-                func.ResetMeter();
-                func.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 busy = false;
             }

@@ -929,20 +929,20 @@ namespace ELVERIX.GALLELIX
             uint loopNUm = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             // 抄读参数
             stop = false;
-            Protocol.Protocol ed = new Protocol.Protocol(3);
-            ed.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string privateAddr = ini.ReadStrValue("Config", "PriAddr", "17");// 默认17 
             string meterPnAddr = ini.ReadStrValue("Config", "MeterAddr", "");// 增加表通讯地址 V1.2.3.2 201704260956
             string sPassword = ini.ReadStrValue("Config", "Password", "");
-            ed.SetCom(commPort, baudRate);
+            protocol.SetCom(commPort, baudRate);
             // Both addresses are left-padded to at least two digits, so "5" becomes "05" and an
             // empty MeterAddr becomes "00". Longer values pass through unchanged.
-            ed.SetPara(privateAddr.PadLeft(2, '0'), meterPnAddr.PadLeft(2, '0'), meterno);
-            ed.Password = sPassword;
-            ed.HLSkey = null;
-            ed.SleeppingTime = sleepTime;
-            ed.WaittingTime = waittingTime;
+            protocol.SetPara(privateAddr.PadLeft(2, '0'), meterPnAddr.PadLeft(2, '0'), meterno);
+            protocol.Password = sPassword;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleepTime;
+            protocol.WaittingTime = waittingTime;
 
             // 握手
             string actualDA = "";
@@ -954,9 +954,9 @@ namespace ELVERIX.GALLELIX
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure the error dialog uses actualDA as a language key, and the log line
                 // uses ReturnErrorInfo.
-                if (!ed.ShakingHand(ref actualDA))
+                if (!protocol.ShakingHand(ref actualDA))
                 {
-                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(ed.ReturnErrorInfo) + ")\r");
+                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(actualDA));
                     return;
                 }
@@ -1133,13 +1133,13 @@ namespace ELVERIX.GALLELIX
                         // exactly as stored in the table. No padding or separator is added, so the
                         // table values must already have the form the protocol layer takes.
                         meterCmd = dataInfo.Rows[0]["ClassID"].ToString() + sSql + dataInfo.Rows[0]["Attribute"].ToString();
-                        ed.MeterCmd = meterCmd;
-                        sSql = ed.Read();
+                        protocol.MeterCmd = meterCmd;
+                        sSql = protocol.Read();
                         // A null or empty reply counts as a failure for this item only. The loop
                         // goes on, so one unreadable value does not stop the rest.
                         if (sSql == "" || sSql == null)
                         {
-                            ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(ed.ReturnErrorInfo) + ")\r");
+                            ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                             continue;
                         }
                         else
@@ -1249,8 +1249,8 @@ namespace ELVERIX.GALLELIX
             {
                 // This runs on every exit from the try, including a failed handshake, the stop
                 // flag and exceptions. The meter is reset and the port released each time.
-                ed.ResetMeter();
-                ed.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 busy = false;
             }
@@ -1269,18 +1269,18 @@ namespace ELVERIX.GALLELIX
             uint loopNUm = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             // 抄读参数
             stop = false;
-            Protocol.Protocol ed = new Protocol.Protocol(3);
-            ed.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string privateAddr = ini.ReadStrValue("Config", "PriAddr", "17");// 默认17 
             string meterPnAddr = ini.ReadStrValue("Config", "MeterAddr", "");// 增加表通讯地址 V1.2.3.2 201704260956
             string sPassword = ini.ReadStrValue("Config", "Password", "");
-            ed.SetCom(commPort, baudRate);
-            ed.SetPara(privateAddr.PadLeft(2, '0'), meterPnAddr.PadLeft(2, '0'), meterno);
-            ed.Password = sPassword;
-            ed.HLSkey = null;
-            ed.SleeppingTime = sleepTime;
-            ed.WaittingTime = waittingTime;
+            protocol.SetCom(commPort, baudRate);
+            protocol.SetPara(privateAddr.PadLeft(2, '0'), meterPnAddr.PadLeft(2, '0'), meterno);
+            protocol.Password = sPassword;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleepTime;
+            protocol.WaittingTime = waittingTime;
 
             // 握手
             string actualDA = "";
@@ -1290,9 +1290,9 @@ namespace ELVERIX.GALLELIX
                 busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!ed.ShakingHand(ref actualDA))
+                if (!protocol.ShakingHand(ref actualDA))
                 {
-                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(ed.ReturnErrorInfo) + ")\r");
+                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(actualDA));
                     return;
                 }
@@ -1383,14 +1383,14 @@ namespace ELVERIX.GALLELIX
                         meterCmd = dataInfo.Rows[0]["ClassID"].ToString() + sSql + dataInfo.Rows[0]["Attribute"].ToString();
                         // Write_YN is taken per command row and passed to the protocol object
                         // unchanged before each write.
-                        ed.WriteOrAction = Convert.ToInt16(dataInfo.Rows[0]["Write_YN"].ToString());
-                        ed.MeterCmd = meterCmd;
-                        ed.WriteData = format.PackDlmsFormatData(strWriteData, intDataType);
+                        protocol.WriteOrAction = Convert.ToInt16(dataInfo.Rows[0]["Write_YN"].ToString());
+                        protocol.MeterCmd = meterCmd;
+                        protocol.WriteData = format.PackDlmsFormatData(strWriteData, intDataType);
                         // A failed write is logged and the loop moves on. There is no retry, and
                         // later items are still written.
-                        if (!ed.Write())
+                        if (!protocol.Write())
                         {
-                            ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(ed.ReturnErrorInfo) + ")\r");
+                            ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         }
                         else
                             ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -1399,8 +1399,8 @@ namespace ELVERIX.GALLELIX
             }
             finally
             {
-                ed.ResetMeter();
-                ed.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 busy = false;
             }

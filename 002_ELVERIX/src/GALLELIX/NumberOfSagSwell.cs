@@ -219,29 +219,29 @@ namespace ELVERIX.GALLELIX
                 int Waittint = Convert.ToInt32(rw.ReadStrValue("COM", "WaittingTime", "1500"));
                 uint LoopNums = Convert.ToUInt32(rw.ReadStrValue("Config", "LoopNums", "1"));
                 stop = false;
-                Protocol.Protocol pl = new Protocol.Protocol(MeterProtocol);
-                pl.RS485 = Convert.ToBoolean(rw.ReadStrValue("COM", "RS485", "False"));
+                Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
+                protocol.RS485 = Convert.ToBoolean(rw.ReadStrValue("COM", "RS485", "False"));
                 string meterno = rw.ReadStrValue("Config", "MeterNo", "");
                 string pa = rw.ReadStrValue("Config", "PriAddr", "17");
                 string ma = rw.ReadStrValue("Config", "MeterAddr", "");
                 string pw = rw.ReadStrValue("Config", "Password", "");
 
-                pl.SetCom(COMName, Baudrate);
+                protocol.SetCom(COMName, Baudrate);
                 // Addresses are padded to at least two characters, so "5" becomes "05".
-                pl.SetPara(pa.PadLeft(2, '0'), ma.PadLeft(2, '0'), meterno);
-                pl.Password = pw;
-                pl.HLSkey = null;
-                pl.SleeppingTime = Sleepint;
-                pl.WaittingTime = Waittint;
+                protocol.SetPara(pa.PadLeft(2, '0'), ma.PadLeft(2, '0'), meterno);
+                protocol.Password = pw;
+                protocol.HLSkey = null;
+                protocol.SleeppingTime = Sleepint;
+                protocol.WaittingTime = Waittint;
                 string resp = "";
                 FormatData fd = new FormatData();
                 try
                 {
                     this.Cursor = Cursors.WaitCursor;
                     ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                    if (pl.ShakingHand(ref resp) == false)
+                    if (protocol.ShakingHand(ref resp) == false)
                     {
-                        ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pl.ReturnErrorInfo) + ")\r");
+                        ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         dlg.ErrorDlg(lang.GetLanguage(resp));
 
                         // The return is inside try, so the finally block still resets the meter
@@ -270,11 +270,11 @@ namespace ELVERIX.GALLELIX
                                 // The request starts with the item count as two hex digits, so a
                                 // full batch sends "0A" and a last batch of 3 sends "03". ClassID,
                                 // OBIS hex and attribute for each item follow.
-                                pl.MeterCmd = count1.ToString("X2") + cmd;
-                                res = pl.ReadWithList();
+                                protocol.MeterCmd = count1.ToString("X2") + cmd;
+                                res = protocol.ReadWithList();
                                 if (res == "" || res == null)
                                 {
-                                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pl.ReturnErrorInfo) + ")\r");
+                                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                                 }
                                 // count2 - count1 is how many ticked rows earlier batches have
                                 // already filled. With 23 ticked rows, the batches land at offsets
@@ -288,18 +288,18 @@ namespace ELVERIX.GALLELIX
                     }
                     if (count1 != 0)
                     {
-                        pl.MeterCmd = count1.ToString("X2") + cmd;
-                        res = pl.ReadWithList();
+                        protocol.MeterCmd = count1.ToString("X2") + cmd;
+                        res = protocol.ReadWithList();
                         if (res == "" || res == null)
                         {
-                            ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pl.ReturnErrorInfo) + ")\r");
+                            ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         }
                         if (res != "" && res != null)
                             ShowData(res,count2-count1);
                     }
                     ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 }
-                finally { pl.ResetMeter(); pl.CloseCom(); this.Cursor = Cursors.Default; }
+                finally { protocol.ResetMeter(); protocol.CloseCom(); this.Cursor = Cursors.Default; }
             }
         }
 
@@ -400,19 +400,19 @@ namespace ELVERIX.GALLELIX
             int Waittint = Convert.ToInt32(rw.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(rw.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol pl = new Protocol.Protocol(MeterProtocol);
-            pl.RS485 = Convert.ToBoolean(rw.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
+            protocol.RS485 = Convert.ToBoolean(rw.ReadStrValue("COM", "RS485", "False"));
             string meterno = rw.ReadStrValue("Config", "MeterNo", "");
             string pa = rw.ReadStrValue("Config", "PriAddr", "17");
             string ma = rw.ReadStrValue("Config", "MeterAddr", "");
             string pw = rw.ReadStrValue("Config", "Password", "");
 
-            pl.SetCom(COMName, Baudrate);
-            pl.SetPara(pa.PadLeft(2, '0'), ma.PadLeft(2, '0'), meterno);
-            pl.Password = pw;
-            pl.HLSkey = null;
-            pl.SleeppingTime = Sleepint;
-            pl.WaittingTime = Waittint;
+            protocol.SetCom(COMName, Baudrate);
+            protocol.SetPara(pa.PadLeft(2, '0'), ma.PadLeft(2, '0'), meterno);
+            protocol.Password = pw;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = Sleepint;
+            protocol.WaittingTime = Waittint;
             string resp = "";
             FormatData fd = new FormatData();
             try
@@ -420,9 +420,9 @@ namespace ELVERIX.GALLELIX
                 busy = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (pl.ShakingHand(ref resp) == false)
+                if (protocol.ShakingHand(ref resp) == false)
                 {
-                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pl.ReturnErrorInfo) + ")\r");
+                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(resp));
 
                     return;//握手失败 
@@ -475,12 +475,12 @@ namespace ELVERIX.GALLELIX
                                 if ((dr.Cells["ClassID"].Value.ToString() == "0003" || dr.Cells["ClassID"].Value.ToString() == "0004") && dr.Cells["Attribute"].Value.ToString() == "0200")
                                 {
                                     string cmdUnitAndScaler = dr.Cells["ClassID"].Value.ToString() + obis + "0300";
-                                    pl.MeterCmd = cmdUnitAndScaler;
-                                    res = pl.Read();
+                                    protocol.MeterCmd = cmdUnitAndScaler;
+                                    res = protocol.Read();
                                     if (res == "" || res == null)
                                     {
-                                        ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pl.ReturnErrorInfo) + ")\r");
-                                        dr.Cells["ReturnData"].Value = lang.GetLanguage("Failure") + "(" + pl.ReturnErrorInfo + ")";
+                                        ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
+                                        dr.Cells["ReturnData"].Value = lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")";
                                         dr.Cells["ReturnData"].Style.BackColor = Color.Yellow;
                                         // break leaves only the switch, so a failed read marks
                                         // this row yellow and the loop moves on to the next ticked
@@ -493,12 +493,12 @@ namespace ELVERIX.GALLELIX
                                     unit = fd.GetDlmsUnit(Convert.ToByte(data[1]));
                                 }
 
-                                pl.MeterCmd = cmd;
-                                res = pl.Read();
+                                protocol.MeterCmd = cmd;
+                                res = protocol.Read();
                                 if (res == "" || res == null)
                                 {
-                                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(pl.ReturnErrorInfo) + ")\r");
-                                    dr.Cells["ReturnData"].Value = lang.GetLanguage("Failure") + "(" + pl.ReturnErrorInfo + ")";
+                                    ((Main_GALLELIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
+                                    dr.Cells["ReturnData"].Value = lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")";
                                     dr.Cells["ReturnData"].Style.BackColor = Color.Yellow;
                                     break;
                                 }
@@ -520,7 +520,7 @@ namespace ELVERIX.GALLELIX
                 }
 
             }
-            finally { pl.ResetMeter(); pl.CloseCom(); this.Cursor = Cursors.Default; busy = false; }
+            finally { protocol.ResetMeter(); protocol.CloseCom(); this.Cursor = Cursors.Default; busy = false; }
 
         }
     }

@@ -195,18 +195,18 @@ namespace ELVERIX.MIMERO
       uint loops = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
       // Stop is cleared before the handshake so an earlier Stop click does not abort this read.
       stop = false;
-      Protocol.Protocol bs = new Protocol.Protocol(3);
-      bs.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", Boolean.FalseString));
+      Protocol.Protocol protocol = new Protocol.Protocol(3);
+      protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", Boolean.FalseString));
       string no = ini.ReadStrValue("Config", "MeterNo", "");
       string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
       string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
       string password = ini.ReadStrValue("Config", "Password", "");
-      bs.SetCom(portNum, baudRate);
-      bs.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), no);
-      bs.Password = password;
-      bs.HLSkey = null;
-      bs.SleeppingTime = sleepTime;
-      bs.WaittingTime = waitTime;
+      protocol.SetCom(portNum, baudRate);
+      protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), no);
+      protocol.Password = password;
+      protocol.HLSkey = null;
+      protocol.SleeppingTime = sleepTime;
+      protocol.WaittingTime = waitTime;
       string s = "";
       FormatData fd = new FormatData();
       gridLoadProfile.Columns.Clear();
@@ -215,9 +215,9 @@ namespace ELVERIX.MIMERO
         this.Cursor = Cursors.WaitCursor;
         btnRead.Enabled = false;
         main.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-        if (bs.ShakingHand(ref s) == false)
+        if (protocol.ShakingHand(ref s) == false)
         {
-          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(bs.ReturnErrorInfo) + ")\r");
+          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
           dlg.ErrorDlg(lang.GetLanguage(s));
           return;
         }
@@ -230,12 +230,12 @@ namespace ELVERIX.MIMERO
         obis = fd.OBISToString("1.0.94.7.7.255");
         main.WriteLogInRichedit(Color.Black, lbCapturePeriod.Text + "......");
         logical = classId + obis + "0400";
-        bs.MeterCmd = logical;
+        protocol.MeterCmd = logical;
         Application.DoEvents();
-        context = bs.Read();
+        context = protocol.Read();
         if (context == "" || context == null)
         {
-          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(bs.ReturnErrorInfo) + ")\r");
+          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
           return;
         }
         main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -246,12 +246,12 @@ namespace ELVERIX.MIMERO
 
         main.WriteLogInRichedit(Color.Black, lbUsedRecord.Text + "......");
         logical = classId + obis + "0700";
-        bs.MeterCmd = logical;
+        protocol.MeterCmd = logical;
         Application.DoEvents();
-        context = bs.Read();
+        context = protocol.Read();
         if (context == "" || context == null)
         {
-          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(bs.ReturnErrorInfo) + ")\r");
+          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
           return;
         }
         main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -259,12 +259,12 @@ namespace ELVERIX.MIMERO
 
         main.WriteLogInRichedit(Color.Black, lbMaxRecord.Text + "......");
         logical = classId + obis + "0800";
-        bs.MeterCmd = logical;
+        protocol.MeterCmd = logical;
         Application.DoEvents();
-        context = bs.Read();
+        context = protocol.Read();
         if (context == "" || context == null)
         {
-          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(bs.ReturnErrorInfo) + ")\r");
+          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
           return;
         }
         main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -272,12 +272,12 @@ namespace ELVERIX.MIMERO
 
         main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Channel") + "......");
         logical = classId + obis + "0300";
-        bs.MeterCmd = logical;
+        protocol.MeterCmd = logical;
         Application.DoEvents();
-        context = bs.Read();
+        context = protocol.Read();
         if (context == "" || context == null)
         {
-          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(bs.ReturnErrorInfo) + ")\r");
+          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
           return;
         }
         context = fd.GetDetailData_DLMS(context);
@@ -292,12 +292,12 @@ namespace ELVERIX.MIMERO
         // Units and scalers come from a separate object. Their order is assumed to match the
         // capture objects read above.
         logical = "0007" + fd.OBISToString("1.0.94.7.5.255") + "0200";
-        bs.MeterCmd = logical;
+        protocol.MeterCmd = logical;
         Application.DoEvents();
-        context = bs.Read();
+        context = protocol.Read();
         if (context == "" || context == null)
         {
-          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(bs.ReturnErrorInfo) + ")\r");
+          main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
           return;
         }
         main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -336,7 +336,7 @@ namespace ELVERIX.MIMERO
                                   + strDateFrom + "09" + "0C" + strDateTo + "0100";
           logical = classId + obis + "0201" + capturedObject;
         }
-        bs.MeterCmd = logical;
+        protocol.MeterCmd = logical;
         Application.DoEvents();
         bool flag = true;
         bool Continue = false;
@@ -354,10 +354,10 @@ namespace ELVERIX.MIMERO
             Continue = false;
           else
             Continue = true;
-          context = bs.ReadLoadProfile(ref flag, Continue);
+          context = protocol.ReadLoadProfile(ref flag, Continue);
           if (context == "" || context == null)
           {
-            main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(bs.ReturnErrorInfo) + ")\r");
+            main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
             return;
           }
           // A "0100" reply is an empty result, such as no entries in the selected range.
@@ -375,8 +375,8 @@ namespace ELVERIX.MIMERO
       {
         // The meter is reset and the port closed on every exit path, including early returns after
         // a failed step.
-        bs.ResetMeter();
-        bs.CloseCom();
+        protocol.ResetMeter();
+        protocol.CloseCom();
         btnRead.Enabled = true;
         this.Cursor = Cursors.Default;
       }

@@ -281,20 +281,20 @@ namespace ELVERIX.ZenleTo
             uint loopnum = Convert.ToUInt32(cfgFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol zb = new Protocol.Protocol(3);
-            zb.RS485 = Convert.ToBoolean(cfgFile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(cfgFile.ReadStrValue("COM", "RS485", "False"));
             string meterNo = cfgFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = cfgFile.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = cfgFile.ReadStrValue("Config", "MeterAddr", "");
             string password = cfgFile.ReadStrValue("Config", "Password", "");
 
-            zb.SetCom(com, baud);
-            zb.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
-            zb.Password = password;
-            zb.HLSkey = null;
+            protocol.SetCom(com, baud);
+            protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
+            protocol.Password = password;
+            protocol.HLSkey = null;
 
-            zb.SleeppingTime = sleep;
-            zb.WaittingTime = wait;
+            protocol.SleeppingTime = sleep;
+            protocol.WaittingTime = wait;
 
             string strReturn = "";
             FormatData format = new FormatData();
@@ -303,11 +303,11 @@ namespace ELVERIX.ZenleTo
                 btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                bool jReturn = zb.ShakingHand(ref strReturn);
+                bool jReturn = protocol.ShakingHand(ref strReturn);
                 if (!jReturn)
                 {
                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "("
-                        + lang.GetLanguage(zb.ReturnErrorInfo) + ")" + "\r");
+                        + lang.GetLanguage(protocol.ReturnErrorInfo) + ")" + "\r");
                     dlg.ErrorDlg(lang.GetLanguage(strReturn));
                     return;
                 }
@@ -325,10 +325,10 @@ namespace ELVERIX.ZenleTo
                 // The steps below must run in this order: enable the transfer, read the block
                 // size, initiate, send the blocks, check for missing blocks, verify, then
                 // activate. Each step runs only when the one before it succeeds.
-                zb.WriteData = "0301";
-                zb.MeterCmd = "001200002C0000FF0500";
-                zb.WriteOrAction = 1;
-                jReturn = zb.Write();
+                protocol.WriteData = "0301";
+                protocol.MeterCmd = "001200002C0000FF0500";
+                protocol.WriteOrAction = 1;
+                jReturn = protocol.Write();
                 if (!jReturn)
                 {
                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -337,8 +337,8 @@ namespace ELVERIX.ZenleTo
                 {
                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("image_block_size"));
-                    zb.MeterCmd = "001200002C0000FF0200";
-                    strtime = zb.Read();
+                    protocol.MeterCmd = "001200002C0000FF0200";
+                    strtime = protocol.Read();
                     if (strtime == "" || strtime == null)
                     {
                         ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -366,10 +366,10 @@ namespace ELVERIX.ZenleTo
                             return;
                         }
                         string s = "020209" + txtImageIdentifier.Text.Length.ToString("X2") + format.AscToStrHex(txtImageIdentifier.Text) + "06" + imageSize.ToString("X8");
-                        zb.WriteData = s;
-                        zb.MeterCmd = "001200002C0000FF01";
-                        zb.WriteOrAction = 2;
-                        jReturn = zb.Write();
+                        protocol.WriteData = s;
+                        protocol.MeterCmd = "001200002C0000FF01";
+                        protocol.WriteOrAction = 2;
+                        jReturn = protocol.Write();
                         if (!jReturn)
                         {
                             ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -404,9 +404,9 @@ namespace ELVERIX.ZenleTo
                                 // reports missing blocks by this same index, so it must stay zero
                                 // based.
                                 sb = "020206" + i.ToString("X").PadLeft(8, '0') + "09" + clen + sb;
-                                zb.WriteData = sb;
-                                zb.MeterCmd = "001200002C0000FF0201";
-                                jReturn = zb.DlmsActiionUpgrade();
+                                protocol.WriteData = sb;
+                                protocol.MeterCmd = "001200002C0000FF0201";
+                                jReturn = protocol.DlmsActiionUpgrade();
                                 if (!jReturn)
                                 {
                                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -431,11 +431,11 @@ namespace ELVERIX.ZenleTo
                                 while (true)
                                 {
                                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("image_transferred_blocks_status"));
-                                    zb.MeterCmd = "001200002C0000FF0300";
-                                    strtime = zb.Read();
+                                    protocol.MeterCmd = "001200002C0000FF0300";
+                                    strtime = protocol.Read();
                                     if (strtime == "")
                                     {
-                                        ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage(zb.ReturnErrorInfo) + "\r");
+                                        ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage(protocol.ReturnErrorInfo) + "\r");
                                         break;
                                     }
                                     else
@@ -518,9 +518,9 @@ namespace ELVERIX.ZenleTo
                                             else if (sb.Length >= 0x100) clen = "81" + (sb.Length / 2).ToString("X2");
                                             else clen = (sb.Length / 2).ToString("X2");
                                             sb = "020206" + num[i].ToString("X").PadLeft(8, '0') + "09" + clen + sb;
-                                            zb.WriteData = sb;
-                                            zb.MeterCmd = "001200002C0000FF0201";
-                                            jReturn = zb.DlmsActiionUpgrade();
+                                            protocol.WriteData = sb;
+                                            protocol.MeterCmd = "001200002C0000FF0201";
+                                            jReturn = protocol.DlmsActiionUpgrade();
                                             if (!jReturn)
                                             {
                                                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -544,18 +544,18 @@ namespace ELVERIX.ZenleTo
                                         {
                                             ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("image_verify"));
 
-                                            zb.WriteData = "0F00";
-                                            zb.MeterCmd = "001200002C0000FF0300";
-                                            zb.WriteOrAction = 2;
+                                            protocol.WriteData = "0F00";
+                                            protocol.MeterCmd = "001200002C0000FF0300";
+                                            protocol.WriteOrAction = 2;
 
-                                            jReturn = zb.Write();
+                                            jReturn = protocol.Write();
                                             if (!jReturn)
                                             {
                                                 // These two error texts from the verify action are
                                                 // logged as success and the flow goes on to polling.
                                                 // Verification can still fail later, and the status
                                                 // poll below is what decides the outcome.
-                                                if (zb.ReturnErrorInfo == "Temporary failure!" || zb.ReturnErrorInfo== "Index was outside the bounds of the array.")
+                                                if (protocol.ReturnErrorInfo == "Temporary failure!" || protocol.ReturnErrorInfo== "Index was outside the bounds of the array.")
                                                 {
                                                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                                                 }
@@ -579,8 +579,8 @@ namespace ELVERIX.ZenleTo
                                             {
                                                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("image_transfer_status"));
                                                 System.Threading.Thread.Sleep(5000);
-                                                zb.MeterCmd = "001200002C0000FF0600";
-                                                strtime = zb.Read();
+                                                protocol.MeterCmd = "001200002C0000FF0600";
+                                                strtime = protocol.Read();
                                                 if (strtime == ""||strtime==null)
                                                 {
                                                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -616,10 +616,10 @@ namespace ELVERIX.ZenleTo
                                             // chosen time is written as the activation schedule.
                                             if (rbActiveTouNow.Checked)
                                             {
-                                                zb.WriteData = "0F00";
-                                                zb.MeterCmd = "001200002C0000FF04";
-                                                zb.WriteOrAction = 2;
-                                                jReturn = zb.Write();
+                                                protocol.WriteData = "0F00";
+                                                protocol.MeterCmd = "001200002C0000FF04";
+                                                protocol.WriteOrAction = 2;
+                                                jReturn = protocol.Write();
                                                 if (jReturn)
                                                 {
                                                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -636,13 +636,13 @@ namespace ELVERIX.ZenleTo
                                                 // in four hex digits, then month and day, then the
                                                 // day of week. Example: 13:05:09 gives "0D0509".
                                                 // Day of week runs 1 (Monday) to 7 (Sunday).
-                                                zb.WriteData = "010102020904" + dtActiveTime.Value.Hour.ToString("X2")
+                                                protocol.WriteData = "010102020904" + dtActiveTime.Value.Hour.ToString("X2")
                                                     + dtActiveTime.Value.Minute.ToString("X2") + dtActiveTime.Value.Second.ToString("X2")
                                                     + "000905" + dtActiveTime.Value.Year.ToString("X4") + dtActiveTime.Value.Month.ToString("X2")
                                                     + dtActiveTime.Value.Day.ToString("X2") + ((int)dtActiveTime.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07") + "";
-                                                zb.MeterCmd = "0016" + format.OBISToString("0.0.15.0.2.255") + "0400";
-                                                zb.WriteOrAction = 1;
-                                                jReturn = zb.Write();
+                                                protocol.MeterCmd = "0016" + format.OBISToString("0.0.15.0.2.255") + "0400";
+                                                protocol.WriteOrAction = 1;
+                                                jReturn = protocol.Write();
                                                 if (jReturn)
                                                 {
                                                     ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -676,8 +676,8 @@ namespace ELVERIX.ZenleTo
             {
                 // Runs on every exit path, including the early return after a failed handshake and
                 // any exception, so the meter is reset and the port is released.
-                zb.ResetMeter();
-                zb.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnWriteMeter.Enabled = true;
             }

@@ -164,20 +164,20 @@ namespace ELVERIX.ZenleTo
             uint looptime = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
             // Clears any earlier stop request so a new read always starts.
             stop = false;
-            Protocol.Protocol testProtocol = new Protocol.Protocol(3);
-            testProtocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ifile.ReadStrValue("Config", "PriAddr", "17");
             string seconaddr = ifile.ReadStrValue("Config", "MeterAddr", "");
             string password = ifile.ReadStrValue("Config", "Password", "");
-            testProtocol.SetCom(com, baud);
+            protocol.SetCom(com, baud);
             // Addresses are left-padded to two characters, e.g. "1" becomes "01". "17" is
             // unchanged.
-            testProtocol.SetPara(priaddr.PadLeft(2, '0'), seconaddr.PadLeft(2, '0'), meterno);
-            testProtocol.Password = password;
-            testProtocol.HLSkey = null;
-            testProtocol.SleeppingTime = sleeptime;
-            testProtocol.WaittingTime = waittime;
+            protocol.SetPara(priaddr.PadLeft(2, '0'), seconaddr.PadLeft(2, '0'), meterno);
+            protocol.Password = password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleeptime;
+            protocol.WaittingTime = waittime;
             string retstr = "";
             // Everything after the port setup is inside try, so ResetMeter and CloseCom run on
             // every exit. This includes the early return after a failed handshake and a stop
@@ -189,9 +189,9 @@ namespace ELVERIX.ZenleTo
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Nothing is read unless the handshake succeeds. retstr then holds the error key
                 // shown in the dialog.
-                if (!testProtocol.ShakingHand(ref retstr))
+                if (!protocol.ShakingHand(ref retstr))
                 {
-                    ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(testProtocol.ReturnErrorInfo) + ")\r");
+                    ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(retstr));
                     return;
                 }
@@ -290,14 +290,14 @@ namespace ELVERIX.ZenleTo
                     // The command is ClassID, the hex OBIS and Attribute joined as stored. The two
                     // database fields must already be in the hex form the protocol expects.
                     meterCmd = dtcmd.Rows[0]["ClassID"].ToString() + sql + dtcmd.Rows[0]["Attribute"].ToString();
-                    testProtocol.MeterCmd = meterCmd;
+                    protocol.MeterCmd = meterCmd;
 
-                    retstr = testProtocol.Read();
+                    retstr = protocol.Read();
                     // An empty or null reply counts as a failure. The control for that parameter
                     // keeps its current value.
                     if (retstr == "" || retstr == null)
                     {
-                        ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(testProtocol.ReturnErrorInfo) + ")\r");
+                        ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     }
                     else
                     {
@@ -353,8 +353,8 @@ namespace ELVERIX.ZenleTo
             {
                 // Runs even after a failed handshake, so the meter session and port are always
                 // released.
-                testProtocol.ResetMeter();
-                testProtocol.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnReadMeter.Enabled = true;
             }
@@ -374,27 +374,27 @@ namespace ELVERIX.ZenleTo
             int waittime = Convert.ToInt32(ifile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint looptime = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol testProtocol = new Protocol.Protocol(3);
-            testProtocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ifile.ReadStrValue("Config", "PriAddr", "17");
             string seconaddr = ifile.ReadStrValue("Config", "MeterAddr", "");
             string password = ifile.ReadStrValue("Config", "Password", "");
-            testProtocol.SetCom(com, baud);
-            testProtocol.SetPara(priaddr.PadLeft(2, '0'), seconaddr.PadLeft(2, '0'), meterno);
-            testProtocol.Password = password;
-            testProtocol.HLSkey = null;
-            testProtocol.SleeppingTime = sleeptime;
-            testProtocol.WaittingTime = waittime;
+            protocol.SetCom(com, baud);
+            protocol.SetPara(priaddr.PadLeft(2, '0'), seconaddr.PadLeft(2, '0'), meterno);
+            protocol.Password = password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = sleeptime;
+            protocol.WaittingTime = waittime;
             string retstr = "";
             try
             {
                 btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!testProtocol.ShakingHand(ref retstr))
+                if (!protocol.ShakingHand(ref retstr))
                 {
-                    ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(testProtocol.ReturnErrorInfo) + ")\r");
+                    ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(retstr));
                     return;
                 }
@@ -502,15 +502,15 @@ namespace ELVERIX.ZenleTo
                     meterCmd = dtcmd.Rows[0]["ClassID"].ToString() + sql + dtcmd.Rows[0]["Attribute"].ToString();
                     // Write_YN is passed through as the write-or-action selector. The parameter is
                     // not checked here.
-                    testProtocol.WriteOrAction = Convert.ToInt16(dtcmd.Rows[0]["Write_YN"].ToString());
-                    testProtocol.MeterCmd = meterCmd;
+                    protocol.WriteOrAction = Convert.ToInt16(dtcmd.Rows[0]["Write_YN"].ToString());
+                    protocol.MeterCmd = meterCmd;
                     // val was set in this iteration's switch, because unchecked cases continue
                     // before reaching here.
-                    testProtocol.WriteData = format.PackDlmsFormatData(val, datatype);
-                    bool ret_b = testProtocol.Write();
+                    protocol.WriteData = format.PackDlmsFormatData(val, datatype);
+                    bool ret_b = protocol.Write();
                     if (!ret_b)
                     {
-                        ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(testProtocol.ReturnErrorInfo) + ")\r");
+                        ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     }
                     else
                         ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -518,8 +518,8 @@ namespace ELVERIX.ZenleTo
             }
             finally
             {
-                testProtocol.ResetMeter();
-                testProtocol.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnWriteMeter.Enabled = true;
             }

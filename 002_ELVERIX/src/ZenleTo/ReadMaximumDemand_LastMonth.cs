@@ -302,22 +302,22 @@ namespace ELVERIX.ZenleTo
             
             // Clear any earlier Stop so a new read starts running.
             stop = false;
-            Protocol.Protocol PT = new Protocol.Protocol(MeterProtocol);
-            PT.RS485 = Convert.ToBoolean(m_IniFile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
+            protocol.RS485 = Convert.ToBoolean(m_IniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = m_IniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = m_IniFile.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = m_IniFile.ReadStrValue("Config", "MeterAddr", "");
             string Password = m_IniFile.ReadStrValue("Config", "Password", "");
 
-            // Link settings, address and timing must be set on PT before ShakingHand opens the
+            // Link settings, address and timing must be set on protocol before ShakingHand opens the
             // session.
-            PT.SetCom(COM, BaudRate);
+            protocol.SetCom(COM, BaudRate);
             // Both addresses are padded to at least two characters, so "5" is sent as "05".
-            PT.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
-            PT.Password = Password;
-            PT.HLSkey = null;
-            PT.SleeppingTime = SleeppingTime;
-            PT.WaittingTime = WaittingTime;
+            protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
+            protocol.Password = Password;
+            protocol.HLSkey = null;
+            protocol.SleeppingTime = SleeppingTime;
+            protocol.WaittingTime = WaittingTime;
 
             string strError = "";
             FormatData fd = new FormatData();
@@ -329,9 +329,9 @@ namespace ELVERIX.ZenleTo
 
                 // 把信息打印到信息框中
                 ((Main_ZenleTo)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!PT.ShakingHand(ref strError))
+                if (!protocol.ShakingHand(ref strError))
                 {
-                    ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(PT.ReturnErrorInfo) + ")\r");
+                    ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(strError));
                     return;
                 }
@@ -374,14 +374,14 @@ namespace ELVERIX.ZenleTo
                     // The item count goes in front of the list as two hex digits, so 3 is sent as
                     // "03". It has to change if attributes are added to or removed from Cmd.
                     readLength = 3;
-                    PT.MeterCmd = readLength.ToString("X2") + Cmd;
+                    protocol.MeterCmd = readLength.ToString("X2") + Cmd;
 
-                    tempData = PT.ReadWithList();
+                    tempData = protocol.ReadWithList();
                     // A missing reply ends the whole read; rows after this one are left as they
                     // were.
                     if (tempData == "" || tempData == null)
                     {
-                        ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(PT.ReturnErrorInfo) + ")\r");
+                        ((Main_ZenleTo)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                         return;
                     }
 
@@ -419,8 +419,8 @@ namespace ELVERIX.ZenleTo
             {
                 // This runs on every exit, including handshake failure, Stop and a failed row, so
                 // the meter session is always reset before the port is closed.
-                PT.ResetMeter();
-                PT.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnReadSingle.Enabled = true;
             }
