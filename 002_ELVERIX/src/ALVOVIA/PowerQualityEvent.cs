@@ -67,26 +67,26 @@ namespace ELVERIX.ALVOVIA
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
             if (busy) return;
-            IniFiles.IniFiles fl = new IniFiles.IniFiles();
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
             // Settings are read from sys.cfg on every click, so changes apply without reopening
             // the form. Non-numeric values make Convert throw before the port is opened.
-            fl.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string com = fl.ReadStrValue("COM", "COM", "COM1");
-            int baud = Convert.ToInt32(fl.ReadStrValue("COM", "BaudRate", "1200"));
-            int SleeppingTime = Convert.ToInt32(fl.ReadStrValue("COM", "SleeppingTime", "200"));
-            int WaittingTime = Convert.ToInt32(fl.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint tryLoopNums = Convert.ToUInt32(fl.ReadStrValue("Config", "LoopNums", "1"));
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string com = ini.ReadStrValue("COM", "COM", "COM1");
+            int baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int SleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint tryLoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
 
             Protocol.Protocol i_protocol = new Protocol.Protocol(3);
 
-            i_protocol.RS485 =Convert.ToBoolean(fl.ReadStrValue("COM", "RS485", "False"));
+            i_protocol.RS485 =Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
-            string meterno = fl.ReadStrValue("Config", "MeterNo", "");
-            string PriWord = fl.ReadStrValue("Config", "PriAddr", "17");
-            string MeterWord = fl.ReadStrValue("Config", "MeterAddr", "");
-            string password = fl.ReadStrValue("Config", "Password", "");
+            string meterno = ini.ReadStrValue("Config", "MeterNo", "");
+            string PriWord = ini.ReadStrValue("Config", "PriAddr", "17");
+            string MeterWord = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
 
             i_protocol.SetCom(com, baud);
             i_protocol.SetPara(PriWord.PadLeft(2, '0'), MeterWord.PadLeft(2, '0'), meterno);
@@ -491,25 +491,25 @@ namespace ELVERIX.ALVOVIA
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
             if (busy) return;
-            IniFiles.IniFiles fl = new IniFiles.IniFiles();
-            fl.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string com = fl.ReadStrValue("COM", "COM", "COM1");
-            int baud = Convert.ToInt32(fl.ReadStrValue("COM", "BaudRate", "1200"));
-            int SleeppingTime = Convert.ToInt32(fl.ReadStrValue("COM", "SleeppingTime", "200"));
-            int WaittingTime = Convert.ToInt32(fl.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint tryLoopNums = Convert.ToUInt32(fl.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string com = ini.ReadStrValue("COM", "COM", "COM1");
+            int baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int SleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint tryLoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
 
             stop = false;
 
             Protocol.Protocol i_protocol = new Protocol.Protocol(3);
 
-            i_protocol.RS485 = Convert.ToBoolean(fl.ReadStrValue("COM", "RS485", "False"));
+            i_protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
-            string meterno = fl.ReadStrValue("Config", "MeterNo", "");
-            string PriWord = fl.ReadStrValue("Config", "PriAddr", "17");
-            string MeterWord = fl.ReadStrValue("Config", "MeterAddr", "");
-            string password = fl.ReadStrValue("Config", "Password", "");
+            string meterno = ini.ReadStrValue("Config", "MeterNo", "");
+            string PriWord = ini.ReadStrValue("Config", "PriAddr", "17");
+            string MeterWord = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
 
             i_protocol.SetCom(com, baud);
             i_protocol.SetPara(PriWord.PadLeft(2, '0'), MeterWord.PadLeft(2, '0'), meterno);

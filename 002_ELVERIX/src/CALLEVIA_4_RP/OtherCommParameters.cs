@@ -123,10 +123,10 @@ namespace ELVERIX.CALLEVIA_4_RP
             //将界面转换成当地语言
             GetLocalLanguage();
 
-            IniFiles.IniFiles GwRdIni = new IniFiles.IniFiles();
-            GwRdIni.IniFileName = GwRdIni.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";   
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";   
 
-            _metertype = GwRdIni.ReadStrValue("Config", "MeterKind", "");
+            _metertype = ini.ReadStrValue("Config", "MeterKind", "");
 
             // Index 0 is HDLC. A selection must exist so that write and export send "0" or "4".
             cbProtocol.SelectedIndex = 0;
@@ -138,17 +138,17 @@ namespace ELVERIX.CALLEVIA_4_RP
             // Reads each ticked item from the meter in one serial session and fills the matching
             // controls. A failed item is logged and skipped, and only a failed handshake ends the
             // run early.
-            IniFiles.IniFiles GwRdIni = new IniFiles.IniFiles();
-            GwRdIni.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
 
             //串口相关参数
-            string CommPortName = GwRdIni.ReadStrValue("COM", "COM", "COM1");
+            string CommPortName = ini.ReadStrValue("COM", "COM", "COM1");
             // Convert throws on a non-numeric sys.cfg entry. This happens before the try block, so
             // no port has been opened yet.
-            int BaudRate = System.Convert.ToInt32(GwRdIni.ReadStrValue("COM", "BaudRate", "1200"));
-            int SleeppingTime = System.Convert.ToInt32(GwRdIni.ReadStrValue("COM", "SleeppingTime", "200"));
-            int WaittingTime = System.Convert.ToInt32(GwRdIni.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint LoopNums = System.Convert.ToUInt32(GwRdIni.ReadStrValue("Config", "LoopNums", "1"));
+            int BaudRate = System.Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int SleeppingTime = System.Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int WaittingTime = System.Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint LoopNums = System.Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             //用户取消刷表标志初始化
             stop = false;
@@ -157,12 +157,12 @@ namespace ELVERIX.CALLEVIA_4_RP
 
             Protocol.Protocol Pro = new Protocol.Protocol(3);
 
-            Pro.RS485 = System.Convert.ToBoolean(GwRdIni.ReadStrValue("COM", "RS485", "False"));
+            Pro.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
-            string MeterNo = GwRdIni.ReadStrValue("Config", "MeterNo", "");
-            string PriAddr = GwRdIni.ReadStrValue("Config", "PriAddr", "17");
-            string MeterAddr = GwRdIni.ReadStrValue("Config", "MeterAddr", "");
-            string Password = GwRdIni.ReadStrValue("Config", "Password", "");
+            string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string Password = ini.ReadStrValue("Config", "Password", "");
 
             Pro.SetCom(CommPortName, BaudRate);
             // Addresses are left-padded to at least two characters, so "7" becomes "07"; longer
@@ -602,14 +602,14 @@ namespace ELVERIX.CALLEVIA_4_RP
 
             // Writes each ticked item to the meter in one serial session. The IP check above runs
             // before anything else, so a bad address stops the write before the port is opened.
-            IniFiles.IniFiles GwRdIni = new IniFiles.IniFiles();
-            GwRdIni.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             //串口相关参数
-            string CommPortName = GwRdIni.ReadStrValue("COM", "COM", "COM1");
-            int BaudRate = System.Convert.ToInt32(GwRdIni.ReadStrValue("COM", "BaudRate", "1200"));
-            int SleeppingTime = System.Convert.ToInt32(GwRdIni.ReadStrValue("COM", "SleeppingTime", "200"));
-            int WaittingTime = System.Convert.ToInt32(GwRdIni.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint LoopNums = System.Convert.ToUInt32(GwRdIni.ReadStrValue("Config", "LoopNums", "1"));
+            string CommPortName = ini.ReadStrValue("COM", "COM", "COM1");
+            int BaudRate = System.Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int SleeppingTime = System.Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int WaittingTime = System.Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint LoopNums = System.Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             //用户取消刷表标志初始化
             stop = false;
@@ -618,12 +618,12 @@ namespace ELVERIX.CALLEVIA_4_RP
 
             Protocol.Protocol Pro = new Protocol.Protocol(3);
 
-            Pro.RS485 = System.Convert.ToBoolean(GwRdIni.ReadStrValue("COM", "RS485", "False"));
+            Pro.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
-            string MeterNo = GwRdIni.ReadStrValue("Config", "MeterNo", "");
-            string PriAddr = GwRdIni.ReadStrValue("Config", "PriAddr", "17");
-            string MeterAddr = GwRdIni.ReadStrValue("Config", "MeterAddr", "");
-            string Password = GwRdIni.ReadStrValue("Config", "Password", "");
+            string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string Password = ini.ReadStrValue("Config", "Password", "");
 
             Pro.SetCom(CommPortName, BaudRate);
             Pro.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);

@@ -118,26 +118,26 @@ namespace ELVERIX.DORLERIO_1
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
             if (busy) return;
-            IniFiles.IniFiles IniC = new IniFiles.IniFiles();
-            IniC.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
 
-            string port = IniC.ReadStrValue("COM", "COM", "COM1");
+            string port = ini.ReadStrValue("COM", "COM", "COM1");
             // These conversions run before the try block. A non-numeric value in sys.cfg throws
             // FormatException before the wait cursor is set or the handshake starts.
-            int baut = Convert.ToInt32(IniC.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleeptime = Convert.ToInt32(IniC.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waittime = Convert.ToInt32(IniC.ReadStrValue("COM", "WaittingTime", "1500"));
-            UInt32 looptime = Convert.ToUInt32(IniC.ReadStrValue("Config", "LoopNums", "1"));
+            int baut = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleeptime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waittime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            UInt32 looptime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
 
             // One protocol object is created per click and is not shared with other actions.
             Protocol.Protocol Protocol = new Protocol.Protocol(3);
-            Protocol.RS485 = Convert.ToBoolean(IniC.ReadStrValue("COM", "RS485", "False"));
-            string meterno = IniC.ReadStrValue("Config", "MeterNo", "");
-            string primaddr = IniC.ReadStrValue("Config", "PriAddr", "17");
-            string meteraddr = IniC.ReadStrValue("Config", "MeterAddr", "");
-            string password = IniC.ReadStrValue("Config", "Password", "");
+            Protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string meterno = ini.ReadStrValue("Config", "MeterNo", "");
+            string primaddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meteraddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
 
             Protocol.SetCom(port, baut);
             // Both addresses are left-padded to at least two characters, so "5" is sent as "05"
@@ -547,23 +547,23 @@ namespace ELVERIX.DORLERIO_1
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
             if (busy) return;
-            IniFiles.IniFiles IniC = new IniFiles.IniFiles();
-            IniC.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
 
-            string port = IniC.ReadStrValue("COM", "COM", "COM1");
-            int baut = Convert.ToInt32(IniC.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleeptime = Convert.ToInt32(IniC.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waittime = Convert.ToInt32(IniC.ReadStrValue("COM", "WaittingTime", "1500"));
-            UInt32 looptime = Convert.ToUInt32(IniC.ReadStrValue("Config", "LoopNums", "1"));
+            string port = ini.ReadStrValue("COM", "COM", "COM1");
+            int baut = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleeptime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waittime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            UInt32 looptime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
 
             Protocol.Protocol Protocol = new Protocol.Protocol(3);
-            Protocol.RS485 = Convert.ToBoolean(IniC.ReadStrValue("COM", "RS485", "False"));
-            string meterno = IniC.ReadStrValue("Config", "MeterNo", "");
-            string primaddr = IniC.ReadStrValue("Config", "PriAddr", "17");
-            string meteraddr = IniC.ReadStrValue("Config", "MeterAddr", "");
-            string password = IniC.ReadStrValue("Config", "Password", "");
+            Protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string meterno = ini.ReadStrValue("Config", "MeterNo", "");
+            string primaddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meteraddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
 
             Protocol.SetCom(port, baut);
             Protocol.SetPara(primaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);

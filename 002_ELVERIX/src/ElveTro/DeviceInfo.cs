@@ -241,26 +241,26 @@ namespace ELVERIX.ElveTro
         {
             if (busy) return;
             //sysini
-            IniFiles.IniFiles sys = new IniFiles.IniFiles();
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
             // Settings come from sys.cfg in the program folder. Any key that is missing falls back
             // to the default given here.
-            sys.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string com = sys.ReadStrValue("COM", "COM", "COM1");
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string com = ini.ReadStrValue("COM", "COM", "COM1");
             // Convert throws on a non-numeric value. That happens before the try block, so no port
             // is opened and the cursor is not changed.
-            int baudRate = Convert.ToInt32(sys.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleepTime = Convert.ToInt32(sys.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waitTime = Convert.ToInt32(sys.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint times = Convert.ToUInt32(sys.ReadStrValue("Config", "LoopNums", "1"));
+            int baudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleepTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waitTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint times = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             //read
             this.stop = false;
             Protocol.Protocol pro = new Protocol.Protocol(3);
-            pro.RS485 = Convert.ToBoolean(sys.ReadStrValue("COM", "RS485", "False"));
-            string meterNo = sys.ReadStrValue("Config", "MeterNo", "");
-            string priAddr = sys.ReadStrValue("Config", "PriAddr", "17");
-            string meterAddr = sys.ReadStrValue("Config", "MeterAddr", "");
-            string password = sys.ReadStrValue("Config", "Password", "");
+            pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
             pro.SetCom(com, baudRate);
             // Addresses are padded to at least two characters. For example, "5" becomes "05" and
             // an empty MeterAddr becomes "00". Longer values are passed on unchanged.
@@ -580,22 +580,22 @@ namespace ELVERIX.ElveTro
         {
             if (busy) return;
             //sysini
-            IniFiles.IniFiles sys = new IniFiles.IniFiles();
-            sys.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string com = sys.ReadStrValue("COM", "COM", "COM1");
-            int baudRate = Convert.ToInt32(sys.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleepTime = Convert.ToInt32(sys.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waitTime = Convert.ToInt32(sys.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint times = Convert.ToUInt32(sys.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string com = ini.ReadStrValue("COM", "COM", "COM1");
+            int baudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleepTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waitTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint times = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             //read
             this.stop = false;
             Protocol.Protocol pro = new Protocol.Protocol(3);
-            pro.RS485 = Convert.ToBoolean(sys.ReadStrValue("COM", "RS485", "False"));
-            string meterNo = sys.ReadStrValue("Config", "MeterNo", "");
-            string priAddr = sys.ReadStrValue("Config", "PriAddr", "17");
-            string meterAddr = sys.ReadStrValue("Config", "MeterAddr", "");
-            string password = sys.ReadStrValue("Config", "Password", "");
+            pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
             pro.SetCom(com, baudRate);
             pro.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             pro.Password = password;

@@ -258,23 +258,23 @@ namespace ELVERIX.FENBERIA
         {
             if (busy) return;
             //读取参数
-            IniFiles.IniFiles fs = new IniFiles.IniFiles();
-            fs.IniFileName = Application.StartupPath + "\\sys.cfg";
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             // Settings come from sys.cfg beside the executable. The last argument is the default
             // used when a key is missing, e.g. COM1 at 1200 baud.
-            String strCom = fs.ReadStrValue("COM", "COM", "COM1");
-            int iBaudRate = Convert.ToInt32(fs.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleepingTime = Convert.ToInt32(fs.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waittingTime = Convert.ToInt32(fs.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint loopNums = Convert.ToUInt32(fs.ReadStrValue("Config", "LoopNums", "1"));
+            String strCom = ini.ReadStrValue("COM", "COM", "COM1");
+            int iBaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleepingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint loopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             //连接测试
             Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
-            protocol.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
-            String meterNo = fs.ReadStrValue("Config", "MeterNo", "");
-            String priAddr = fs.ReadStrValue("Config", "PriAddr", "17");
-            String meterAddr = fs.ReadStrValue("Config", "MeterAddr", "");
-            String password = fs.ReadStrValue("Config", "Password", "");
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            String meterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            String priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            String meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            String password = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(strCom, iBaudRate);
             // Both addresses are left-padded to two characters, e.g. "5" becomes "05"; longer
             // values pass unchanged.
@@ -690,21 +690,21 @@ namespace ELVERIX.FENBERIA
         {
             if (busy) return;
             //读取参数
-            IniFiles.IniFiles fs = new IniFiles.IniFiles();
-            fs.IniFileName = Application.StartupPath + "\\sys.cfg";
-            String strCom = fs.ReadStrValue("COM", "COM", "COM1");
-            int iBaudRate = Convert.ToInt32(fs.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleepingTime = Convert.ToInt32(fs.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waittingTime = Convert.ToInt32(fs.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint loopNums = Convert.ToUInt32(fs.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            String strCom = ini.ReadStrValue("COM", "COM", "COM1");
+            int iBaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleepingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint loopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             //连接测试
             Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
-            protocol.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
-            String meterNo = fs.ReadStrValue("Config", "MeterNo", "");
-            String priAddr = fs.ReadStrValue("Config", "PriAddr", "17");
-            String meterAddr = fs.ReadStrValue("Config", "MeterAddr", "");
-            String password = fs.ReadStrValue("Config", "Password", "");
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            String meterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            String priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            String meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            String password = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(strCom, iBaudRate);
             protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             protocol.Password = password;

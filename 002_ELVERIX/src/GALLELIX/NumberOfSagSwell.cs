@@ -42,9 +42,9 @@ namespace ELVERIX.GALLELIX
         private void ReadDateTime_Load(object sender, EventArgs e)
         {
             GetLocalLanguage();
-            IniFiles.IniFiles rw = new IniFiles.IniFiles();
-            rw.IniFileName = Application.StartupPath + "\\sys.cfg";
-            MeterKind = rw.ReadStrValue("Config", "MeterKind", "");
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
             // MeterKind must be read before the grid loads, since the SQL filters items by it and
             // MeterProtocol picks the read path.
             MeterProtocol = DatabaseFunc.GetProtocolNoByMeterType(MeterKind);
@@ -208,23 +208,23 @@ namespace ELVERIX.GALLELIX
             }
             else
             {
-                IniFiles.IniFiles rw = new IniFiles.IniFiles();
-                rw.IniFileName = Application.StartupPath + "\\sys.cfg";
+                IniFiles.IniFiles ini = new IniFiles.IniFiles();
+                ini.IniFileName = Application.StartupPath + "\\sys.cfg";
                 // Settings are read from sys.cfg beside the executable on each click, so edits
                 // apply to the next read. A non-numeric value throws here, before anything touches
                 // the port.
-                string COMName = rw.ReadStrValue("COM", "COM", "COM1");
-                int Baudrate = Convert.ToInt32(rw.ReadStrValue("COM", "BaudRate", "1200"));
-                int Sleepint = Convert.ToInt32(rw.ReadStrValue("COM", "SleeppingTime", "200"));
-                int Waittint = Convert.ToInt32(rw.ReadStrValue("COM", "WaittingTime", "1500"));
-                uint LoopNums = Convert.ToUInt32(rw.ReadStrValue("Config", "LoopNums", "1"));
+                string COMName = ini.ReadStrValue("COM", "COM", "COM1");
+                int Baudrate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+                int Sleepint = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+                int Waittint = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+                uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
                 stop = false;
                 Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
-                protocol.RS485 = Convert.ToBoolean(rw.ReadStrValue("COM", "RS485", "False"));
-                string meterno = rw.ReadStrValue("Config", "MeterNo", "");
-                string pa = rw.ReadStrValue("Config", "PriAddr", "17");
-                string ma = rw.ReadStrValue("Config", "MeterAddr", "");
-                string pw = rw.ReadStrValue("Config", "Password", "");
+                protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+                string meterno = ini.ReadStrValue("Config", "MeterNo", "");
+                string pa = ini.ReadStrValue("Config", "PriAddr", "17");
+                string ma = ini.ReadStrValue("Config", "MeterAddr", "");
+                string pw = ini.ReadStrValue("Config", "Password", "");
 
                 protocol.SetCom(COMName, Baudrate);
                 // Addresses are padded to at least two characters, so "5" becomes "05".
@@ -392,20 +392,20 @@ namespace ELVERIX.GALLELIX
         private void btnReadSingle_Click(object sender, EventArgs e)//抄表
         {
             if (busy) return;
-            IniFiles.IniFiles rw = new IniFiles.IniFiles();
-            rw.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string COMName = rw.ReadStrValue("COM", "COM", "COM1");
-            int Baudrate = Convert.ToInt32(rw.ReadStrValue("COM", "BaudRate", "1200"));
-            int Sleepint = Convert.ToInt32(rw.ReadStrValue("COM", "SleeppingTime", "200"));
-            int Waittint = Convert.ToInt32(rw.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint LoopNums = Convert.ToUInt32(rw.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string COMName = ini.ReadStrValue("COM", "COM", "COM1");
+            int Baudrate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int Sleepint = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int Waittint = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
-            protocol.RS485 = Convert.ToBoolean(rw.ReadStrValue("COM", "RS485", "False"));
-            string meterno = rw.ReadStrValue("Config", "MeterNo", "");
-            string pa = rw.ReadStrValue("Config", "PriAddr", "17");
-            string ma = rw.ReadStrValue("Config", "MeterAddr", "");
-            string pw = rw.ReadStrValue("Config", "Password", "");
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string meterno = ini.ReadStrValue("Config", "MeterNo", "");
+            string pa = ini.ReadStrValue("Config", "PriAddr", "17");
+            string ma = ini.ReadStrValue("Config", "MeterAddr", "");
+            string pw = ini.ReadStrValue("Config", "Password", "");
 
             protocol.SetCom(COMName, Baudrate);
             protocol.SetPara(pa.PadLeft(2, '0'), ma.PadLeft(2, '0'), meterno);

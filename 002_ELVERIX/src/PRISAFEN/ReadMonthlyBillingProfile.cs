@@ -77,20 +77,20 @@ namespace ELVERIX.PRISAFEN
 
         private void btnRead_Click(object sender, EventArgs e)
         {
-            IniFiles.IniFiles files = new IniFiles.IniFiles();
-            files.IniFileName = Application.StartupPath + @"\sys.cfg";
-            string comStr = files.ReadStrValue("COM", "COM", "COM1");
-            int baudRate = Convert.ToInt32(files.ReadStrValue("COM", "BaudRate", "1200"));
-            int num2 = Convert.ToInt32(files.ReadStrValue("COM", "SleeppingTime", "200"));
-            int num3 = Convert.ToInt32(files.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint loopNum = Convert.ToUInt32(files.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + @"\sys.cfg";
+            string comStr = ini.ReadStrValue("COM", "COM", "COM1");
+            int baudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int num2 = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int num3 = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint loopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
             Protocol protocol = new Protocol(3);
-            protocol.RS485 = Convert.ToBoolean(files.ReadStrValue("COM", "RS485", "False"));
-            string meterNo = files.ReadStrValue("Config", "MeterNo", "");
-            string priAddr = files.ReadStrValue("Config", "PriAddr", "17");
-            string meterAddr = files.ReadStrValue("Config", "MeterAddr", "");
-            string str5 = files.ReadStrValue("Config", "Password", "");
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string str5 = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(comStr, baudRate);
             // Both addresses are padded to at least two digits, so "5" is sent as "05".
             protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);

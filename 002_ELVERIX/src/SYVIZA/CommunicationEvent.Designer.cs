@@ -136,23 +136,23 @@ namespace ELVERIX.SYVIZA
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
             //从SYS.CFG读取通讯参数
-            IniFiles.IniFiles sys = new IniFiles.IniFiles();
-            sys.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string port = sys.ReadStrValue("COM", "COM", "COM1");
-            int baudrate = Convert.ToInt32(sys.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleeppingtime = Convert.ToInt32(sys.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waittingtime = Convert.ToInt32(sys.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint looptime = Convert.ToUInt32(sys.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string port = ini.ReadStrValue("COM", "COM", "COM1");
+            int baudrate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleeppingtime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waittingtime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint looptime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
           
             Protocol.Protocol pro = new Protocol.Protocol(3);
 
-            pro.RS485 = Convert.ToBoolean(sys.ReadStrValue("COM", "RS485", "False"));
+            pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
-            string metersn = sys.ReadStrValue("Config", "MeterNo", "");
-            string allcode = sys.ReadStrValue("Config", "PriAddr", "17");
-            string meterno = sys.ReadStrValue("Config", "MeterAddr", "");
-            string password = sys.ReadStrValue("Config", "Password", "");
+            string metersn = ini.ReadStrValue("Config", "MeterNo", "");
+            string allcode = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meterno = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
            
             //初始化协议参数
             pro.SetCom(port, baudrate);
@@ -571,23 +571,23 @@ namespace ELVERIX.SYVIZA
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
             //从SYS.CFG读取通讯参数
-            IniFiles.IniFiles sys = new IniFiles.IniFiles();
-            sys.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string port = sys.ReadStrValue("COM", "COM", "COM1");
-            int baudrate = Convert.ToInt32(sys.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleeppingtime = Convert.ToInt32(sys.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waittingtime = Convert.ToInt32(sys.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint looptime = Convert.ToUInt32(sys.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string port = ini.ReadStrValue("COM", "COM", "COM1");
+            int baudrate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleeppingtime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waittingtime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint looptime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
             Protocol.Protocol pro = new Protocol.Protocol(3);
 
-            pro.RS485 = Convert.ToBoolean(sys.ReadStrValue("COM", "RS485", "False"));
+            pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
-            string metersn = sys.ReadStrValue("Config", "MeterNo", "");
-            string allcode = sys.ReadStrValue("Config", "PriAddr", "17");
-            string meterno = sys.ReadStrValue("Config", "MeterAddr", "");
-            string password = sys.ReadStrValue("Config", "Password", "");
+            string metersn = ini.ReadStrValue("Config", "MeterNo", "");
+            string allcode = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meterno = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
 
             //初始化协议参数
             pro.SetCom(port, baudrate);

@@ -82,20 +82,20 @@ namespace ELVERIX.SYVIZA
 		/// </summary>
 		private void btnReadMeter_Click(object sender, System.EventArgs e)
 		{
-            IniFiles.IniFiles ifDLMS = new IniFiles.IniFiles();
-            ifDLMS.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
-            string com = ifDLMS.ReadStrValue("COM", "COM", "COM1");
-            int baud = Convert.ToInt32(ifDLMS.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleepTime = Convert.ToInt32(ifDLMS.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waitTime = Convert.ToInt32(ifDLMS.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint LoopColumn = Convert.ToUInt32(ifDLMS.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            string com = ini.ReadStrValue("COM", "COM", "COM1");
+            int baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleepTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waitTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint LoopColumn = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             Protocol.Protocol protocol = new Protocol.Protocol(3);
-            protocol.RS485 = Convert.ToBoolean(ifDLMS.ReadStrValue("COM", "RS485", "False"));
-            string MeterNo = ifDLMS.ReadStrValue("Config", "MeterNo", "");
-            string PriAddr = ifDLMS.ReadStrValue("Config", "PriAddr", "17");
-            string MeterAddr = ifDLMS.ReadStrValue("Config", "MeterAddr", "");
-            string PW = ifDLMS.ReadStrValue("Config", "Password", "");
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string PW = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(com, baud);
             // The client and meter addresses are padded to two characters, so "1" is sent as "01".
             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -437,20 +437,20 @@ namespace ELVERIX.SYVIZA
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
 		{
-            IniFiles.IniFiles ifDLMS = new IniFiles.IniFiles();
-            ifDLMS.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
-            string com = ifDLMS.ReadStrValue("COM", "COM", "COM1");
-            int baud = Convert.ToInt32(ifDLMS.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleepTime = Convert.ToInt32(ifDLMS.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waitTime = Convert.ToInt32(ifDLMS.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint LoopColumn = Convert.ToUInt32(ifDLMS.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            string com = ini.ReadStrValue("COM", "COM", "COM1");
+            int baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleepTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waitTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint LoopColumn = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             Protocol.Protocol protocol = new Protocol.Protocol(3);
-            protocol.RS485 = Convert.ToBoolean(ifDLMS.ReadStrValue("COM", "RS485", "False"));
-            string MeterNo = ifDLMS.ReadStrValue("Config", "MeterNo", "");
-            string PriAddr = ifDLMS.ReadStrValue("Config", "PriAddr", "17");
-            string MeterAddr = ifDLMS.ReadStrValue("Config", "MeterAddr", "");
-            string PW = ifDLMS.ReadStrValue("Config", "Password", "");
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string PW = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(com, baud);
             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
             protocol.Password = PW;

@@ -156,20 +156,20 @@ namespace ELVERIX.ZenleTo
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
-            IniFiles files = new IniFiles();
-            files.IniFileName = Application.StartupPath + @"\sys.cfg";
-            string sPort = files.ReadStrValue("COM", "COM", "COM1");
-            int bps = Convert.ToInt32(files.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleep = Convert.ToInt32(files.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waitting = Convert.ToInt32(files.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint global = Convert.ToUInt32(files.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles ini = new IniFiles();
+            ini.IniFileName = Application.StartupPath + @"\sys.cfg";
+            string sPort = ini.ReadStrValue("COM", "COM", "COM1");
+            int bps = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleep = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint global = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
             Protocol protocol = new Protocol(3);
-            protocol.RS485 = Convert.ToBoolean(files.ReadStrValue("COM", "RS485", "False"));
-            string pass = files.ReadStrValue("Config", "MeterNo", "");
-            string PriAddr = files.ReadStrValue("Config", "PriAddr", "17");
-            string MeterAddr = files.ReadStrValue("Config", "MeterAddr", "");
-            string password = files.ReadStrValue("Config", "Password", "");
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string pass = ini.ReadStrValue("Config", "MeterNo", "");
+            string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(sPort, bps);
             // Addresses are padded to two digits, so "5" is sent as "05".
             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), pass);
@@ -399,20 +399,20 @@ namespace ELVERIX.ZenleTo
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
-            IniFiles files = new IniFiles();
-            files.IniFileName = Application.StartupPath + @"\sys.cfg";
-            string sPort = files.ReadStrValue("COM", "COM", "COM1");
-            int bps = Convert.ToInt32(files.ReadStrValue("COM", "BaudRate", "1200"));
-            int sleep = Convert.ToInt32(files.ReadStrValue("COM", "SleeppingTime", "200"));
-            int waitting = Convert.ToInt32(files.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint global = Convert.ToUInt32(files.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles ini = new IniFiles();
+            ini.IniFileName = Application.StartupPath + @"\sys.cfg";
+            string sPort = ini.ReadStrValue("COM", "COM", "COM1");
+            int bps = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int sleep = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint global = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
             Protocol protocol = new Protocol(3);
-            protocol.RS485 = Convert.ToBoolean(files.ReadStrValue("COM", "RS485", "False"));
-            string pass = files.ReadStrValue("Config", "MeterNo", "");
-            string PriAddr = files.ReadStrValue("Config", "PriAddr", "17");
-            string MeterAddr = files.ReadStrValue("Config", "MeterAddr", "");
-            string password = files.ReadStrValue("Config", "Password", "");
+            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            string pass = ini.ReadStrValue("Config", "MeterNo", "");
+            string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(sPort, bps);
             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), pass);
             protocol.Password = password;
