@@ -207,7 +207,7 @@ namespace ELVERIX.MIMERO
 
             String Result = "";
 
-            FormatData obj = new FormatData();
+            FormatData format = new FormatData();
 
             gridLoadProfile.Columns.Clear();
             try
@@ -231,7 +231,7 @@ namespace ELVERIX.MIMERO
                 // capture period, 7 for entries in use, 8 for profile entries, 3 for the capture
                 // objects and 2 for the buffer.
                 ClassID = "0007";
-                OBIS = obj.OBISToString("1.0.98.1.0.255");
+                OBIS = format.OBISToString("1.0.98.1.0.255");
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, lbCapturePeriod.Text + "......");
                 MeterCmd = ClassID + OBIS + "0400";
                 protocol.MeterCmd = MeterCmd;
@@ -244,7 +244,7 @@ namespace ELVERIX.MIMERO
                 }
                 else
                     ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                txtCapturePeriod.Text = obj.GetDetailData_DLMS(Class) + " min";
+                txtCapturePeriod.Text = format.GetDetailData_DLMS(Class) + " min";
 
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, lbUsedRecord.Text + "......");
                 MeterCmd = ClassID + OBIS + "0700";
@@ -258,7 +258,7 @@ namespace ELVERIX.MIMERO
                 }
                 else
                     ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                txtUsedRecord.Text = obj.GetDetailData_DLMS(Class);
+                txtUsedRecord.Text = format.GetDetailData_DLMS(Class);
 
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, lbMaxRecord.Text + "......");
                 MeterCmd = ClassID + OBIS + "0800";
@@ -272,7 +272,7 @@ namespace ELVERIX.MIMERO
                 }
                 else
                     ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                txtMaxRecord.Text = obj.GetDetailData_DLMS(Class);
+                txtMaxRecord.Text = format.GetDetailData_DLMS(Class);
 
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Channel")+"......");
                 MeterCmd = ClassID + OBIS + "0300";
@@ -284,7 +284,7 @@ namespace ELVERIX.MIMERO
                     ((Main_MIMERO)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")\r");
                     return;
                 }
-                Class = obj.GetDetailData_DLMS(Class);
+                Class = format.GetDetailData_DLMS(Class);
                 String str = Class;
                 String[] List = str.Split('&');
                 // The grid columns must exist before GetUnitAndScale runs, because it appends the
@@ -296,7 +296,7 @@ namespace ELVERIX.MIMERO
                 int ColumnNum = List.Length;
 
                 ((Main_MIMERO)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("UnitAndScale")+"......");
-                MeterCmd = "0007" + obj.OBISToString("1.0.94.7.1.255") + "0200";
+                MeterCmd = "0007" + format.OBISToString("1.0.94.7.1.255") + "0200";
                 protocol.MeterCmd = MeterCmd;
                 Application.DoEvents();
                 Class = protocol.Read();
@@ -465,8 +465,8 @@ namespace ELVERIX.MIMERO
             }
 
 
-            FormatData objData = new FormatData();
-            str1 = objData.GetDetailData_DLMS(data);
+            FormatData format = new FormatData();
+            str1 = format.GetDetailData_DLMS(data);
             String str = str1;
             String[] List = str.Split('&');
 
@@ -495,15 +495,15 @@ namespace ELVERIX.MIMERO
                         // arrays hold 60 entries, so at most 60 captured values fit.
                         if (units[j - 1] == "DateTime")
                         {
-                            row[j] = objData.FormatDateTime(List1[j - 1], true, false);
+                            row[j] = format.FormatDateTime(List1[j - 1], true, false);
                         }
                         else if (units[j - 1].Contains("Status_3"))
                         {
-                            row[j] = objData.GetMeterInternalStatusExplain(Convert.ToUInt32(List1[j - 1]));
+                            row[j] = format.GetMeterInternalStatusExplain(Convert.ToUInt32(List1[j - 1]));
                         }
                         else if (units[j - 1].Contains("Status_1"))
                         {
-                            row[j] = objData.GetLoadProfileStatusExplain(Convert.ToByte(List1[j - 1]));
+                            row[j] = format.GetLoadProfileStatusExplain(Convert.ToByte(List1[j - 1]));
                         }
                         else
                         {

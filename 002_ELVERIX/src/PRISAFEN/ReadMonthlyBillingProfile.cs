@@ -99,7 +99,7 @@ namespace ELVERIX.PRISAFEN
             protocol.SleeppingTime = num2;
             protocol.WaittingTime = num3;
             string errInfo = "";
-            FormatData data = new FormatData();
+            FormatData format = new FormatData();
             // Columns from an earlier read are removed before connecting, so a failed read leaves
             // the grid empty instead of showing stale headers.
             this.gridLoadProfile.Columns.Clear();
@@ -119,7 +119,7 @@ namespace ELVERIX.PRISAFEN
                     string dataStr = string.Empty;
                     string str9 = string.Empty;
                     string str10 = "0007";
-                    string str11 = data.OBISToString("1.0.98.1.0.255");
+                    string str11 = format.OBISToString("1.0.98.1.0.255");
                     ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lbCapturePeriod.Text + "......");
                     // The same object is queried four times below, changing only the trailing
                     // attribute part. The log label shows which property each reply fills.
@@ -132,7 +132,7 @@ namespace ELVERIX.PRISAFEN
                     if ((dataStr != "") && (dataStr != null))
                     {
                         ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
-                        this.txtCapturePeriod.Text = data.GetDetailData_DLMS(dataStr) + " min";
+                        this.txtCapturePeriod.Text = format.GetDetailData_DLMS(dataStr) + " min";
                         ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lbUsedRecord.Text + "......");
                         str9 = str10 + str11 + "0700";
                         protocol.MeterCmd = str9;
@@ -141,7 +141,7 @@ namespace ELVERIX.PRISAFEN
                         if ((dataStr != "") && (dataStr != null))
                         {
                             ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
-                            this.txtUsedRecord.Text = data.GetDetailData_DLMS(dataStr);
+                            this.txtUsedRecord.Text = format.GetDetailData_DLMS(dataStr);
                             ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lbMaxRecord.Text + "......");
                             str9 = str10 + str11 + "0800";
                             protocol.MeterCmd = str9;
@@ -150,7 +150,7 @@ namespace ELVERIX.PRISAFEN
                             if ((dataStr != "") && (dataStr != null))
                             {
                                 ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
-                                this.txtMaxRecord.Text = data.GetDetailData_DLMS(dataStr);
+                                this.txtMaxRecord.Text = format.GetDetailData_DLMS(dataStr);
                                 ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Channel") + "......");
                                 str9 = str10 + str11 + "0300";
                                 protocol.MeterCmd = str9;
@@ -158,7 +158,7 @@ namespace ELVERIX.PRISAFEN
                                 dataStr = protocol.Read();
                                 if ((dataStr != "") && (dataStr != null))
                                 {
-                                    dataStr = data.GetDetailData_DLMS(dataStr);
+                                    dataStr = format.GetDetailData_DLMS(dataStr);
                                     // Each '&'-separated entry describes one captured channel as
                                     // "class;OBIS-hex;attribute". This array fixes the column
                                     // order for all rows.
@@ -167,7 +167,7 @@ namespace ELVERIX.PRISAFEN
                                     ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
                                     int length = strArray.Length;
                                     ((Main_PRISAFEN) this.main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("UnitAndScale") + "......");
-                                    string[] textArray1 = new string[] { "0007", data.OBISToString("1.0.94.7.1.255"), "0200" };
+                                    string[] textArray1 = new string[] { "0007", format.OBISToString("1.0.94.7.1.255"), "0200" };
                                     str9 = string.Concat(textArray1);
                                     protocol.MeterCmd = str9;
                                     Application.DoEvents();
