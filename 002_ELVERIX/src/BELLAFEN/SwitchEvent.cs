@@ -1210,8 +1210,8 @@ namespace ELVERIX.BELLAFEN
                     // line is the "#" title.
                     sl.Add("#*" + odata + "*" + wdata + "*" + clsname + "*" + wts);
                 }
-                CfgFile CfgEx = new CfgFile();
-                CfgEx.Save(sl);
+                CfgFile cfg = new CfgFile();
+                cfg.Save(sl);
             }
             finally
             {

@@ -880,10 +880,10 @@ namespace ELVERIX.DORLERIO_1
                     cfgArray.Add("#*" + COSEM + "*" + outData + "*" + name + "*" + w_yn);
                 }
 
-                CfgFile msrdPT = new CfgFile();
+                CfgFile cfg = new CfgFile();
                 // Entries are saved in cfgArray order: the title line first, then items in loop
                 // order.
-                msrdPT.Save(cfgArray);
+                cfg.Save(cfgArray);
             }
             finally
             {
