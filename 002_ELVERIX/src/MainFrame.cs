@@ -163,7 +163,7 @@ namespace ELVERIX
 			this.menuViewLogInfo.Name = "menuViewLogInfo";
 			this.menuViewLogInfo.Size = new System.Drawing.Size(148, 22);
 			this.menuViewLogInfo.Text = "查看修改日志";
-			this.menuViewLogInfo.Click += new System.EventHandler(this.menuViewLogIndo_Click);
+			this.menuViewLogInfo.Click += new System.EventHandler(this.menuViewLogInfo_Click);
 			// 
 			// toolStripSeparator1
 			// 
@@ -644,8 +644,8 @@ namespace ELVERIX
 		/// </summary>
 		private void menuAbout_Click(object sender, System.EventArgs e)
 		{
-			AboutBoxTelnodor aa = new AboutBoxTelnodor ();
-			aa.Show ();
+			AboutBoxTelnodor about = new AboutBoxTelnodor ();
+			about.Show ();
 		}
 
 		private void menuOperatorManager_Click(object sender, System.EventArgs e)
@@ -764,7 +764,7 @@ namespace ELVERIX
 			this.Close();
 		}
 
-		private void menuViewLogIndo_Click(object sender, System.EventArgs e)
+		private void menuViewLogInfo_Click(object sender, System.EventArgs e)
 		{
 			ViewLogInfo vli = new ViewLogInfo();
 			vli.ShowDialog(this);
