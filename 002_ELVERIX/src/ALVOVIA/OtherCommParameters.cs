@@ -133,7 +133,7 @@ namespace ELVERIX.ALVOVIA
         {
             GetLocalLanguage();
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
             // These defaults are set after GetLocalLanguage has refilled the lists. Setting them
             // earlier would lose the selection when Items.Clear runs.

@@ -68,7 +68,7 @@ namespace ELVERIX.ALVOVIA
             this.GetLocalLanguage();
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
 
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
             this.btnExportCfg.Text = lang.GetLanguage("Export");

@@ -1972,7 +1972,7 @@ namespace ELVERIX.BELLAFEN
         {
             GetLocalLanguage();
             IniFiles.IniFiles f = new IniFiles.IniFiles();
-            f.IniFileName = f.IniFileName = Application.StartupPath + "\\sys.cfg";
+            f.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = f.ReadStrValue("Config", "MeterKind", "");
 
             btnExportCfg.Text = lang.GetLanguage("Export");

@@ -124,7 +124,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             GetLocalLanguage();
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";   
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";   
 
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
 

@@ -67,7 +67,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             GetLocalLanguage();
 
             IniFiles.IniFiles Ini = new IniFiles.IniFiles();
-            Ini.IniFileName = Ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            Ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = Ini.ReadStrValue("Config", "MeterKind", "");
 
             btnExportCfg.Text = lang.GetLanguage("Export");

@@ -120,7 +120,7 @@ namespace ELVERIX.CALLEVIA_4_RP
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             // sys.cfg is read from the program folder, and every handler here reads it again.
-            ini.IniFileName = ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
 
             btnExportCfg.Text = lang.GetLanguage("Export");

@@ -54,7 +54,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             // The path is assigned twice in a chained assignment, which has the same effect as a
             // single one.
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
             // The export text was already set in GetLocalLanguage.
             btnExportCfg.Text = lang.GetLanguage("Export");

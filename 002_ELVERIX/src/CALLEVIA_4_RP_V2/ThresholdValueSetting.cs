@@ -100,7 +100,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
         {
             GetLocalLanguage();
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
              btnExportCfg.Text =lang.GetLanguage("Export");
         }

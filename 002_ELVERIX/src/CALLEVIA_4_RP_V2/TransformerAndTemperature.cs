@@ -74,7 +74,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             // The meter kind read here is stored in _metertype, but none of the shown handlers use
             // it.
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
 
             btnExportCfg.Text = lang.GetLanguage("Export");

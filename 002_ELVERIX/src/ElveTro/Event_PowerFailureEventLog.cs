@@ -222,7 +222,7 @@ namespace ELVERIX.ElveTro
                 else
                 {
                     if (rbSelectEntry.Checked)
-                        CommandStr = CommandStr = "0007" + format.OBISToString(EventObis) + "020102020406" + ((uint)numEntryFrom.Value).ToString("X8") + "06" + ((uint)numEntryTo.Value).ToString("X8") + "120001120000";
+                        CommandStr = "0007" + format.OBISToString(EventObis) + "020102020406" + ((uint)numEntryFrom.Value).ToString("X8") + "06" + ((uint)numEntryTo.Value).ToString("X8") + "120001120000";
                     else
                     {
 
@@ -246,7 +246,7 @@ namespace ELVERIX.ElveTro
 
                         string str = "010204020412000809060000010000FF0F02120000090C" + tStartTime + "090C" + tEndTime + "0100";
 
-                        CommandStr = CommandStr = "0007" + format.OBISToString(EventObis) + "0201" + str;
+                        CommandStr = "0007" + format.OBISToString(EventObis) + "0201" + str;
                     }
                 }
 

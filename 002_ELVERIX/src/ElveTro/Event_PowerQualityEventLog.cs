@@ -541,7 +541,7 @@ namespace ELVERIX.ElveTro
                     string strParam = "010204020412000809060000010000FF0F02120000090C"
                                         + startT + "090C" + endT + "0100";
 
-                    strReturnData = strReturnData = "0007" + format.OBISToString(EventObis) + "0201" + strParam;
+                    strReturnData = "0007" + format.OBISToString(EventObis) + "0201" + strParam;
                 }
 
                 pro.MeterCmd = strReturnData;

@@ -89,7 +89,7 @@ namespace ELVERIX.ElveTro
             GetLocalLanguage();
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
 
             // cbProtocol gets its items from the designer, so index 0 is HDLC.

@@ -142,7 +142,7 @@ namespace ELVERIX.FENBERIA
             GetLocalLanguage();
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
 
             btnExportCfg.Text = lang.GetLanguage("Export");

@@ -345,7 +345,7 @@ namespace ELVERIX.FENBERIA
         {
             this.GetLocalLanguage();
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             this._metertype = ini.ReadStrValue("Config", "MeterKind", "");         
             this.btnExportCfg.Text = lang.GetLanguage("Export");
         }    

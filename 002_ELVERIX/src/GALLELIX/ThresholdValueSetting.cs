@@ -1406,7 +1406,7 @@ namespace ELVERIX.GALLELIX
             this.GetLocalLanguage();
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
 
             // The meter kind is read from sys.cfg in the start-up folder.
             this._metertype = ini.ReadStrValue("Config", "MeterKind", "");

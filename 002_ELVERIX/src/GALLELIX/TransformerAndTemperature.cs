@@ -109,7 +109,7 @@ namespace ELVERIX.GALLELIX
             this.GetLocalLanguage();
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = ini.ReadStrValue("Config", "MeterKind", "");
             this.btnExportCfg.Text = lang.GetLanguage("Export");
         }

@@ -34,7 +34,7 @@ namespace ELVERIX.MIMERO
 
             IniFiles.IniFiles inif = new IniFiles.IniFiles(); ;
             // The same path is assigned twice; only the one value ends up in IniFileName.
-            inif.IniFileName = inif.IniFileName = Application.StartupPath + "\\sys.cfg";
+            inif.IniFileName = Application.StartupPath + "\\sys.cfg";
             // A missing MeterKind key leaves the meter type empty.
             _metertype = inif.ReadStrValue("Config", "MeterKind", "");
             this.btnExportCfg.Text = lang.GetLanguage("Export");

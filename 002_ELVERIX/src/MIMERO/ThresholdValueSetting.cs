@@ -1674,7 +1674,7 @@ namespace ELVERIX.MIMERO
         {
             GetLocalLanguage();
             IniFiles.IniFiles inif = new IniFiles.IniFiles();
-            inif.IniFileName = inif.IniFileName = Application.StartupPath + "\\sys.cfg";
+            inif.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = inif.ReadStrValue("Config", "MeterKind", "");
             btnExportCfg.Text = lang.GetLanguage("Export");
         }

@@ -1654,7 +1654,7 @@ namespace ELVERIX.ZenleTo
             IniFiles.IniFiles f = new IniFiles.IniFiles();
             // sys.cfg is read from the application's start folder. A missing MeterKind key leaves
             // _metertype empty.
-            f.IniFileName = f.IniFileName = Application.StartupPath + "\\sys.cfg";
+            f.IniFileName = Application.StartupPath + "\\sys.cfg";
             _metertype = f.ReadStrValue("Config", "MeterKind", "");
             btnExportCfg.Text = lang.GetLanguage("Export");
         }

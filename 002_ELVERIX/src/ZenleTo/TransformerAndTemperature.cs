@@ -742,7 +742,7 @@ namespace ELVERIX.ZenleTo
         {
             this.GetLocalLanguage();
             IniFiles file = new IniFiles();
-            file.IniFileName = file.IniFileName = Application.StartupPath + @"\sys.cfg";
+            file.IniFileName = Application.StartupPath + @"\sys.cfg";
             this._metertype = file.ReadStrValue("Config", "MeterKind", "");
             this.btnExportCfg.Text = this.lang.GetLanguage("Export");
         }
