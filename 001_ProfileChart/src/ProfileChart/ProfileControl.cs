@@ -410,7 +410,7 @@ namespace ProfileChart
             g.DrawString(Convert.ToString(startT), gridFont, Brushes.Black, new PointF(originPoint.X - 2, originPoint.Y + 4));
             g.DrawLine(new Pen(Color.Black), new PointF(originPoint.X, originPoint.Y + 2), new PointF(originPoint.X, fillRect.Y));
             // The y axis zero label is drawn apart from the loop, which labels only band tops.
-            g.DrawString(Convert.ToString("0"), gridFont, Brushes.Black, new PointF(originPoint.X - 4 - g.MeasureString("0", this.Font).Width, originPoint.Y - 4));
+            g.DrawString("0", gridFont, Brushes.Black, new PointF(originPoint.X - 4 - g.MeasureString("0", this.Font).Width, originPoint.Y - 4));
 
             gridFont = new Font("Arial", 10.5f, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point);
             gridPoint1 = new PointF(fillRect.X / 4, fillRect.Y / 4);

@@ -409,7 +409,7 @@ namespace ELVERIX.ALVOVIA
             {
                 // When the scaler is nonzero, str must be an integer string or Convert.ToInt64
                 // throws.
-                needValue = (Convert.ToInt64(str) * Math.Pow(10, (double)scaler)).ToString();
+                needValue = (Convert.ToInt64(str) * Math.Pow(10, scaler)).ToString();
             }
 
             // An empty unit returns the scaled number with no suffix.

@@ -1163,7 +1163,7 @@ namespace ELVERIX.ALVOVIA
         private string GetClockBase(string v)
         {
             string s = "";
-            switch ((byte)Convert.ToByte(v))
+            switch (Convert.ToByte(v))
             {
                 case 0x00:
                     s = lang.GetLanguage("ClockBase0"); break;
@@ -1204,9 +1204,9 @@ namespace ELVERIX.ALVOVIA
             string PriAddr = inif.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = inif.ReadStrValue("Config", "MeterAddr", "");
             string Pwd = inif.ReadStrValue("Config", "Password", "");
-            pro.SetCom((string)COM, (int)BaudRate);
+            pro.SetCom(COM, BaudRate);
             // Only pads to two digits, so "5" becomes "05". Longer addresses are passed unchanged.
-            pro.SetPara((string)PriAddr.PadLeft(2, '0'), (string)MeterAddr.PadLeft(2, '0'), (string)MeterNo);
+            pro.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
             pro.Password = Pwd; pro.HLSkey = null;
             pro.SleeppingTime = SleeppingTime; pro.WaittingTime = WaittingTime;
 
@@ -1374,7 +1374,7 @@ namespace ELVERIX.ALVOVIA
                             cbClockBase.SelectedIndex = cbClockBase.Items.IndexOf(GetClockBase(format.GetDetailData_DLMS(SubResult)));
                             break;
                         case 5://Status
-                            byte clockstatus = (byte)Convert.ToByte(format.GetDetailData_DLMS(SubResult));
+                            byte clockstatus = Convert.ToByte(format.GetDetailData_DLMS(SubResult));
                             // The status byte becomes an 8-character binary string with the most
                             // significant bit first, so bit i sits at index 7 - i. Bit i ticks
                             // list item i. For example, 0x81 gives "10000001", which ticks items 0
@@ -1536,8 +1536,8 @@ namespace ELVERIX.ALVOVIA
             string PriAddr = inif.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = inif.ReadStrValue("Config", "MeterAddr", "");
             string Pwd = inif.ReadStrValue("Config", "Password", "");
-            pro.SetCom((string)COM, (int)BaudRate);
-            pro.SetPara((string)PriAddr.PadLeft(2, '0'), (string)MeterAddr.PadLeft(2, '0'), (string)MeterNo);
+            pro.SetCom(COM, BaudRate);
+            pro.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
             pro.Password = Pwd; pro.HLSkey = null;
             pro.SleeppingTime = SleeppingTime; pro.WaittingTime = WaittingTime;
             string RevStr = "";

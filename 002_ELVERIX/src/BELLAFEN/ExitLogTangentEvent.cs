@@ -416,7 +416,7 @@ namespace ELVERIX.BELLAFEN
                 // The value is scaled by ten to the power of the scaler, so "1234" with scaler -2
                 // shows as 12.34. The data must be an integer string, or Convert.ToInt64 throws.
                 // The unit is not applied.
-                result = (Convert.ToInt64(data) * Math.Pow(10, (double)scaler)).ToString();
+                result = (Convert.ToInt64(data) * Math.Pow(10, scaler)).ToString();
             }
             return result;
         }

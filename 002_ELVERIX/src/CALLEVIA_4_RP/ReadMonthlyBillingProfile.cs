@@ -746,7 +746,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             string str = data;
             if (scaler != 0)
             {
-                str = (Convert.ToDouble(str) * Math.Pow((double)10, (double)scaler)).ToString();                
+                str = (Convert.ToDouble(str) * Math.Pow(10, scaler)).ToString();                
             }
 
             if (unit != "")

@@ -89,9 +89,9 @@ namespace ELVERIX.CYDATRA
                 {
                     switch (j)
                     {
-                        case 0: temp += ((byte)Convert.ToByte(obis.Substring(2 * j, 2), 16)).ToString() + "-"; break;
-                        case 1: temp += ((byte)Convert.ToByte(obis.Substring(2 * j, 2), 16)).ToString() + ":"; break;
-                        default: temp += ((byte)Convert.ToByte(obis.Substring(2 * j, 2), 16)).ToString() + "."; break;
+                        case 0: temp += Convert.ToByte(obis.Substring(2 * j, 2), 16).ToString() + "-"; break;
+                        case 1: temp += Convert.ToByte(obis.Substring(2 * j, 2), 16).ToString() + ":"; break;
+                        default: temp += Convert.ToByte(obis.Substring(2 * j, 2), 16).ToString() + "."; break;
                     }
                 }
                 obis = temp.Substring(0, temp.Length - 1);

@@ -667,7 +667,7 @@ namespace ELVERIX.ElveTro
                             ((Main_ElveTro)this.main).WriteLogInRichedit(Color.Black, this.ckReactive_pulse_output.Text + "......");
                             // Enable sends "85" and disable sends "00". Both are then packed
                             // according to the row's DataType.
-                            if (this.cbReactive_pulse_output.SelectedIndex == 0) pData = ((int)85).ToString();
+                            if (this.cbReactive_pulse_output.SelectedIndex == 0) pData = 85.ToString();
                             else pData = "00";
                             break;
                         case 5:
@@ -794,7 +794,7 @@ namespace ELVERIX.ElveTro
                         case 4:
                             if (!this.ckReactive_pulse_output.Checked) continue;                         
                             CmdID = 110021;
-                            if (this.cbReactive_pulse_output.SelectedIndex == 0) pData = ((int)85).ToString();
+                            if (this.cbReactive_pulse_output.SelectedIndex == 0) pData = 85.ToString();
                             else pData = "00";
                             namestr = this.ckReactive_pulse_output.Text;
                             break;

@@ -346,7 +346,7 @@ namespace ELVERIX.GALLELIX
             string strvalue = str;
             if (scaler != 0)
             {
-                strvalue = (Convert.ToInt64(str) * Math.Pow(10.0, (double)scaler)).ToString();
+                strvalue = (Convert.ToInt64(str) * Math.Pow(10.0, scaler)).ToString();
             }
             if (unit != "")
             { 

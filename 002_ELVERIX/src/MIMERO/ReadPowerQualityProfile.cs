@@ -394,7 +394,7 @@ namespace ELVERIX.MIMERO
       }
       if (unit != "")
       {
-        switch ((unit.Trim()))
+        switch (unit.Trim())
         {
           case "kw":
           case "kVA":

@@ -395,7 +395,7 @@ namespace ELVERIX.PRISAFEN
             {
                 // The scaler is a power of ten. For example, 12345 with scaler -2 gives 123.45,
                 // and scaler 0 leaves the text untouched.
-                str = (Convert.ToDouble(str) * Math.Pow(10.0, (double) scaler)).ToString();
+                str = (Convert.ToDouble(str) * Math.Pow(10.0, scaler)).ToString();
             }
             if (unit != "")
             {

@@ -424,7 +424,7 @@ namespace ELVERIX.SYVIZA
             string text = data;
             if (scaler != 0)
             {
-                text = (Convert.ToInt64(data) * Math.Pow(10.0, (double)scaler)).ToString();
+                text = (Convert.ToInt64(data) * Math.Pow(10.0, scaler)).ToString();
             }
             return text;
         }

@@ -719,7 +719,7 @@ namespace ELVERIX.ZenleTo
                 // Raw values are integers scaled by 10 to the power of the scaler. For example,
                 // "1234" with scaler -2 gives 12.34. A scaler of 0 returns the text unchanged, and
                 // a value that is not an integer throws here.
-                str = (Convert.ToInt64(data) * Math.Pow((double)10.0, (double)scaler)).ToString();
+                str = (Convert.ToInt64(data) * Math.Pow(10.0, scaler)).ToString();
             }
             return str;
         }

@@ -691,7 +691,7 @@ namespace ELVERIX.ZenleTo
                     for (int i = 0; i < aryRcDataBlock[1].Length / 2; i++)
                     {
                         byte b = Convert.ToByte(aryRcDataBlock[1].Substring(2 * i, 2), 16);
-                        ret += Convert.ToString(b, 2).PadLeft((int)8, '0');
+                        ret += Convert.ToString(b, 2).PadLeft(8, '0');
                     }
                     aryRcDataBlock[1] = ret;
                     foreach (DataGridViewRow row in gridFilter.Rows)

@@ -471,7 +471,7 @@ namespace ELVERIX.ZenleTo
             {
                 // The value is multiplied by 10 to the scaler. For example, "1234" with scaler -2
                 // gives 12.34, and with scaler 1 gives 12340. A scaler of 0 keeps the raw text.
-                re = ((Convert.ToInt64(data)) * (Math.Pow(10, (double)scaler))).ToString();
+                re = (Convert.ToInt64(data) * Math.Pow(10, scaler)).ToString();
             }
 
             return re;
