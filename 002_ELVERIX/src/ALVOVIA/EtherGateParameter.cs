@@ -369,7 +369,6 @@ namespace ELVERIX.ALVOVIA
             protocol.SleeppingTime = intSleeppingTime;
             protocol.WaittingTime = intWaittingTime;
             string outInfo = "";
-            FormatData fm = new FormatData();
 
             try
             {
@@ -567,7 +566,6 @@ namespace ELVERIX.ALVOVIA
                 }
             }
 
-            FormatData fm = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

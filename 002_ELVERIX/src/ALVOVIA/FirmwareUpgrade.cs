@@ -277,7 +277,6 @@ namespace ELVERIX.ALVOVIA {
 
 
                 string str_msg = "";
-                FormatData fd = new FormatData();
                 try {
                     btnWriteMeter.Enabled = false;
                     this.Cursor = Cursors.WaitCursor;

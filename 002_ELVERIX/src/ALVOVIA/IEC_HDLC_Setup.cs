@@ -117,7 +117,6 @@ namespace ELVERIX.ALVOVIA
             ps1.WaittingTime = WaittingTime;
 
             string Error = "";
-            FormatData FormatData = new FormatData();
             try
             {
                 // Restored in the finally block whatever the outcome.

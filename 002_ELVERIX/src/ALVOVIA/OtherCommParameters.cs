@@ -665,7 +665,6 @@ namespace ELVERIX.ALVOVIA
             protocol.WaittingTime = WaitTime;
 
             string info = "";
-            FormatData fmd = new FormatData();
             try
             {
                 busy = true;
@@ -949,7 +948,6 @@ namespace ELVERIX.ALVOVIA
 
             // Builds the same packed values as the write loop but never opens the serial port. The
             // first line holds the window title after '#'.
-            FormatData fmd = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

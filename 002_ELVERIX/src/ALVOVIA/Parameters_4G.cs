@@ -899,7 +899,6 @@ namespace ELVERIX.ALVOVIA
 
             string detailInfo = "";
 
-            FormatData format = new FormatData();
             try
             {
                 busy = true;
@@ -1171,7 +1170,6 @@ namespace ELVERIX.ALVOVIA
 
             string detailInfo = "";
 
-            FormatData format = new FormatData();
             try
             {
                 busy = true;
@@ -1314,7 +1312,6 @@ namespace ELVERIX.ALVOVIA
         /// </summary>
         private void btnExportCfg_Click(object sender, System.EventArgs e)
         {
-            FormatData format = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

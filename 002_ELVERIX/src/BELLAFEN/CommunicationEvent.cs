@@ -563,7 +563,6 @@ namespace ELVERIX.BELLAFEN
             mProtocol.WaittingTime = iWaittingTime;          
             string sResult = "";
 
-            FormatData ft = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

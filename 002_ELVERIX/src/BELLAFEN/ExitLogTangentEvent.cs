@@ -535,7 +535,6 @@ namespace ELVERIX.BELLAFEN
             
             String ReturnData = "";
 
-            FormatData m_format = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -613,7 +612,6 @@ namespace ELVERIX.BELLAFEN
         #region 导出Cfg配置文件
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData m_format = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

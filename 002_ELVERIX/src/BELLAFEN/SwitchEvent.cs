@@ -1027,8 +1027,6 @@ namespace ELVERIX.BELLAFEN
 
 
             string errorinfo = "";
-            // 创建OBIS转换数据串类
-            FormatData formatdata = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -1164,7 +1162,6 @@ namespace ELVERIX.BELLAFEN
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData formatData = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

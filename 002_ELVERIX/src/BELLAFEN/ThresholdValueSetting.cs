@@ -2442,7 +2442,6 @@ namespace ELVERIX.BELLAFEN
             pro.SleeppingTime = sleepTime;
             pro.WaittingTime = waitTime;
             string errinfo = "";
-            FormatData fData = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -2758,7 +2757,6 @@ namespace ELVERIX.BELLAFEN
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData fData = new FormatData();
             // Export builds the same oad and packed data a write would send, but it never opens a
             // port or contacts the meter.
             try

@@ -633,7 +633,6 @@ namespace ELVERIX.CALLEVIA_4_RP
             Pro.WaittingTime = WaittingTime;
 
             string RtnStr = "";
-            FormatData F = new FormatData();
             //给出握手包
             try
             {
@@ -925,7 +924,6 @@ namespace ELVERIX.CALLEVIA_4_RP
                 if (!checkIpAddress(txtIPAddress.Text))
                     return;
 
-            FormatData F = new FormatData();
 
             try
             {

@@ -90,7 +90,6 @@ namespace ELVERIX.CALLEVIA_4_RP
             protocol.WaittingTime = waitting;
 
             string Result = "";
-            FormatData fmt = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -254,7 +253,6 @@ namespace ELVERIX.CALLEVIA_4_RP
             protocol.WaittingTime = waitting;
 
             string Result = "";
-            FormatData fmt = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -345,7 +343,6 @@ namespace ELVERIX.CALLEVIA_4_RP
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData fmt = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;

@@ -902,7 +902,6 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData fd = new FormatData();
 
             try
             {

@@ -117,7 +117,6 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
 
             string rstr = "";
 
-            FormatData data = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -297,7 +296,6 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
 
             string rstr = "";
 
-            FormatData data = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -403,7 +401,6 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData data = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

@@ -551,7 +551,6 @@ namespace ELVERIX.DORLERIO_1
             protocol.SleeppingTime = delaytime;
             protocol.WaittingTime = timeout;
             string returnstr = "";
-            FormatData fd = new FormatData();
             try
             {
                 busy = true;
@@ -831,7 +830,6 @@ namespace ELVERIX.DORLERIO_1
         /// </summary>
         private void btnExportCfg_Click(object sender, System.EventArgs e)
         {
-            FormatData fd = new FormatData();
 
             try
             {

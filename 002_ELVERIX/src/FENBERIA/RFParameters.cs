@@ -188,7 +188,6 @@ namespace ELVERIX.FENBERIA
 
             //Shake hands with meter
             string errStr = "";
-            FormatData foramt = new FormatData();
             // Everything after the port setup is inside this try, so the meter reset and port
             // close run on every exit. That covers a failed handshake, a stop, and an exception
             // from a bad database row.
@@ -587,7 +586,6 @@ namespace ELVERIX.FENBERIA
 
             //Shake hands with meter
             string errStr = "";
-            FormatData foramt = new FormatData();
             try
             {
                 busy = true;

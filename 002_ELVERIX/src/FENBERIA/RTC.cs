@@ -715,7 +715,6 @@ namespace ELVERIX.FENBERIA
             String retData = "", sendData, value;
             String meterCmd, dataType;
 
-            FormatData fd = new FormatData();
             try
             {
                 busy = true;

@@ -384,7 +384,6 @@ namespace ELVERIX.FENBERIA
             pro.SleeppingTime = sleepingtime;
             pro.WaittingTime = waittingtime;
             string err = "";
-            FormatData formatData = new FormatData();
             try
             {
                 busy = true;
@@ -547,7 +546,6 @@ namespace ELVERIX.FENBERIA
             pro.SleeppingTime = sleepingtime;
             pro.WaittingTime = waittingtime;
             string err = "";
-            FormatData formatData = new FormatData();
             try
             {
                 busy = true;
@@ -638,7 +636,6 @@ namespace ELVERIX.FENBERIA
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {             
-            FormatData formatData = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;

@@ -946,7 +946,6 @@ namespace ELVERIX.GALLELIX
 
             // 握手
             string actualDA = "";
-            FormatData fd = new FormatData();
             try
             {
                 busy = true;
@@ -1284,7 +1283,6 @@ namespace ELVERIX.GALLELIX
 
             // 握手
             string actualDA = "";
-            FormatData fd = new FormatData();
             try
             {
                 busy = true;

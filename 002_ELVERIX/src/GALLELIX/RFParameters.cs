@@ -100,7 +100,6 @@ namespace ELVERIX.GALLELIX
             protocol.SleeppingTime = sleep;
             protocol.WaittingTime = wait;
             string msg = "";
-            FormatData myFun = new  FormatData();
 
           
                 string strSql = string.Empty;
@@ -592,7 +591,6 @@ namespace ELVERIX.GALLELIX
             protocol.SleeppingTime = sleep;
             protocol.WaittingTime = wait;
             string msg = "";
-            FormatData myFun = new FormatData();
 
             bool result = false;
             try

@@ -616,7 +616,6 @@ namespace ELVERIX.MIMERO
             p.WaittingTime = waitTime;
             string ReturnErrorInfo = "";
 
-            FormatData formatData = new FormatData();
 
             try
             {

@@ -564,7 +564,6 @@ namespace ELVERIX.MIMERO
             #region 开始通讯
 
             string errInfo = "";
-            FormatData formatdata = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -705,7 +704,6 @@ namespace ELVERIX.MIMERO
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData fd = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

@@ -1013,7 +1013,6 @@ namespace ELVERIX.MIMERO
             meter.WaittingTime = waittingtime;
 
             string ret = "";
-            FormatData objformat = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

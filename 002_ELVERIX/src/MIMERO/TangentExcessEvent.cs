@@ -494,7 +494,6 @@ namespace ELVERIX.MIMERO
             m_protocol.SleeppingTime = sleeppingTime;
             m_protocol.WaittingTime = waittingTime;
             string errCode = "";
-            FormatData formatData = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -580,7 +579,6 @@ namespace ELVERIX.MIMERO
         //导出配置文件
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData formatData = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;

@@ -2137,7 +2137,6 @@ namespace ELVERIX.MIMERO
             p.WaittingTime = waitingtime;
 
             string err = "";
-            FormatData fd = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -2406,7 +2405,6 @@ namespace ELVERIX.MIMERO
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData fd = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

@@ -127,7 +127,6 @@ namespace ELVERIX.PRISAFEN
             oMD_Protocol.SleeppingTime = sleepTime;
             oMD_Protocol.WaittingTime = waitTime;
             string rtnStr = "";
-            FormatData pFormat = new FormatData();
 
             try
             {
@@ -487,7 +486,6 @@ namespace ELVERIX.PRISAFEN
             oMD_Protocol.SleeppingTime = sleepTime;
             oMD_Protocol.WaittingTime = waitTime;
             string rtnStr = "";
-            FormatData pFormat = new FormatData();
 
             try
             {
@@ -627,7 +625,6 @@ namespace ELVERIX.PRISAFEN
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData pFormat = new FormatData();
 
             try
             {

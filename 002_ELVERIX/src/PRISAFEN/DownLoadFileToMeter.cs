@@ -74,7 +74,6 @@ namespace ELVERIX.PRISAFEN
             oProtocol.WaittingTime = WaittingTime;
 
             string errorinfo = "";
-            FormatData fmt = new FormatData();
 
             try
             {

@@ -493,7 +493,6 @@ namespace ELVERIX.PRISAFEN
             protocol.SleeppingTime = SleeppingTime;
             protocol.WaittingTime = WaittingTime;
             string msg = "";
-            FormatData fd = new FormatData();
             try
             {
                 busy = true;
@@ -575,7 +574,6 @@ namespace ELVERIX.PRISAFEN
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
 
-            FormatData fd = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;

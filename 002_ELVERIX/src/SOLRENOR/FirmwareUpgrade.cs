@@ -301,7 +301,6 @@ namespace ELVERIX.SOLRENOR
             protocol.SleeppingTime = SleeppingTime;
             protocol.WaittingTime = WaittingTime;
             string errorStr = "";
-            FormatData fd = new FormatData();
             try
             {
                 btnWriteMeter.Enabled = false;

@@ -124,7 +124,6 @@ namespace ELVERIX.SYVIZA
             p.WaittingTime = WaittingTime;
 
             string returnstr = "";
-            FormatData f = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

@@ -614,7 +614,6 @@ namespace ELVERIX.SYVIZA
 
             string errinfo = "";
 
-            FormatData fd = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;

@@ -384,7 +384,6 @@ namespace ELVERIX.SYVIZA
 
             //2握手
             string strApduResp = "";
-            FormatData fmData = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;//鼠标状态为等待
@@ -507,7 +506,6 @@ namespace ELVERIX.SYVIZA
         /// </summary>
         private void btnExportCfg_Click(object sender, System.EventArgs e)
         {
-            FormatData fmData = new FormatData();
 
             try
             {

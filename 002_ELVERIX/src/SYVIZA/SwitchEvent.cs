@@ -530,7 +530,6 @@ namespace ELVERIX.SYVIZA
 
             //Shaking hand
             string errorStr = "";
-            FormatData formatData = new FormatData();
 
             try
             {

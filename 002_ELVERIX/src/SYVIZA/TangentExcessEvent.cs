@@ -459,7 +459,6 @@ namespace ELVERIX.SYVIZA
             protocol.WaittingTime = waitTime;
 
             string ErrorInfo = "";
-            FormatData fd = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -544,7 +543,6 @@ namespace ELVERIX.SYVIZA
         /// <param name="e"></param>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData fd = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;

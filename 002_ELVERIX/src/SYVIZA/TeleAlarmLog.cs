@@ -485,7 +485,6 @@ namespace ELVERIX.SYVIZA
             _prtcl.WaittingTime = waitTime;
 
             string errInfo = "";
-            FormatData objFormatData = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -562,7 +561,6 @@ namespace ELVERIX.SYVIZA
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData objFormatData = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

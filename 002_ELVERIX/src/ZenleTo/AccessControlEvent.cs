@@ -101,7 +101,6 @@ namespace ELVERIX.ZenleTo
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData data = new FormatData();
             try
             {
                 int num;

@@ -254,7 +254,6 @@ namespace ELVERIX.ZenleTo
             p.WaittingTime = WaittingTime;
 
             string data = "";
-            FormatData fd = new FormatData();
             try
             {
                 btnWriteMeter.Enabled = false;
@@ -352,7 +351,6 @@ namespace ELVERIX.ZenleTo
         }
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData fd = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

@@ -473,7 +473,6 @@ namespace ELVERIX.ZenleTo
             protocol.SleeppingTime = sleepingtime;
             protocol.WaittingTime = wattingtime;
             string result = "";
-            FormatData FormatData = new FormatData();
             try
             {
                 btnWriteMeter.Enabled = false;

@@ -582,7 +582,6 @@ namespace ELVERIX.ZenleTo
             pro.WaittingTime = WaittingTime;
 
             string recevice = "";
-            FormatData formatdata = new FormatData();
 
             try
             {
@@ -671,7 +670,6 @@ namespace ELVERIX.ZenleTo
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData formatdata = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;

@@ -2134,7 +2134,6 @@ namespace ELVERIX.ZenleTo
             protocol.WaittingTime = waitSpan;
 
             string err = "";
-            FormatData f = new FormatData();
             try
             {
                 btnWriteMeter.Enabled = false;
@@ -2460,7 +2459,6 @@ namespace ELVERIX.ZenleTo
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
 
-            FormatData f = new FormatData();
 
             try
             {

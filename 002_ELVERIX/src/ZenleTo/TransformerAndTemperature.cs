@@ -198,7 +198,6 @@ namespace ELVERIX.ZenleTo
             protocol.SleeppingTime = sleeppingTime;
             protocol.WaittingTime = timeOut;
             string msg = "";
-            FormatData data = new FormatData();
             try
             {
                 this.btnReadMeter.Enabled = false;
@@ -382,7 +381,6 @@ namespace ELVERIX.ZenleTo
             protocol.SleeppingTime = sleeppingTime;
             protocol.WaittingTime = timeOut;
             string msg = "";
-            FormatData data = new FormatData();
             try
             {
                 this.btnWriteMeter.Enabled = false;
