@@ -34,7 +34,7 @@ namespace ELVERIX
 		{
 			switch (protocol)
 			{
-				case 3: return "CmdUZ";
+				case (int)Protocol.Protocol.ProtocolList.DLMS: return "CmdUZ";
 				default: return "";
 			}
 		}

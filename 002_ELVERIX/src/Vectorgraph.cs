@@ -34,7 +34,7 @@ namespace ELVERIX
 		private void btnRead_Click(object sender, EventArgs e)
 		{
 			IniFiles.IniFiles inif = DatabaseFunc.Config();
-			Protocol.Protocol pro = new Protocol.Protocol(3);
+			Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 			pro.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
 			pro.SetCom(inif.ReadStrValue("COM", "COM", "COM1"), Convert.ToInt32(inif.ReadStrValue("COM", "BaudRate", "1200")));
 			pro.SetPara(inif.ReadStrValue("Config", "PriAddr", "17").PadLeft(2, '0'), inif.ReadStrValue("Config", "MeterAddr", "").PadLeft(2, '0'), inif.ReadStrValue("Config", "MeterNo", ""));

@@ -99,7 +99,7 @@ namespace ELVERIX.ALVOVIA
             // run does not abort this one.
             this.stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -356,7 +356,7 @@ namespace ELVERIX.ALVOVIA
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

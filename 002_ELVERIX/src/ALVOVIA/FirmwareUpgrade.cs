@@ -258,7 +258,7 @@ namespace ELVERIX.ALVOVIA {
             stop = false;
 
             //读取 当前选择的表型，表地址，通信地址
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -100,7 +100,7 @@ namespace ELVERIX.ALVOVIA
             // Each read starts with stop cleared, so a stop from an earlier run does not cut this
             // one short.
             stop = false;
-            Protocol.Protocol ps1 = new Protocol.Protocol(3);
+            Protocol.Protocol ps1 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             ps1.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -533,7 +533,7 @@ namespace ELVERIX.ALVOVIA
                         // are visited but left unchanged.
                         switch (MeterProtocol)
                         {
-                            case 3:
+                            case (int)Protocol.Protocol.ProtocolList.DLMS:
                                 main.WriteLogInRichedit(Color.Black, row.Cells["Explain"].Value.ToString() + "......");
 
                                 // ***** 开始获取缩放系数和单位 Start***** //

@@ -880,7 +880,7 @@ namespace ELVERIX.ALVOVIA
             uint uLoop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -1154,7 +1154,7 @@ namespace ELVERIX.ALVOVIA
             uint uLoop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

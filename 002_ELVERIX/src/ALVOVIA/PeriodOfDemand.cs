@@ -89,7 +89,7 @@ namespace ELVERIX.ALVOVIA
             UInt32 loopnum = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
@@ -272,7 +272,7 @@ namespace ELVERIX.ALVOVIA
             UInt32 loopnum = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");

@@ -79,7 +79,7 @@ namespace ELVERIX.ALVOVIA
 
             stop = false;
 
-            Protocol.Protocol i_protocol = new Protocol.Protocol(3);
+            Protocol.Protocol i_protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             i_protocol.RS485 =Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
@@ -502,7 +502,7 @@ namespace ELVERIX.ALVOVIA
 
             stop = false;
 
-            Protocol.Protocol i_protocol = new Protocol.Protocol(3);
+            Protocol.Protocol i_protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             i_protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 

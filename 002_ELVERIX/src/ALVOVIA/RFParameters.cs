@@ -95,7 +95,7 @@ namespace ELVERIX.ALVOVIA
             // end this one at once.
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             // Convert.ToBoolean accepts only "True" or "False", in any letter case; any other text
             // in sys.cfg throws.
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -544,7 +544,7 @@ namespace ELVERIX.ALVOVIA
             UInt32 loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string metertype = ini.ReadStrValue("Config", "MeterNo", "");
             string func = ini.ReadStrValue("Config", "PriAddr", "17");

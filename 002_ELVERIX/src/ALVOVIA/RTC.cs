@@ -1198,7 +1198,7 @@ namespace ELVERIX.ALVOVIA
             int WaittingTime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 LoopNo = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = inif.ReadStrValue("Config", "PriAddr", "17");
@@ -1530,7 +1530,7 @@ namespace ELVERIX.ALVOVIA
             int WaittingTime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 LoopNo = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = inif.ReadStrValue("Config", "PriAddr", "17");

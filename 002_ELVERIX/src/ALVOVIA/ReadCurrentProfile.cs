@@ -493,7 +493,7 @@ namespace ELVERIX.ALVOVIA
 
             //声明主动读类
 
-            Protocol.Protocol prot = new Protocol.Protocol(3);
+            Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             prot.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             String MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
             String PriAddr = inif.ReadStrValue("Config", "PriAddr", "17"); //默认为17

@@ -213,7 +213,7 @@ namespace ELVERIX.ALVOVIA
             UInt32 retry = Convert.ToUInt32(Ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(Ini.ReadStrValue("COM", "RS485", "False"));
             String MeterNo = Ini.ReadStrValue("Config", "MeterNo", "");
             String PriAddr = Ini.ReadStrValue("Config", "PriAddr", "17");

@@ -195,7 +195,7 @@ namespace ELVERIX.ALVOVIA
             uint myLoop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             // Cleared so a Stop from an earlier run does not cancel this one.
             stop = false;
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string myMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string myPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -206,7 +206,7 @@ namespace ELVERIX.ALVOVIA
             int w = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint n = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);		//通信协议
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);		//通信协议
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string Priority = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -463,7 +463,7 @@ namespace ELVERIX.ALVOVIA
             int p_WaittingTime = System.Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p_Protocol = new Protocol.Protocol(3);
+            Protocol.Protocol p_Protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p_Protocol.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string p_MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string p_PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

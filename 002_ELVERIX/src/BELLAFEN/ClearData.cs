@@ -82,7 +82,7 @@ namespace ELVERIX.BELLAFEN
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));  //RS485 or RS232
             string MeterID = ini.ReadStrValue("Config", "MeterNo", "");
             string SetAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -120,7 +120,7 @@ namespace ELVERIX.BELLAFEN
             // This clears the Stop flag shared with the write path, so an earlier Stop press does
             // not affect this run.
             stop = false;
-            Protocol.Protocol mProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol mProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             mProtocol.RS485 = Convert.ToBoolean(sysini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = sysini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = sysini.ReadStrValue("Config", "PriAddr", "17");
@@ -549,7 +549,7 @@ namespace ELVERIX.BELLAFEN
             int iWaittingTime = Convert.ToInt32(sysini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint iLoopNum = Convert.ToUInt32(sysini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol mProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol mProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             mProtocol.RS485 = Convert.ToBoolean(sysini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = sysini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = sysini.ReadStrValue("Config", "PriAddr", "17");

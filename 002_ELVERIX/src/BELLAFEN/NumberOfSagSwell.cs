@@ -536,7 +536,7 @@ namespace ELVERIX.BELLAFEN
                         // without sending anything.
                         switch (MeterProtocol)
                         {
-                            case 3:
+                            case (int)Protocol.Protocol.ProtocolList.DLMS:
                                 ((Main_BELLAFEN)main).WriteLogInRichedit(Color.Black, row.Cells["Explain"].Value.ToString() + "......");
 
                                 int iScaler = 0;

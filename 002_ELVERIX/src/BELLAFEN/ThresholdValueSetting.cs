@@ -1991,7 +1991,7 @@ namespace ELVERIX.BELLAFEN
             int waitTime = Convert.ToInt32(f.ReadStrValue("COM", "WaittingTime", "1500"));
             uint curLoop = Convert.ToUInt32(f.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(f.ReadStrValue("COM", "RS485", "False"));
             string meterno = f.ReadStrValue("Config", "MeterNo", "");
             string pri = f.ReadStrValue("Config", "PriAddr", "17");
@@ -2427,7 +2427,7 @@ namespace ELVERIX.BELLAFEN
             int waitTime = Convert.ToInt32(f.ReadStrValue("COM", "WaittingTime", "1500"));
             uint curLoop = Convert.ToUInt32(f.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             // This is the same connection setup as the read handler, and the same sys.cfg keys and
             // defaults apply.
             pro.RS485 = Convert.ToBoolean(f.ReadStrValue("COM", "RS485", "False"));

@@ -989,7 +989,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             // 停止
             this.stop = false;
             // 通讯
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
             string agreeVer = ifs.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ifs.ReadStrValue("Config", "PriAddr", "17");
@@ -1486,7 +1486,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             // 停止
             this.stop = false;
             // 通讯
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
             string agreeVer = ifs.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ifs.ReadStrValue("Config", "PriAddr", "17");

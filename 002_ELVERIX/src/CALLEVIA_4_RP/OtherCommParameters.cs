@@ -155,7 +155,7 @@ namespace ELVERIX.CALLEVIA_4_RP
 
             //实例化修改协议实例  
 
-            Protocol.Protocol Pro = new Protocol.Protocol(3);
+            Protocol.Protocol Pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             Pro.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
@@ -616,7 +616,7 @@ namespace ELVERIX.CALLEVIA_4_RP
 
             //实例化修改协议实例  
 
-            Protocol.Protocol Pro = new Protocol.Protocol(3);
+            Protocol.Protocol Pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             Pro.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 

@@ -70,7 +70,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             this.stop = false;
            
             //建立通讯
-            Protocol.Protocol P = new Protocol.Protocol(3);
+            Protocol.Protocol P = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             P.RS485 = Convert.ToBoolean(inis.ReadStrValue("COM", "RS485", "False"));
             string str_mno = inis.ReadStrValue("Config", "MeterNo", "");
             string str_pri = inis.ReadStrValue("Config", "PriAddr", "17");
@@ -444,7 +444,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             this.stop = false;
 
             //建立通讯
-            Protocol.Protocol P = new Protocol.Protocol(3);
+            Protocol.Protocol P = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             P.RS485 = Convert.ToBoolean(inis.ReadStrValue("COM", "RS485", "False"));
             string str_mno = inis.ReadStrValue("Config", "MeterNo", "");
             string str_pri = inis.ReadStrValue("Config", "PriAddr", "17");

@@ -97,7 +97,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             // The stop flag is cleared at the start of each run so that an earlier stop does not
             // end this run at once.
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(Ini.ReadStrValue("COM", "RS485", "False"));
             string _MeterNo = Ini.ReadStrValue("Config", "MeterNo", "");
             string _PriAddr = Ini.ReadStrValue("Config", "PriAddr", "17");
@@ -504,7 +504,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             // The stop flag is cleared again here, so writing starts fresh even if a read was
             // stopped earlier.
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(Ini.ReadStrValue("COM", "RS485", "False"));
             string _MeterNo = Ini.ReadStrValue("Config", "MeterNo", "");
             string _PriAddr = Ini.ReadStrValue("Config", "PriAddr", "17");

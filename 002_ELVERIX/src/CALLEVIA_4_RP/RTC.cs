@@ -326,7 +326,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             int TimeOut = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopTime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
@@ -638,7 +638,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             int TimeOut = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopTime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");

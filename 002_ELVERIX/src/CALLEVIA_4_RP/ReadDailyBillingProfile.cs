@@ -514,7 +514,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             // stop is cleared so that a Stop click from an earlier read does not end this one.
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -150,7 +150,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             stop = false;
 
             Main_CALLEVIA_4_RP m = (Main_CALLEVIA_4_RP)main;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             // A missing RS485 key means false. A value other than True or False throws in
             // Convert.ToBoolean.
@@ -589,7 +589,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             stop = false;
 
             Main_CALLEVIA_4_RP m = (Main_CALLEVIA_4_RP)main;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 

@@ -72,7 +72,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             // LoopNums is read but never used in this handler.
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string mn = ini.ReadStrValue("Config", "MeterNo", "");
             string prn = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -239,7 +239,7 @@ namespace ELVERIX.CALLEVIA_4_RP
             int waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string mn = ini.ReadStrValue("Config", "MeterNo", "");
             string prn = ini.ReadStrValue("Config", "PriAddr", "17");

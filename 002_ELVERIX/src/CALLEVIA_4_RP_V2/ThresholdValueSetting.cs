@@ -123,7 +123,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             int i32WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));// 延时时间
             uint i32Loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));// 循环次数
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
@@ -584,7 +584,7 @@ namespace ELVERIX.CALLEVIA_4_RP_V2
             int i32WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));// 延时时间
             uint i32Loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));// 循环次数
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 

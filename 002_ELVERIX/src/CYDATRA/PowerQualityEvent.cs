@@ -427,7 +427,7 @@ namespace ELVERIX.CYDATRA
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             // Cleared so a Stop from an earlier run does not abort this one.
             stop = false;
-            Protocol.Protocol mProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol mProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             mProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -794,7 +794,7 @@ namespace ELVERIX.CYDATRA
             int waitTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol mProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol mProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             mProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -202,7 +202,7 @@ namespace ELVERIX.CYDATRA
             int iWaitTime = Convert.ToInt32(myInifiles.ReadStrValue("COM", "WaittingTime", "1500"));
             uint iLoopNum = Convert.ToUInt32(myInifiles.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(myInifiles.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = myInifiles.ReadStrValue("Config", "MeterNo", "");
             string sPriaddr = myInifiles.ReadStrValue("Config", "PriAddr", "17");

@@ -195,7 +195,7 @@ namespace ELVERIX.CYDATRA
 
             // Cleared before the port is opened, so an earlier Stop press does not end this read.
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(initfile.ReadStrValue("COM", "RS485", "False"));
             string mno = initfile.ReadStrValue("Config", "MeterNo", "");
             string pri = initfile.ReadStrValue("Config", "PriAddr", "17");

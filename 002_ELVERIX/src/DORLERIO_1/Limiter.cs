@@ -900,7 +900,7 @@ namespace ELVERIX.DORLERIO_1
             // this one at once.
             this.stop = false;
             
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string meterno = inif.ReadStrValue("Config", "MeterNo", "");
@@ -1133,7 +1133,7 @@ namespace ELVERIX.DORLERIO_1
             uint loops = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string meterno = inif.ReadStrValue("Config", "MeterNo", "");

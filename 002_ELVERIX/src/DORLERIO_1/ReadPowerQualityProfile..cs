@@ -179,7 +179,7 @@ namespace ELVERIX.DORLERIO_1
             int WT = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string usn             = iniFile.ReadStrValue("Config", "MeterNo", "");
             string pri_addr        = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -187,7 +187,7 @@ namespace ELVERIX.DORLERIO_1
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol meterProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol meterProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meterProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");

@@ -124,7 +124,7 @@ namespace ELVERIX.DORLERIO_1
             uint loops = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterno = iniFile.ReadStrValue("Config", "MeterNo", "");
             string pri = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -538,7 +538,7 @@ namespace ELVERIX.DORLERIO_1
             uint loops = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterno = iniFile.ReadStrValue("Config", "MeterNo", "");
             string pri = iniFile.ReadStrValue("Config", "PriAddr", "17");

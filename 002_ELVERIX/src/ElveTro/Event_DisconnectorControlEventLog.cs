@@ -491,7 +491,7 @@ namespace ELVERIX.ElveTro
             uint loopnum = Convert.ToUInt32(IniFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(IniFile.ReadStrValue("COM", "RS485", "False"));
             string meterno = IniFile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = IniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -785,7 +785,7 @@ namespace ELVERIX.ElveTro
             uint loopnum = Convert.ToUInt32(IniFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(IniFile.ReadStrValue("COM", "RS485", "False"));
             string meterno = IniFile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = IniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -415,7 +415,7 @@ namespace ELVERIX.ElveTro
             uint loopNums = Convert.ToUInt32(iniFiles.ReadStrValue("Config", "LoopNums", "1"));       //获得重复次数
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert. ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
 
             string strMeterId = iniFiles.ReadStrValue("Config", "MeterNo", "");            //获得电表表号
@@ -688,7 +688,7 @@ namespace ELVERIX.ElveTro
             uint loopNums = Convert.ToUInt32(iniFiles.ReadStrValue("Config", "LoopNums", "1"));       //获得重复次数
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert. ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
 
             string strMeterId = iniFiles.ReadStrValue("Config", "MeterNo", "");            //获得电表表号

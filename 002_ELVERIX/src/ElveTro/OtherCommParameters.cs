@@ -114,7 +114,7 @@ namespace ELVERIX.ElveTro
             // end this run at once.
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterID = ini.ReadStrValue("Config", "MeterNo", "");
 
@@ -523,7 +523,7 @@ namespace ELVERIX.ElveTro
 
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterID = ini.ReadStrValue("Config", "MeterNo", "");

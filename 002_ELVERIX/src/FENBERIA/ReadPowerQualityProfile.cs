@@ -183,7 +183,7 @@ namespace ELVERIX.FENBERIA
 
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inifile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = inifile.ReadStrValue("Config", "PriAddr", "17");

@@ -368,7 +368,7 @@ namespace ELVERIX.FENBERIA
             stop = false;
             // Serial and addressing settings come from sys.cfg on every click, so edits to the
             // file take effect without reopening the form.
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string pno = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -532,7 +532,7 @@ namespace ELVERIX.FENBERIA
             uint looptime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string pno = ini.ReadStrValue("Config", "PriAddr", "17");

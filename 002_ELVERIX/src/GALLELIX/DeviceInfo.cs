@@ -929,7 +929,7 @@ namespace ELVERIX.GALLELIX
             uint loopNUm = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             // 抄读参数
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string privateAddr = ini.ReadStrValue("Config", "PriAddr", "17");// 默认17 
@@ -1268,7 +1268,7 @@ namespace ELVERIX.GALLELIX
             uint loopNUm = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             // 抄读参数
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string privateAddr = ini.ReadStrValue("Config", "PriAddr", "17");// 默认17 

@@ -457,7 +457,7 @@ namespace ELVERIX.GALLELIX
                         {
                             // Only protocol 3 issues requests; under protocols 1, 2 and 4 the rows
                             // are passed over unchanged.
-                            case 3://DLMS
+                            case (int)Protocol.Protocol.ProtocolList.DLMS:
                                 ((Main_GALLELIX)main).WriteLogInRichedit(Color.Black, dr.Cells["Explain"].Value.ToString() + "......");
                                 string unit="";int scaler=0;
                                 obis = dr.Cells["Obis"].Value.ToString();

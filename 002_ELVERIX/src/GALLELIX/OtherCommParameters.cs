@@ -148,7 +148,7 @@ namespace ELVERIX.GALLELIX
             int waitTime = Convert.ToInt32(inifile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint nums = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string meterID = inifile.ReadStrValue("Config", "MeterNo", "");
             string primaryaddr = inifile.ReadStrValue("Config", "PriAddr", "17");
@@ -597,7 +597,7 @@ namespace ELVERIX.GALLELIX
             int waitTime = Convert.ToInt32(inifile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint nums = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string meterID = inifile.ReadStrValue("Config", "MeterNo", "");
             string primaryaddr = inifile.ReadStrValue("Config", "PriAddr", "17");

@@ -85,7 +85,7 @@ namespace ELVERIX.GALLELIX
             // Cleared at the start of each run so a value left by an earlier run cannot end this
             // one. It is checked once per loop position.
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(IniFile.ReadStrValue("COM", "RS485", "False"));
             string meterAddress = IniFile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = IniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -578,7 +578,7 @@ namespace ELVERIX.GALLELIX
             stop = false;
             // Same port and protocol set-up as the read handler; a change to one needs the same
             // change in the other.
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(IniFile.ReadStrValue("COM", "RS485", "False"));
             string meterAddress = IniFile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = IniFile.ReadStrValue("Config", "PriAddr", "17");

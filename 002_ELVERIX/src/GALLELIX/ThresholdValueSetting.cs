@@ -1437,7 +1437,7 @@ namespace ELVERIX.GALLELIX
             // cancel this one.
             this.stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
@@ -1835,7 +1835,7 @@ namespace ELVERIX.GALLELIX
             uint loopcount = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");

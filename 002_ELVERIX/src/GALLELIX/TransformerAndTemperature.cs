@@ -137,7 +137,7 @@ namespace ELVERIX.GALLELIX
             stop = false;
 
             // 生成协议类
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             // 电表地址
@@ -365,7 +365,7 @@ namespace ELVERIX.GALLELIX
             stop = false;
 
             // 生成协议类
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             // 电表地址

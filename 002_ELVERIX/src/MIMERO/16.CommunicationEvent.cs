@@ -148,7 +148,7 @@ namespace ELVERIX.MIMERO
             stop = false;
 
             //设置Uart对象的参数
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(sysIni.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = sysIni.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = sysIni.ReadStrValue("Config", "PriAddr", "17");
@@ -602,7 +602,7 @@ namespace ELVERIX.MIMERO
             stop = false;
 
             //设置Uart对象的参数
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(sysIni.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = sysIni.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = sysIni.ReadStrValue("Config", "PriAddr", "17");

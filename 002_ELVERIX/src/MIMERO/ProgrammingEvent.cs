@@ -114,7 +114,7 @@ namespace ELVERIX.MIMERO
 
             #endregion
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -548,7 +548,7 @@ namespace ELVERIX.MIMERO
 
             #endregion
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -85,7 +85,7 @@ namespace ELVERIX.MIMERO
             uint loopnum = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));//获取执行循环次数
             stop = false;
             //发送操作命令          
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string password = inif.ReadStrValue("Config", "MeterNo", "");
             string SourceAddr = inif.ReadStrValue("Config", "PriAddr", "17");
@@ -298,7 +298,7 @@ namespace ELVERIX.MIMERO
             uint loopnum = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));//获取执行循环次数
             stop = false;
             //发送操作命令          
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string password = inif.ReadStrValue("Config", "MeterNo", "");
             string SourceAddr = inif.ReadStrValue("Config", "PriAddr", "17");

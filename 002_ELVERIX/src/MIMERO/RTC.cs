@@ -1193,7 +1193,7 @@ namespace ELVERIX.MIMERO
             int wait = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string PBit = ini.ReadStrValue("Config", "MeterNo", "");
             string MeterNo = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -1518,7 +1518,7 @@ namespace ELVERIX.MIMERO
             int wait = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string PBit = ini.ReadStrValue("Config", "MeterNo", "");
             string MeterNo = ini.ReadStrValue("Config", "PriAddr", "17");

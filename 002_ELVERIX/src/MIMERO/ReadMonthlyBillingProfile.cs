@@ -189,7 +189,7 @@ namespace ELVERIX.MIMERO
             uint loop = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums","1"));
             // Clearing the flag here drops any Stop press made before this read began.
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             
             String MeterNo = inifile.ReadStrValue("Config", "MeterNo", "");

@@ -195,7 +195,7 @@ namespace ELVERIX.MIMERO
       uint loops = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
       // Stop is cleared before the handshake so an earlier Stop click does not abort this read.
       stop = false;
-      Protocol.Protocol protocol = new Protocol.Protocol(3);
+      Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
       protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", Boolean.FalseString));
       string no = ini.ReadStrValue("Config", "MeterNo", "");
       string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

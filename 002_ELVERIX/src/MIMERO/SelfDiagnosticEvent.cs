@@ -124,7 +124,7 @@ namespace ELVERIX.MIMERO
             uint loopNums = Convert.ToUInt32(ifs.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
 
             string meterNo = ifs.ReadStrValue("Config", "MeterNo", "");
@@ -524,7 +524,7 @@ namespace ELVERIX.MIMERO
             uint loopNums = Convert.ToUInt32(ifs.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
 
 

@@ -77,7 +77,7 @@ namespace ELVERIX.MIMERO
 
             stop = false;
 
-            Protocol.Protocol m_protocol = new Protocol.Protocol(3);
+            Protocol.Protocol m_protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             m_protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterno = iniFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");//主站地址
@@ -481,7 +481,7 @@ namespace ELVERIX.MIMERO
 
             stop = false;
 
-            Protocol.Protocol m_protocol = new Protocol.Protocol(3);
+            Protocol.Protocol m_protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             m_protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterno = iniFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");//主站地址

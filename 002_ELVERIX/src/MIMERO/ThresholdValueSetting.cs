@@ -1699,7 +1699,7 @@ namespace ELVERIX.MIMERO
             // Cleared before the session so an earlier stop does not cut this run short.
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(3);//DLMS(HDLC)
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);//DLMS(HDLC)
             p.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
@@ -2121,7 +2121,7 @@ namespace ELVERIX.MIMERO
             uint loop = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(3);//DLMS(HDLC)
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);//DLMS(HDLC)
             p.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");

@@ -112,7 +112,7 @@ namespace ELVERIX.PRISAFEN
 
             stop = false;
 
-            Protocol.Protocol oMD_Protocol = new Protocol.Protocol(3);
+            Protocol.Protocol oMD_Protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             oMD_Protocol.RS485 = Convert.ToBoolean(myIni.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = myIni.ReadStrValue("Config", "MeterNo", "");
             string sPrimaryAddress = myIni.ReadStrValue("Config", "PriAddr", "17");
@@ -473,7 +473,7 @@ namespace ELVERIX.PRISAFEN
 
             stop = false;
 
-            Protocol.Protocol oMD_Protocol = new Protocol.Protocol(3);
+            Protocol.Protocol oMD_Protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             oMD_Protocol.RS485 = Convert.ToBoolean(myIni.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = myIni.ReadStrValue("Config", "MeterNo", "");
             string sPrimaryAddress = myIni.ReadStrValue("Config", "PriAddr", "17");

@@ -57,7 +57,7 @@ namespace ELVERIX.PRISAFEN
 
             stop = false;
             //initialize the protocol                
-            Protocol.Protocol oProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol oProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             oProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             /***********Paramenter**********/
 

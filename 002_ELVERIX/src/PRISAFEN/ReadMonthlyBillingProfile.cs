@@ -85,7 +85,7 @@ namespace ELVERIX.PRISAFEN
             int num3 = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol protocol = new Protocol(3);
+            Protocol protocol = new Protocol((int)Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -713,7 +713,7 @@ namespace ELVERIX.SOLRENOR
 
             // A new protocol object is built on each click, so edits to sys.cfg take effect on the
             // next read without reopening the form.
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string metername = ini.ReadStrValue("Config", "MeterNo", "");
             string pri = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -145,7 +145,7 @@ namespace ELVERIX.SYVIZA
             uint looptime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
           
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
@@ -580,7 +580,7 @@ namespace ELVERIX.SYVIZA
             uint looptime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 

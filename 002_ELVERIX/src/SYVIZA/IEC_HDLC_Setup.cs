@@ -103,7 +103,7 @@ namespace ELVERIX.SYVIZA
 
 
 
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             p.RS485 =Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 

@@ -152,7 +152,7 @@ namespace ELVERIX.SYVIZA
 
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17"); // Primary
@@ -597,7 +597,7 @@ namespace ELVERIX.SYVIZA
 
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17"); // Primary

@@ -205,7 +205,7 @@ namespace ELVERIX.SYVIZA
             // Cleared before the read so an earlier Stop click does not end this one.
             this.stop = false;
             //  Protocol 
-            Protocol.Protocol m_protocol = new Protocol.Protocol(3);
+            Protocol.Protocol m_protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             m_protocol.RS485 = Convert.ToBoolean(ifObj.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = ifObj.ReadStrValue("Config", "MeterNo", "");
             string strPrilAddr = ifObj.ReadStrValue("Config", "PriAddr", "17");

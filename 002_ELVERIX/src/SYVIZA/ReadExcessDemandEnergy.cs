@@ -557,7 +557,7 @@ namespace ELVERIX.SYVIZA
                         // over each row without a request.
                         switch (MeterProtocol)
                         {
-                            case 3:
+                            case (int)Protocol.Protocol.ProtocolList.DLMS:
                                 (main as Main_SYVIZA).WriteLogInRichedit(Color.Black, row.Cells["Explain"].Value.ToString() + "......");
                                 string unit = "";
                                 int scaler = 0;

@@ -116,7 +116,7 @@ namespace ELVERIX.SYVIZA
             stop = false;
 
             //1通讯初始化
-            Protocol.Protocol protocol = new Protocol.Protocol(3);//密文通讯模式
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);//密文通讯模式
             // Convert.ToBoolean accepts only "True" or "False" in any case. Other text throws.
             protocol.RS485 = Convert.ToBoolean(l_iniFiles.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = l_iniFiles.ReadStrValue("Config", "MeterNo", "");
@@ -368,7 +368,7 @@ namespace ELVERIX.SYVIZA
             stop = false;
 
             //1通讯初始化
-            Protocol.Protocol protocol = new Protocol.Protocol(3);//密文通讯模式
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);//密文通讯模式
             protocol.RS485 = Convert.ToBoolean(l_iniFiles.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = l_iniFiles.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = l_iniFiles.ReadStrValue("Config", "PriAddr", "17");

@@ -136,7 +136,7 @@ namespace ELVERIX.SYVIZA
             stop = false;
 
             //Define Protocol class
-            Protocol.Protocol pControl = new Protocol.Protocol(3);
+            Protocol.Protocol pControl = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pControl.RS485 = Convert.ToBoolean(inimanage.ReadStrValue("COM", "RS485", "False"));
             string strMeterno = inimanage.ReadStrValue("Config", "MeterNo", "");
             string pri = inimanage.ReadStrValue("Config", "PriAddr", "17");
@@ -514,7 +514,7 @@ namespace ELVERIX.SYVIZA
             stop = false;
 
             //Define Protocol class
-            Protocol.Protocol pControl = new Protocol.Protocol(3);
+            Protocol.Protocol pControl = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pControl.RS485 = Convert.ToBoolean(inimanage.ReadStrValue("COM", "RS485", "False"));
             string strMeterno = inimanage.ReadStrValue("Config", "MeterNo", "");
             string pri = inimanage.ReadStrValue("Config", "PriAddr", "17");

@@ -61,7 +61,7 @@ namespace ELVERIX.SYVIZA
             int waitTime = Convert.ToInt32(syscfg.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopNums = Convert.ToUInt32(syscfg.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol _prtcl = new Protocol.Protocol(3);
+            Protocol.Protocol _prtcl = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             _prtcl.RS485 = Convert.ToBoolean(syscfg.ReadStrValue("COM", "RS485", "False"));
             string sMN = syscfg.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = syscfg.ReadStrValue("Config", "PriAddr", "17");
@@ -470,7 +470,7 @@ namespace ELVERIX.SYVIZA
             int waitTime = Convert.ToInt32(syscfg.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopNums = Convert.ToUInt32(syscfg.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol _prtcl = new Protocol.Protocol(3);
+            Protocol.Protocol _prtcl = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             _prtcl.RS485 = Convert.ToBoolean(syscfg.ReadStrValue("COM", "RS485", "False"));
             string sMN = syscfg.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = syscfg.ReadStrValue("Config", "PriAddr", "17");

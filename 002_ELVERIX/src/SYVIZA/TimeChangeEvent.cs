@@ -125,7 +125,7 @@ namespace ELVERIX.SYVIZA
             this.stop = false;
 
             //通信类
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));  //RS485控制
             string meterNo = ifile.ReadStrValue("Config", "MeterNo", "");    //表地址
@@ -539,7 +539,7 @@ namespace ELVERIX.SYVIZA
             this.stop = false;
 
             //通信类
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));  //RS485控制
             string meterNo = ifile.ReadStrValue("Config", "MeterNo", "");    //表地址

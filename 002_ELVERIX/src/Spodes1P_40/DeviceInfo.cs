@@ -998,7 +998,7 @@ namespace ELVERIX.Spodes1P_40
 
             // A new protocol object is built for each click from the current sys.cfg values, so
             // changed port settings take effect on the next read.
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = System.Convert.ToBoolean(l_inifile.ReadStrValue("COM", "RS485", Boolean.FalseString));
             string metertype = l_inifile.ReadStrValue("Config", "MeterNo", "");
@@ -1335,7 +1335,7 @@ namespace ELVERIX.Spodes1P_40
             uint LoopNums = System.Convert.ToUInt32(l_inifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = System.Convert.ToBoolean(l_inifile.ReadStrValue("COM", "RS485", Boolean.FalseString));
             string metertype = l_inifile.ReadStrValue("Config", "MeterNo", "");

@@ -163,7 +163,7 @@ namespace ELVERIX.ZenleTo
             int waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint global = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol protocol = new Protocol(3);
+            Protocol protocol = new Protocol((int)Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string pass = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -406,7 +406,7 @@ namespace ELVERIX.ZenleTo
             int waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint global = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol protocol = new Protocol(3);
+            Protocol protocol = new Protocol((int)Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string pass = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -629,7 +629,7 @@ namespace ELVERIX.ZenleTo
             int waittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -1026,7 +1026,7 @@ namespace ELVERIX.ZenleTo
             int waittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 =Convert.ToBoolean( ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -281,7 +281,7 @@ namespace ELVERIX.ZenleTo
             uint loopnum = Convert.ToUInt32(cfgFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(cfgFile.ReadStrValue("COM", "RS485", "False"));
             string meterNo = cfgFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = cfgFile.ReadStrValue("Config", "PriAddr", "17");

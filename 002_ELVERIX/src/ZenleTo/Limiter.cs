@@ -164,7 +164,7 @@ namespace ELVERIX.ZenleTo
             uint looptime = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
             // Clears any earlier stop request so a new read always starts.
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ifile.ReadStrValue("Config", "PriAddr", "17");
@@ -374,7 +374,7 @@ namespace ELVERIX.ZenleTo
             int waittime = Convert.ToInt32(ifile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint looptime = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ifile.ReadStrValue("Config", "PriAddr", "17");

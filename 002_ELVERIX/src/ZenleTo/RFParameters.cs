@@ -79,7 +79,7 @@ namespace ELVERIX.ZenleTo
             uint n = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -505,7 +505,7 @@ namespace ELVERIX.ZenleTo
             uint n = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -208,7 +208,7 @@ namespace ELVERIX.ZenleTo
             // Cleared before the read so an earlier Stop does not end this one.
             stop = false;
 
-            Protocol.Protocol MyProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol MyProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             MyProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");  //12位表号
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

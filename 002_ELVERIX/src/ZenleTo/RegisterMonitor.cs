@@ -61,7 +61,7 @@ namespace ELVERIX.ZenleTo
             stop = false;
 
             //声明通讯规约
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             // Convert.ToBoolean accepts only "True" or "False", in any letter case. Any other text
             // throws FormatException.
             p.RS485 = Convert.ToBoolean(cfg.ReadStrValue("COM", "RS485", "False"));
@@ -238,7 +238,7 @@ namespace ELVERIX.ZenleTo
             stop = false;
 
             //声明通讯规约
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(cfg.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = cfg.ReadStrValue("Config", "MeterNo", "");

@@ -128,7 +128,7 @@ namespace ELVERIX.ZenleTo
             stop = false;
 
 
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
             string meterno = ifs.ReadStrValue("Config", "MeterNo", "");
             string pri = ifs.ReadStrValue("Config", "PriAddr", "17");
@@ -566,7 +566,7 @@ namespace ELVERIX.ZenleTo
             stop = false;
 
 
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
             string meterno = ifs.ReadStrValue("Config", "MeterNo", "");
             string pri = ifs.ReadStrValue("Config", "PriAddr", "17");

@@ -93,7 +93,7 @@ namespace ELVERIX.ZenleTo
             int loopnums = Convert.ToInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             uint readTimeout = Convert.ToUInt32(ini.ReadStrValue("COM", "ReadTimeOut", "200"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -460,7 +460,7 @@ namespace ELVERIX.ZenleTo
             int loopnums = Convert.ToInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             uint readTimeout = Convert.ToUInt32(ini.ReadStrValue("COM", "ReadTimeOut", "200"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -1675,7 +1675,7 @@ namespace ELVERIX.ZenleTo
 
             // A new protocol object is built for every click. Port settings come fresh from
             // sys.cfg each time, so edits to the file take effect on the next read or write.
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -2118,7 +2118,7 @@ namespace ELVERIX.ZenleTo
             uint loopnums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");

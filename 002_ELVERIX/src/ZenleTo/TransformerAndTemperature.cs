@@ -182,7 +182,7 @@ namespace ELVERIX.ZenleTo
             int timeOut = Convert.ToInt32(file.ReadStrValue("COM", "WaittingTime", "1500"));
             uint num5 = Convert.ToUInt32(file.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(file.ReadStrValue("COM", "RS485", "False"));
             string meterNo = file.ReadStrValue("Config", "MeterNo", "");
             string priAddr = file.ReadStrValue("Config", "PriAddr", "17");
@@ -368,7 +368,7 @@ namespace ELVERIX.ZenleTo
             int timeOut = Convert.ToInt32(file.ReadStrValue("COM", "WaittingTime", "1500"));
             uint num4 = Convert.ToUInt32(file.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(file.ReadStrValue("COM", "RS485", "False"));
             string meterNo = file.ReadStrValue("Config", "MeterNo", "");
             string priAddr = file.ReadStrValue("Config", "PriAddr", "17");
