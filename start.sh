@@ -3,9 +3,9 @@
 set -e
 cd "$(dirname "$0")"
 bash test.sh setup
-if [ ! -f 002_ELVERIX/bin/Debug/ESMCS.exe ]; then
-  echo "ESMCS is not built yet: 002_ELVERIX/bin/Debug/ESMCS.exe is missing."
+if [ ! -f ELVERIX/bin/Debug/ESMCS.exe ]; then
+  echo "ESMCS is not built yet: ELVERIX/bin/Debug/ESMCS.exe is missing."
   exit 1
 fi
 source stubs/serial/env.sh
-MONO_IOMAP=all xvfb-run -a mono 002_ELVERIX/bin/Debug/ESMCS.exe
+MONO_IOMAP=all xvfb-run -a mono ELVERIX/bin/Debug/ESMCS.exe

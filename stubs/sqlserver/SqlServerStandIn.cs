@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server, the database behind DatabaseTool's SqlServer kind (003_Database).
+// Stand-in for Microsoft SQL Server, the database behind DatabaseTool's SqlServer kind (the Database project).
 // A TDS server on 127.0.0.1 at the port of sys.cfg's [Database] IP: PRELOGIN without encryption, LOGIN7
 // checked against [Database] UserName/Password, SQL batches and sp_executesql RPC calls with parameters.
 // Each batch runs on an in-memory SQLite database loaded from the program's database script at start,
