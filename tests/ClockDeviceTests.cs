@@ -60,8 +60,8 @@ namespace ESMCS.Tests
             AllSucceeded();
         }
 
-        // Daylight saving written before any read, so no begin or end hour is chosen: each hour
-        // goes to the meter as FF, not specified.
+        // Daylight saving enabled and written before any read, with the last Sunday of March and of
+        // October chosen but no begin or end hour: each hour goes to the meter as FF, not specified.
         [Theory]
         [InlineData("ALVOVIA")]
         [InlineData("CALLEVIA_4_RP")]
@@ -72,11 +72,18 @@ namespace ESMCS.Tests
             Form form = Open(folder, "RTC");
             Get<CheckBox>(form, "ckAll").Checked = false;
             Get<CheckBox>(form, "ckDaylightSaving").Checked = true;
+            Get<ComboBox>(form, "cbEnable").SelectedIndex = 1;
+            foreach (string end in new[] { "Begin", "End" })
+            {
+                Get<ComboBox>(form, "cb" + end + "Month").SelectedIndex = end == "Begin" ? 2 : 9;
+                Get<ComboBox>(form, "cb" + end + "Day").SelectedIndex = 29;
+                Get<ComboBox>(form, "cb" + end + "Week").SelectedIndex = 6;
+            }
             FormDriver.Run(form, "btnWriteMeter_Click");
             AllSucceeded();
             string run = File.ReadAllText(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../stubs/meter/bin/meter.run.txt")));
-            Assert.Matches("8 0.0.1.0.0.255 5 090C.{10}FF000000800000", run);
-            Assert.Matches("8 0.0.1.0.0.255 6 090C.{10}FF000000800000", run);
+            Assert.Contains("8 0.0.1.0.0.255 5 090CFFFF03FE07FF000000800000", run);
+            Assert.Contains("8 0.0.1.0.0.255 6 090CFFFF0AFE07FF000000800000", run);
         }
 
         // A setting written, overwritten in the form, read back; device information also shows the
