@@ -2335,10 +2335,10 @@ namespace ELVERIX.GALLELIX
                             if (!this.ckPhaseL1Thresholds.Checked) continue;
                             loopnum = 300052;
                             // Same packing as on write: tag "06" plus eight hex digits per
-                            // element, with the elements joined by '&'. Here the lower box comes
-                            // first.
-                            data = "06" + ((uint)numPhaseL1Thresholds_down.Value).ToString("X8") + "&" +
-                                   "06" + ((uint)numPhaseL1Thresholds_up.Value).ToString("X8");
+                            // element, with the elements joined by '&'. The upper box comes
+                            // first, as on write.
+                            data = "06" + ((uint)numPhaseL1Thresholds_up.Value).ToString("X8") + "&" +
+                                   "06" + ((uint)numPhaseL1Thresholds_down.Value).ToString("X8");
                             cmdname = ckPhaseL1Thresholds.Text;
                             break;
                     }
