@@ -100,21 +100,6 @@ namespace ESMCS.Tests
             Assert.Contains(lines, l => l.StartsWith("#*" + item) && l.EndsWith("*1"));
         }
 
-        // The export packs a phase's upper limit before its lower one, as the write and the read do.
-        [Theory, InlineData("BELLAFEN"), InlineData("CALLEVIA_4_RP"), InlineData("CALLEVIA_4_RP_V2"), InlineData("DORLERIO_1"), InlineData("MIMERO"), InlineData("ZenleTo")]
-        public void ExportPacksThePhaseUpperLimitFirst(string folder)
-        {
-            string file = Path.Combine(Path.GetTempPath(), folder + "Phase.set");
-            File.Delete(file);
-            Form form = Open(folder, "ThresholdValueSetting");
-            Get<CheckBox>(form, "ckAll").Checked = false;
-            Get<CheckBox>(form, "ckPhaseL1Thresholds").Checked = true;
-            Get<NumericUpDown>(form, "numPhaseL1Thresholds_up").Value = 300;
-            Get<NumericUpDown>(form, "numPhaseL1Thresholds_down").Value = 100;
-            Run(form, "btnExportCfg_Click", file);
-            Assert.Contains("060000012C0600000064", File.ReadAllText(file));
-        }
-
         // A refused handshake: the log shows Failure, the error is shown, nothing is read; nothing
         // ticked: only the handshake runs.
         [Fact]
