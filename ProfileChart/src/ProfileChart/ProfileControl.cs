@@ -287,13 +287,14 @@ namespace ProfileChart
                 // is.
                 valueList = new List<decimal>[channelNumber];
                 rectList = new List<RectangleF>[channelNumber];
+                maxList.Clear();
+                titleList.Clear();
                 for (int i = 0; i < channelNumber; i++)
                 {
                     valueList[i] = new List<decimal>();
                     rectList[i] = new List<RectangleF>();
-                    // Insert puts the defaults in front of any entries already present, and each
-                    // set of ChannelNumber adds another channelNumber of them. Assign MaxList and
-                    // ChannelTitle after ChannelNumber so these defaults are replaced.
+                    // Each set of ChannelNumber starts from these defaults. Assign MaxList and
+                    // ChannelTitle after ChannelNumber so they are replaced.
                     maxList.Insert(i, 100);
                     titleList.Insert(i, "Unknown");
                 }
@@ -433,17 +434,17 @@ namespace ProfileChart
                     continue;
                 }
                 // One point per vertical grid line including the origin; xGrid 10 shows 11 points.
-                // Near the end of the data only Count - indexValue remain, and fewer than 2 are
-                // skipped because DrawCurve needs at least two points.
+                // Near the end of the data only Count - indexValue remain. Fewer than 2, there or
+                // with xGrid 0, are skipped because DrawCurve needs at least two points.
                 uint showPoint = xGrid + 1;
                 if (showPoint > valueList[i].Count - indexValue)
                 {
                     showPoint = Convert.ToUInt32(valueList[i].Count);
                     showPoint = Convert.ToUInt32(Math.Abs(showPoint - indexValue));
-                    if (showPoint < 2)
-                    {
-                        continue;
-                    }
+                }
+                if (showPoint < 2)
+                {
+                    continue;
                 }
                 PointF[] tempP = new PointF[showPoint];
                 for (int j = 0; j < xGrid + 1; j++)
@@ -484,15 +485,13 @@ namespace ProfileChart
         }
 
         /// <summary>
-        /// Reuses the layout from the last paint, since Init is not called here. Drawing is offset
-        /// by the control's Left and Top within its parent.
+        /// Reuses the layout from the last paint, since Init is not called here.
         /// </summary>
         private Bitmap GetImage()
         {
             Bitmap image = new Bitmap(this.Width, this.Height);
             using (Graphics g = Graphics.FromImage(image))
             {
-                g.TranslateTransform(this.Left, this.Top);
                 Draw(g);
             }
             return image;
