@@ -12,4 +12,5 @@ dotnet build ESMCS.slnx
 for s in stubs/*/start.sh; do bash "$s"; done
 source stubs/serial/env.sh
 [ "$1" = setup ] && exit 0
-MONO_IOMAP=all xvfb-run -a dotnet test ESMCS.slnx --no-build
+# Each result is listed, and a test that hangs for 10 minutes ends the run, so the log names where it stopped.
+MONO_IOMAP=all xvfb-run -a dotnet test ESMCS.slnx --no-build --logger "console;verbosity=detailed" --blame-hang-timeout 10m
